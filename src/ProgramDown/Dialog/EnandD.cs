@@ -1,0 +1,279 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using ProgramDown;
+using ProgramDown.ClassBase;
+using ProgramDown.ClassBase.ReturnResult;
+using BasicMethod;
+using System.IO;
+
+namespace ProgramDown.Dialog
+{
+    /// <summary>
+    /// 固件加密类
+    /// </summary>
+    public partial class EnandD : Form
+    {
+        private string strFilepath;  //文件路径
+
+        public EnandD()
+        {
+            InitializeComponent();
+            if (WinMain.Language == 1)
+            {
+                this.Name = "EnandDUser";
+                this.Text = "固件加密";
+            }
+            else
+            {
+                this.Name = "EnandDUser";
+                this.Text = "Firmware Encode";
+            }
+        }
+
+        private void button1_Click(object sender, EventArgs e)
+        {
+            if (WinMain.Language == 1)
+            {
+                openFileDialog1.Filter = "Hex文件(*.hex)|*.hex;*.hxf";
+                openFileDialog1.FileName = "hex文件";
+            }
+            else
+            {
+                openFileDialog1.Filter = "Hex file(*.hex)|*.hex;*.hxf";
+                openFileDialog1.FileName = "hex file";
+            }
+            DialogResult DR = openFileDialog1.ShowDialog();
+            if (DR == DialogResult.OK)
+            {
+                if (openFileDialog1.FileName == null)
+                {
+                    if (WinMain.Language == 1)
+                    {
+                        MessageBox.Show("请选择加密Hex文件！", "提示");
+                    }
+                    else
+                    {
+                        MessageBox.Show("Pls select hex file！", "TIPS");
+                    }
+                    return;
+                }
+                else
+                {
+                    strFilepath = openFileDialog1.FileName;
+                    textBox2.Text = Path.GetFileName(openFileDialog1.FileName);
+                }
+            }
+        }
+
+        private bool HexEncrypt(string filepath)
+        {
+            if (WinMain.Language == 1)
+            {
+                toolStripStatusLabel1.Text = "请等待...";
+            }
+            else
+            {
+                toolStripStatusLabel1.Text = "Waiting...";
+            }
+            toolStripStatusLabel1.ForeColor = Color.Black;
+            try
+            {
+                if (filepath == null || filepath == "")
+                {
+                    if (WinMain.Language == 1)
+                    {
+                        MessageBox.Show("请选择加密Hex文件！", "提示");
+                    }
+                    else
+                    {
+                        MessageBox.Show("Pls select hex file！", "TIPS");
+                    }
+                    return false;
+                }
+                ProgramFileAnalysis pfa = new ProgramFileAnalysis(filepath);
+                int hexLength = pfa.FileCodeLink.GetListLength();
+                this.Refresh();
+                string fileName = Path.GetFileNameWithoutExtension(openFileDialog1.FileName);
+                string filename = fileName + ".rec";
+                File.Delete(Path.GetDirectoryName(openFileDialog1.FileName) + "\\" + filename);
+                StreamWriter sw = File.AppendText(Path.GetDirectoryName(openFileDialog1.FileName) + "\\" + filename);
+                switch (pfa.Returnresult)
+                {
+
+                    case ComReturnResult.OK:
+                        LinkList ll = pfa.FileCodeLink;
+                        Node head = ll.Head;
+                        byte[] d1 = new byte[16 * 16 + 3];
+                        int addr;
+                        int devSeries = 0;
+
+                        int nLen = 0;
+                        Node head1 = ll.Head;
+
+                        bool ENDFLAG = false;
+                        //判断芯片系列和EP头地址-------------------------------
+                        while (head1 != null)
+                        {
+                            addr = head1.Address;
+                            if (addr == 0x3df)
+                            {
+                                devSeries = head1.Data[236];
+                                devSeries <<= 8;
+                                devSeries += head1.Data[237];
+                                devSeries <<= 8;
+                                devSeries += head1.Data[238];
+                                devSeries <<= 8;
+                                devSeries += head1.Data[239];
+                                if (devSeries != WinMain.DevSeries)
+                                {
+                                    if (WinMain.Language == 1)
+                                    {
+                                        MessageBox.Show("固件与上位机不匹配！", "提示");
+                                    }
+                                    else
+                                    {
+                                        MessageBox.Show("The file is unmatched to PC software！", "TIPS");
+                                    }
+                                    sw.Close();
+                                    return false;
+                                }
+                                break;
+                            }
+                            else
+                            {
+                                head1 = head1.Next;
+                            }
+                        }
+                        //---------------------------------------------------
+
+                        while (head != null)
+                        {
+                            addr = head.Address;
+                            if (addr >= 32 && ENDFLAG == false)
+                            {
+                                ENDFLAG = true;
+                                string enry = EAndD.EnscryptAndDecrypt.Encrypt(textBox3.Text);
+                                hexLength -= nLen;
+                                sw.WriteLine(":5b8044b046a285d6f43ac3046608634af8fe7c77d" +
+                                    Convert.ToString(devSeries, 16).PadLeft(8, '0') +
+                                    Convert.ToString(hexLength, 16).PadLeft(4, '0') +
+                                    Convert.ToString(enry.Length, 16).PadLeft(2, '0') +
+                                    enry +
+                                    "3386b6335d10321926325186873200574665331e86a733004e4617331402d31446a5337046b5336c02ce149646153346465733183f2f2f29b8001e46b53315a690b6aabbf22d053302811496866533865633195d1032d746a7332e26322286872d46573333b6793264331c5d362dda8d10968691001b5d7133deb611d22fc2293f2d48b69f44b6e348b69d2d6732734846734a46734a860ec52c300548006344467344467344860ec52c3005444a46b533795a301a485448326f331f4a7a447844b629c6001c8f33917a48746768b629c6020f1702e31402f71444184419b6634");
+                            }
+                            if (addr >= 32)
+                            {
+
+                                byte[] d = head.Data;
+                                int i;
+                                for (i = 0; i < 256; i++)
+                                {
+                                    d1[i] = d[i];
+                                }
+                                d1[256] = (byte)addr;
+                                d1[257] = (byte)(addr >> 8);
+                                d1[258] = (byte)(addr >> 16);
+                                string str1 = EncryptData(BasicMethod.BasicMethods.BytearrToString(d1).Replace(" ", ""));
+                                str1 = ":" + str1;
+                                string cs1 = Convert.ToString(BasicMethods.GetDetectCode(str1.Substring(1)), 16).PadLeft(2, '0');
+                                str1 += cs1;
+                                sw.WriteLine(str1);
+                            }
+                            else
+                            {
+                                nLen++;
+                            }
+
+                            head = head.Next;
+                        }
+                        break;
+                    case ComReturnResult.FILE_EXTEN_UN_SUPORT:
+
+                        break;
+                    case ComReturnResult.FILE_LAYOUT_ERROR:
+
+                        break;
+                    case ComReturnResult.FILE_LINE_CHECK_ERROR:
+
+                        break;
+
+                }
+                sw.Close();
+                return true;
+            }
+            catch
+            {
+                if (WinMain.Language == 1)
+                {
+                    toolStripStatusLabel1.Text = "加密失败";
+                }
+                else
+                {
+                    toolStripStatusLabel1.Text = "Encode fail!";
+                }
+                toolStripStatusLabel1.ForeColor = Color.Red;
+
+                return false;
+            }
+        }
+
+
+        private string EncryptData(string oldData)
+        {
+            string newData = "";
+            byte[] d = BasicMethod.BasicMethods.StringToBytearr(oldData);
+            byte[] pd = new byte[d.Length];
+            byte[] p = BasicMethod.BasicMethods.StringToBytearr(textBox1.Text);
+            for (int i = 0; i < d.Length; i++)
+            {
+                pd[i] = (byte)(d[i] ^ p[i % 4]);
+            }
+            newData = BasicMethod.BasicMethods.BytearrToString(pd).Replace(" ", "");
+            return newData;
+        }
+        private void button2_Click(object sender, EventArgs e)
+        {
+            if (textBox1.Text == "")
+            {
+                if (WinMain.Language == 1)
+                {
+                    MessageBox.Show("请输入密钥！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                else
+                {
+                    MessageBox.Show("Pls input Password！", "TIPS", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                return;
+            }
+
+            if (HexEncrypt(strFilepath))
+            {
+
+                if (WinMain.Language == 1)
+                {
+                    MessageBox.Show("生成成功！", "提示");
+                    toolStripStatusLabel1.Text = "生成成功！";
+                }
+                else
+                {
+                    MessageBox.Show("Success！", "TIPS");
+                    toolStripStatusLabel1.Text = "File generated successfully ！";
+                }
+                toolStripStatusLabel1.ForeColor = Color.Green;
+            }
+            else
+            {
+                if (WinMain.Language == 1)
+                {
+                    toolStripStatusLabel1.Text = "生成失败！";
+                }
+                else
+                {
+                    toolStripStatusLabel1.Text = "File generated fail！";
+                }
+                toolStripStatusLabel1.ForeColor = Color.Red;
+            }
+        }
+    }
+}
