@@ -35,11 +35,11 @@ namespace ProgramDown
 				{
 					if (this.framedynamic.Data.Substring(0, 2) == "ff")
 					{
-						this.ProgramerConnected = false;
+						ProgramerConnected = false;
 						// The port is disposed on refusal, so a later connect attempt must open a
 						// new port.
-						this.serialPort1.Dispose();
-						if (this.Language == 1)
+						serialPort1.Dispose();
+						if (Language == 1)
 						{
 							this.SetrichtextBoxColor("访问密码错误！", Color.Red);
 							return;
@@ -49,9 +49,9 @@ namespace ProgramDown
 					}
 					else if (this.framedynamic.Data.Substring(0, 2) == "fe")
 					{
-						this.ProgramerConnected = false;
-						this.serialPort1.Dispose();
-						if (this.Language == 1)
+						ProgramerConnected = false;
+						serialPort1.Dispose();
+						if (Language == 1)
 						{
 							this.SetrichtextBoxColor("编程器忙！", Color.Red);
 						}
@@ -62,9 +62,9 @@ namespace ProgramDown
 					}
 					else if (this.framedynamic.Data.Substring(0, 2) == "fd")
 					{
-						this.ProgramerConnected = false;
-						this.serialPort1.Dispose();
-						if (this.Language == 1)
+						ProgramerConnected = false;
+						serialPort1.Dispose();
+						if (Language == 1)
 						{
 							this.SetrichtextBoxColor("编程器型号不匹配！", Color.Red);
 							return;
@@ -74,7 +74,7 @@ namespace ProgramDown
 					}
 					else if (this.framedynamic.Data.Substring(0, 2) == "01" || this.framedynamic.Data.Substring(0, 2) == "03" || this.framedynamic.Data.Substring(0, 2) == "05" || this.framedynamic.Data.Substring(0, 2) == "09")
 					{
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							MessageBoxEx.MessageBoxEx.Show("在进行程序下载之前，请设置设备ID!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						}
@@ -87,7 +87,7 @@ namespace ProgramDown
 						this.btnClearMCU.Enabled = true;
 						this.IDToolStripMenuItem.Enabled = true;
 						this.richtbDisplay.Text = "";
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							this.button1.Text = "断开设备";
 						}
@@ -99,7 +99,7 @@ namespace ProgramDown
 					else if (this.framedynamic.Data.Substring(0, 2) == "02")
 					{
 						this.lbID.Text = this.strAddress;
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							MessageBoxEx.MessageBoxEx.Show("上次程序下载失败，请重新下载程序！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						}
@@ -112,7 +112,7 @@ namespace ProgramDown
 						this.btnClearMCU.Enabled = true;
 						this.IDToolStripMenuItem.Enabled = true;
 						this.richtbDisplay.Text = "";
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							this.button1.Text = "断开设备";
 						}
@@ -124,7 +124,7 @@ namespace ProgramDown
 					else if (this.framedynamic.Data.Substring(0, 2) == "04")
 					{
 						this.lbID.Text = this.strAddress;
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							MessageBoxEx.MessageBoxEx.Show("未下载烧录程序，请下载程序!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						}
@@ -137,7 +137,7 @@ namespace ProgramDown
 						this.btnClearMCU.Enabled = true;
 						this.IDToolStripMenuItem.Enabled = true;
 						this.richtbDisplay.Text = "";
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							this.button1.Text = "断开设备";
 						}
@@ -149,7 +149,7 @@ namespace ProgramDown
 					else if (this.framedynamic.Data.Substring(0, 2) == "08")
 					{
 						this.lbID.Text = this.strAddress;
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							MessageBoxEx.MessageBoxEx.Show("编程数据错误，请重新下载程序!", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 						}
@@ -162,7 +162,7 @@ namespace ProgramDown
 						this.btnClearMCU.Enabled = true;
 						this.IDToolStripMenuItem.Enabled = true;
 						this.richtbDisplay.Text = "";
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							this.button1.Text = "断开设备";
 						}
@@ -173,7 +173,7 @@ namespace ProgramDown
 					}
 					// Every nonzero status that did not return above reaches this message,
 					// including codes not listed.
-					if (this.Language == 1)
+					if (Language == 1)
 					{
 						this.SetrichtextBoxColor("设备连接成功!", Color.Green);
 					}
@@ -185,7 +185,7 @@ namespace ProgramDown
 				else
 				{
 					this.strAddress = this.framedynamic.Address;
-					if (this.Language == 1)
+					if (Language == 1)
 					{
 						this.button1.Text = "断开设备";
 					}
@@ -198,7 +198,7 @@ namespace ProgramDown
 					this.btnClearMCU.Enabled = true;
 					this.IDToolStripMenuItem.Enabled = true;
 					this.strAddress = this.framedynamic.Address;
-					if (this.Language == 1)
+					if (Language == 1)
 					{
 						this.SetrichtextBoxColor("设备连接成功!", Color.Green);
 					}
@@ -233,10 +233,10 @@ namespace ProgramDown
 					// padding bytes become part of the name used in both queries. Bytes above 0x7F
 					// decode as '?'.
 					array = BasicMethod.BasicMethods.StringToBytearr(this.framedynamic.Data.Substring(22, 20));
-					this.strMCUName = Encoding.ASCII.GetString(array, 0, 10);
+					strMCUName = Encoding.ASCII.GetString(array, 0, 10);
 					// Single quotes are doubled so a quote in the name cannot end the SQL string
 					// literal.
-					string safeName = this.strMCUName.Replace("'", "''");
+					string safeName = strMCUName.Replace("'", "''");
 					string text2 = "select MNum,FLASH_INF from Tree2,McuFlashInfo where Tree2.McuName = '" + safeName + "' and  McuFlashInfo.McuName = '" + safeName + "'";
 					// Prefix fallback, used only when the exact-name query returns no row. Only
 					// the first row is used.
@@ -244,7 +244,7 @@ namespace ProgramDown
 					OleDbDataReader oleDbDataReader = AccessHelper.GetOdr(text2);
 					if (oleDbDataReader.Read())
 					{
-						this.StrMcuFeatureCode = oleDbDataReader[0].ToString();
+						StrMcuFeatureCode = oleDbDataReader[0].ToString();
 						string text4 = oleDbDataReader[1].ToString();
 						char[] separator = new char[]
 						{
@@ -262,7 +262,7 @@ namespace ProgramDown
 						oleDbDataReader = AccessHelper.GetOdr(text3);
 						if (oleDbDataReader.Read())
 						{
-							this.StrMcuFeatureCode = oleDbDataReader[0].ToString();
+							StrMcuFeatureCode = oleDbDataReader[0].ToString();
 							string text5 = oleDbDataReader[1].ToString();
 							char[] separator = new char[]
 							{
@@ -272,19 +272,19 @@ namespace ProgramDown
 							// On a prefix match the displayed name becomes the database's full
 							// model name. If neither query finds a row, StrMcuFeatureCode and
 							// strArrayFlashInf keep the values they held before this call.
-							this.strMCUName = oleDbDataReader[2].ToString();
+							strMCUName = oleDbDataReader[2].ToString();
 						}
 					}
 					oleDbDataReader.Close();
 					this.lbID.Text = this.strAddress;
-					this.textBox1.Text = this.strMCUName;
-					this.lbLastMCUName.Text = this.strMCUName;
+					this.textBox1.Text = strMCUName;
+					this.lbLastMCUName.Text = strMCUName;
 					this.checkBoxNoBound.Enabled = true;
 					// A byte value of 0x11 means unlimited. The remaining count is still copied
 					// into the disabled box so it reappears if the limit is turned back on.
 					if (this.framedynamic.Data.Substring(46, 2).ToUpperInvariant() == "11")
 					{
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							this.lbLeftNum.Text = "不限制";
 						}
@@ -403,7 +403,7 @@ namespace ProgramDown
 					this.GetCodeFlashAndDataFlash();
 					// The first two characters of the feature code select the chip family. The
 					// comparison is case-sensitive, so "0a" and "0b" must be lowercase.
-					if (this.StrMcuFeatureCode.Substring(0, 2) == "00")
+					if (StrMcuFeatureCode.Substring(0, 2) == "00")
 					{
 						// Each listed family sets Location, Size and MaxLength again. Otherwise
 						// the 32-character layout from families 08, 0a and 0b would carry over to
@@ -434,7 +434,7 @@ namespace ProgramDown
 						// setup. At 8 or above the list gains an internal-oscillator entry at
 						// index 0, so every numeric entry sits one index later than on the short
 						// list.
-						if (Convert.ToInt32(this.StrMcuFeatureCode.Substring(4, 1)) >= 8)
+						if (Convert.ToInt32(StrMcuFeatureCode.Substring(4, 1)) >= 8)
 						{
 							this.cmbertClock.Items.Clear();
 							object[] items = new object[]
@@ -536,7 +536,7 @@ namespace ProgramDown
 						this.checkBox4.Visible = false;
 						this.checkBox2.Enabled = false;
 						this.checkBox4.Enabled = false;
-						if (this.DataFlashSum == 0)
+						if (DataFlashSum == 0)
 						{
 							this.radioButton6.Visible = true;
 							this.radioButton6.Enabled = true;
@@ -624,11 +624,11 @@ namespace ProgramDown
 						// 05 pass CodeFlashSum as is, and 01 passes it times 4. In 02, when
 						// feature code characters 2 and 3 are "52", it is halved. For example, 64
 						// becomes 256 for 01 and 32 for a "52" chip.
-						this.iniStartAndEnd(this.CodeFlashSum, 1);
+						this.iniStartAndEnd(CodeFlashSum, 1);
 						this.comboBox5.Text = "0x" + Convert.ToUInt32(this.framedynamic.Data.Substring(140, 4), 16).ToString();
 						this.comboBox4.Text = "0x" + Convert.ToUInt32(this.framedynamic.Data.Substring(136, 4), 16).ToString();
 					}
-					else if (this.StrMcuFeatureCode.Substring(0, 2) == "01")
+					else if (StrMcuFeatureCode.Substring(0, 2) == "01")
 					{
 						this.txtIDcode.Location = new Point(43, 33);
 						this.txtIDcode.MaxLength = 14;
@@ -682,7 +682,7 @@ namespace ProgramDown
 						this.checkBox4.Visible = false;
 						this.checkBox2.Enabled = false;
 						this.checkBox4.Enabled = false;
-						if (this.DataFlashSum == 0)
+						if (DataFlashSum == 0)
 						{
 							this.radioButton6.Visible = true;
 							this.radioButton6.Enabled = true;
@@ -762,9 +762,9 @@ namespace ProgramDown
 								this.comboBox4.Enabled = false;
 							}
 						}
-						this.iniStartAndEnd(this.CodeFlashSum * 4, 1);
+						this.iniStartAndEnd(CodeFlashSum * 4, 1);
 					}
-					else if (this.StrMcuFeatureCode.Substring(0, 2) == "02")
+					else if (StrMcuFeatureCode.Substring(0, 2) == "02")
 					{
 						this.txtIDcode.Location = new Point(43, 33);
 						this.txtIDcode.MaxLength = 14;
@@ -823,7 +823,7 @@ namespace ProgramDown
 						this.checkBox4.Visible = false;
 						this.checkBox2.Enabled = false;
 						this.checkBox4.Enabled = false;
-						if (this.DataFlashSum == 0)
+						if (DataFlashSum == 0)
 						{
 							this.radioButton6.Visible = true;
 							this.radioButton6.Enabled = true;
@@ -903,16 +903,16 @@ namespace ProgramDown
 								this.comboBox4.Enabled = false;
 							}
 						}
-						if (this.StrMcuFeatureCode.Substring(2, 2) == "52")
+						if (StrMcuFeatureCode.Substring(2, 2) == "52")
 						{
-							this.iniStartAndEnd(this.CodeFlashSum / 2, 1);
+							this.iniStartAndEnd(CodeFlashSum / 2, 1);
 						}
 						else
 						{
-							this.iniStartAndEnd(this.CodeFlashSum, 1);
+							this.iniStartAndEnd(CodeFlashSum, 1);
 						}
 					}
-					else if (this.StrMcuFeatureCode.Substring(0, 2) == "03")
+					else if (StrMcuFeatureCode.Substring(0, 2) == "03")
 					{
 						this.txtIDcode.Location = new Point(43, 33);
 						this.txtIDcode.MaxLength = 14;
@@ -992,7 +992,7 @@ namespace ProgramDown
 						this.checkBox4.Visible = false;
 						this.checkBox2.Enabled = false;
 						this.checkBox4.Enabled = false;
-						if (this.DataFlashSum == 0)
+						if (DataFlashSum == 0)
 						{
 							this.radioButton6.Visible = true;
 							this.radioButton6.Enabled = true;
@@ -1072,9 +1072,9 @@ namespace ProgramDown
 								this.comboBox4.Enabled = false;
 							}
 						}
-						this.iniStartAndEnd(this.CodeFlashSum, 1);
+						this.iniStartAndEnd(CodeFlashSum, 1);
 					}
-					else if (this.StrMcuFeatureCode.Substring(0, 2) == "05")
+					else if (StrMcuFeatureCode.Substring(0, 2) == "05")
 					{
 						this.btnVerify.Enabled = true;
 						this.txtIDcode.Location = new Point(43, 33);
@@ -1093,7 +1093,7 @@ namespace ProgramDown
 						{
 							this.radioButton3.Checked = true;
 						}
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							this.radioButton3.Text = "单线模式";
 							this.radioButton4.Text = "UART模式";
@@ -1142,7 +1142,7 @@ namespace ProgramDown
 						this.checkBox4.Visible = false;
 						this.checkBox2.Enabled = false;
 						this.checkBox4.Enabled = false;
-						if (this.DataFlashSum == 0)
+						if (DataFlashSum == 0)
 						{
 							this.radioButton6.Visible = true;
 							this.radioButton6.Enabled = true;
@@ -1222,9 +1222,9 @@ namespace ProgramDown
 								this.comboBox4.Enabled = false;
 							}
 						}
-						this.iniStartAndEnd(this.CodeFlashSum, 1);
+						this.iniStartAndEnd(CodeFlashSum, 1);
 					}
-					else if (this.StrMcuFeatureCode.Substring(0, 2) == "06")
+					else if (StrMcuFeatureCode.Substring(0, 2) == "06")
 					{
 						this.btnVerify.Enabled = true;
 						this.txtIDcode.Location = new Point(43, 33);
@@ -1238,7 +1238,7 @@ namespace ProgramDown
 						this.radioButton4.Enabled = false;
 						this.radioButton4.Visible = false;
 						this.radioButton3.Checked = true;
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							this.radioButton3.Text = "单线模式";
 							this.radioButton4.Text = "UART模式";
@@ -1272,7 +1272,7 @@ namespace ProgramDown
 						this.comboBox4.Visible = false;
 						this.checkBox2.Visible = false;
 						this.checkBox4.Visible = false;
-						if (this.DataFlashSum == 0)
+						if (DataFlashSum == 0)
 						{
 							this.radioButton6.Text = "Chip";
 							this.radioButton8.Visible = false;
@@ -1310,7 +1310,7 @@ namespace ProgramDown
 							}
 						}
 					}
-					else if (this.StrMcuFeatureCode.Substring(0, 2) == "07")
+					else if (StrMcuFeatureCode.Substring(0, 2) == "07")
 					{
 						this.btnVerify.Enabled = true;
 						this.txtIDcode.Location = new Point(43, 33);
@@ -1352,7 +1352,7 @@ namespace ProgramDown
 						this.label12.Visible = false;
 						this.comboBox5.Visible = false;
 						this.comboBox4.Visible = false;
-						if (this.DataFlashSum == 0)
+						if (DataFlashSum == 0)
 						{
 							this.radioButton6.Text = "Chip";
 							this.radioButton8.Visible = false;
@@ -1388,7 +1388,7 @@ namespace ProgramDown
 							}
 						}
 					}
-					else if (this.StrMcuFeatureCode.Substring(0, 2) == "08")
+					else if (StrMcuFeatureCode.Substring(0, 2) == "08")
 					{
 						this.txtIDcode.Location = new Point(0, 33);
 						this.txtIDcode.MaxLength = 32;
@@ -1433,7 +1433,7 @@ namespace ProgramDown
 						this.label12.Visible = false;
 						this.comboBox5.Visible = false;
 						this.comboBox4.Visible = false;
-						if (this.DataFlashSum == 0)
+						if (DataFlashSum == 0)
 						{
 							this.checkBox2.Visible = false;
 						}
@@ -1488,7 +1488,7 @@ namespace ProgramDown
 							}
 						}
 					}
-					else if (this.StrMcuFeatureCode.Substring(0, 2) == "0a" || this.StrMcuFeatureCode.Substring(0, 2) == "0b")
+					else if (StrMcuFeatureCode.Substring(0, 2) == "0a" || StrMcuFeatureCode.Substring(0, 2) == "0b")
 					{
 						this.txtIDcode.Location = new Point(0, 33);
 						this.txtIDcode.MaxLength = 32;
@@ -1498,7 +1498,7 @@ namespace ProgramDown
 						this.txtIDcode.Text += this.framedynamic.Data.Substring(174, 18);
 						this.radioButton3.Enabled = true;
 						this.radioButton3.Checked = true;
-						if (this.StrMcuFeatureCode.Substring(0, 2) == "0a")
+						if (StrMcuFeatureCode.Substring(0, 2) == "0a")
 						{
 							this.radioButton4.Visible = false;
 							this.radioButton4.Enabled = false;
@@ -1549,7 +1549,7 @@ namespace ProgramDown
 						this.label12.Visible = false;
 						this.comboBox5.Visible = false;
 						this.comboBox4.Visible = false;
-						if (this.DataFlashSum == 0)
+						if (DataFlashSum == 0)
 						{
 							this.checkBox2.Visible = false;
 						}
@@ -1592,7 +1592,7 @@ namespace ProgramDown
 							}
 						}
 					}
-					else if (this.StrMcuFeatureCode.Substring(0, 2) == "09")
+					else if (StrMcuFeatureCode.Substring(0, 2) == "09")
 					{
 						this.txtIDcode.Location = new Point(43, 33);
 						this.txtIDcode.MaxLength = 14;
@@ -1603,7 +1603,7 @@ namespace ProgramDown
 						this.radioButton4.Enabled = false;
 						this.radioButton4.Visible = false;
 						this.radioButton3.Checked = true;
-						if (this.Language == 1)
+						if (Language == 1)
 						{
 							this.radioButton3.Text = "单线模式";
 							this.radioButton4.Text = "UART模式";

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.IO;
 using System.IO.Ports;
 using System.Windows.Forms;
-using ProtocolBrinevia.FrameAnalysis;
+using static ProtocolBrinevia.FrameAnalysis;
 
 namespace ProgramDown
 {
@@ -984,7 +984,7 @@ namespace ProgramDown
 
         private void IDToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            if (serialPort1.IsOpen )
+            if (WorkMode == 2 || serialPort1.IsOpen )
             {
                 Dialog.WriteID writeidbox = new ProgramDown.Dialog.WriteID();
                 DialogResult ret = writeidbox.ShowDialog();

@@ -16,14 +16,10 @@ using System.Windows.Forms;
 using System.Text;
 
 using ProgramDown.Dialog;
-using ProgramDown.Message;
 
-using RA1000A_MessageBox;
 using MessageBoxEx;
-using MessageBoxEx.ButtonTextCollection;
-using SimpleCrypto;
 
-using ProtocolBrinevia.FrameAnalysis;
+using static ProtocolBrinevia.FrameAnalysis;
 using BaseAccessDB;
 #endregion
 
@@ -492,7 +488,7 @@ namespace ProgramDown
         /// </summary>
         private void btnOnlineProgram_Click(object sender, System.EventArgs e)
         {
-            if (serialPort1.IsOpen == true)
+            if (WorkMode == 2 || serialPort1.IsOpen == true)
             {
                 btnOnlineProgram.Enabled = false;
                 btnReadCs.Enabled = false;
@@ -523,7 +519,7 @@ namespace ProgramDown
         }
         private void btnReadCs_Click(object sender, System.EventArgs e)
         {
-            if (serialPort1.IsOpen == true)
+            if (WorkMode == 2 || serialPort1.IsOpen == true)
             {
                 btnReadCs.Enabled = false;
                 btnOnlineProgram.Enabled = false;
@@ -550,7 +546,7 @@ namespace ProgramDown
         }
         private void btnClearMCU_Click(object sender, System.EventArgs e)
         {
-            if (serialPort1.IsOpen == true)
+            if (WorkMode == 2 || serialPort1.IsOpen == true)
             {
                 btnReadCs.Enabled = false;
                 btnOnlineProgram.Enabled = false;
@@ -577,7 +573,7 @@ namespace ProgramDown
 
         private void BlankCheckBt_Click(object sender, System.EventArgs e)
         {
-            if (serialPort1.IsOpen == true)
+            if (WorkMode == 2 || serialPort1.IsOpen == true)
             {
                 btnReadCs.Enabled = false;
                 btnOnlineProgram.Enabled = false;
@@ -605,7 +601,7 @@ namespace ProgramDown
         }
         private void btnVerify_Click(object sender, System.EventArgs e)
         {
-            if (serialPort1.IsOpen == true)
+            if (WorkMode == 2 || serialPort1.IsOpen == true)
             {
                 btnReadCs.Enabled = false;
                 btnOnlineProgram.Enabled = false;

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using BasicMethod;
-using ProgramDown.ClassBase.ReturnResult;
+using static ProgramDown.ClassBase.ReturnResult;
 
 namespace ProgramDown.ClassBase
 {

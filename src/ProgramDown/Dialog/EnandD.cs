@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using ProgramDown;
 using ProgramDown.ClassBase;
-using ProgramDown.ClassBase.ReturnResult;
+using static ProgramDown.ClassBase.ReturnResult;
 using BasicMethod;
 using System.IO;
 

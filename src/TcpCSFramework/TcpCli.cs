@@ -1,0 +1,178 @@
+using System;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace TcpCSFramework
+{
+	/// <summary>
+	/// TCP客户端：后台连接服务器，收发文本报文
+	/// </summary>
+	public class TcpCli
+	{
+		#region 字段
+		private Session _session;
+		private bool _isConnected;
+		private DatagramResolver _resolver;
+		private string _received = "";
+		private const int DefaultBufferSize = 16 * 1024;
+		#endregion
+
+		#region 事件
+		public event NetEvent ConnectedServer;
+		public event NetEvent ConnectedTimeOut;
+		public event NetEvent CommunicateTimeOut;
+		public event NetEvent ReceivedDatagram;
+		public event NetEvent DisConnectedServer;
+		#endregion
+
+		#region 属性
+		public bool IsConnected
+		{
+			get
+			{
+				return _isConnected;
+			}
+		}
+
+		/// <summary>
+		/// 报文解析器；为null时每次收到的数据即为一个报文
+		/// </summary>
+		public DatagramResolver Resovlver
+		{
+			get
+			{
+				return _resolver;
+			}
+			set
+			{
+				_resolver = value;
+			}
+		}
+		#endregion
+
+		/// <summary>
+		/// 在后台连接服务器，timeout毫秒内未连上则触发ConnectedTimeOut
+		/// </summary>
+		public void Connect(string ip, int port, int timeout)
+		{
+			if (_isConnected)
+			{
+				Close();
+			}
+			TcpClient client = new TcpClient(ip.Contains(":") ? AddressFamily.InterNetworkV6 : AddressFamily.InterNetwork);
+			Socket sock = client.Client;
+			sock.SendTimeout = timeout;
+			_session = new Session(sock);
+			IAsyncResult ar = client.BeginConnect(ip, port, null, null);
+			new Thread(() =>
+			{
+				bool done = ar.AsyncWaitHandle.WaitOne(timeout);
+				try
+				{
+					client.EndConnect(ar);
+				}
+				catch
+				{
+					done = false;
+				}
+				if (!done)
+				{
+					client.Close();
+					if (ConnectedTimeOut != null)
+						ConnectedTimeOut(this, new NetEventArgs(_session));
+					return;
+				}
+				_isConnected = true;
+				if (ConnectedServer != null)
+					ConnectedServer(this, new NetEventArgs(_session));
+				ReceiveLoop(sock);
+			}) { IsBackground = true }.Start();
+		}
+
+		/// <summary>
+		/// 发送文本报文；发送超时触发CommunicateTimeOut
+		/// </summary>
+		public void Send(string datagram)
+		{
+			if (!_isConnected)
+			{
+				throw new ApplicationException("没有连接服务器，不能发送数据");
+			}
+			try
+			{
+				_session.ClientSocket.Send(Encoding.Default.GetBytes(datagram));
+			}
+			catch (SocketException ex)
+			{
+				if (ex.SocketErrorCode == SocketError.TimedOut && CommunicateTimeOut != null)
+					CommunicateTimeOut(this, new NetEventArgs(_session));
+				else
+					throw;
+			}
+		}
+
+		/// <summary>
+		/// 关闭连接
+		/// </summary>
+		public void Close()
+		{
+			if (!_isConnected)
+			{
+				return;
+			}
+			_isConnected = false;
+			_session.ClientSocket.Close();
+		}
+
+		private void ReceiveLoop(Socket sock)
+		{
+			byte[] buffer = new byte[DefaultBufferSize];
+			while (true)
+			{
+				int n;
+				try
+				{
+					n = sock.Receive(buffer);
+				}
+				catch (SocketException)
+				{
+					n = 0;
+				}
+				catch (ObjectDisposedException)
+				{
+					return;
+				}
+				if (n <= 0)
+				{
+					// 服务器关闭连接；本地Close()不触发此事件
+					if (_isConnected)
+					{
+						_isConnected = false;
+						sock.Close();
+						if (DisConnectedServer != null)
+							DisConnectedServer(this, new NetEventArgs(_session));
+					}
+					return;
+				}
+				string text = Encoding.Default.GetString(buffer, 0, n);
+				string[] datagrams;
+				if (_resolver == null)
+				{
+					datagrams = new string[] { text };
+				}
+				else
+				{
+					_received += text;
+					datagrams = _resolver.Resolve(ref _received);
+				}
+				foreach (string datagram in datagrams)
+				{
+					_session.Datagram = datagram;
+					if (ReceivedDatagram != null)
+						ReceivedDatagram(this, new NetEventArgs(_session));
+				}
+			}
+		}
+	}
+}
