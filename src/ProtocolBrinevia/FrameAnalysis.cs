@@ -88,6 +88,17 @@ namespace ProtocolBrinevia
             DATA_PASSWORD_WRONG= 0x14
 
         }
+        /// <summary>
+        /// 编程器固件升级命令
+        /// </summary>
+        public enum GJCmd : byte
+        {
+            guojiReset = 0x51,              //复位并查询设备
+            guojiFirmwareNum = 0x52,        //固件帧数
+            guojiFirmwareContent = 0x53,    //固件内容
+            guojiFirmwareFinish = 0x54,     //固件发送结束
+            guojiFirmwareAgain = 0x55       //重新启动
+        }
         #endregion
 
         public FrameAnalysis()
@@ -594,6 +605,15 @@ namespace ProtocolBrinevia
                 case 0xBA:
                 #region 写后续有无下一日期
                     if (data.Length != 1)
+                    {
+                        return (int)Error.DATA_LENGTH_WRONG;
+                    }
+                    frameDynamic.Data = System.Text.Encoding.ASCII.GetString(HexBetweenAscii.HexToAsc(data, data.Length));
+                    break;
+                #endregion
+                case 0xC1:
+                #region 读校验码 数据长度=7
+                    if (data.Length != 7)
                     {
                         return (int)Error.DATA_LENGTH_WRONG;
                     }

@@ -6,7 +6,6 @@ using System.Text;
 using System.Windows.Forms;
 using System.Threading;
 using System.IO.Ports;
-using CP2102.Functions.Bitmap;
 using ProtocolBrinevia;
 using ProgramDown.ClassBase;
 using BasicMethod;
@@ -86,13 +85,13 @@ namespace ProgramDown.Dialog
         /// is CodeLoadReplyFrameLength[i] bytes long, so both tables must keep the same length and
         /// order.
         /// </summary>
-        private readonly int[] SendCommandTable = new int[14] { 0x31, 0x32, 0x33, 0x34, 0x35, 
-              0x36, 0x3A, 0x42, 0x43, 0x44, 0x51, 0x52, 0x53, 0x54 };       //发送命令表      
+        private readonly int[] SendCommandTable = new int[15] { 0x31, 0x32, 0x33, 0x34, 0x35, 
+              0x36, 0x3A, 0x41, 0x42, 0x43, 0x44, 0x51, 0x52, 0x53, 0x54 };       //发送命令表      
         /// <summary>
         /// The first entry is written as 72+40, giving 112 bytes for the reply to command 0x31.
         /// </summary>
-        private readonly int[] CodeLoadReplyFrameLength = new int[14] 
-        {   72+40,15,15,18,16,16,16,39,18,18,18,18,18,18};        //返回命令对应返回帧长度表
+        private readonly int[] CodeLoadReplyFrameLength = new int[15] 
+        {   72+40,15,15,18,16,16,16,22,39,18,18,18,18,18,18};        //返回命令对应返回帧长度表
         /// <summary>
         /// ReadNum starts at 1 and a resend only happens while ReadNum &lt; MaxReadAgain. With the
         /// value 1, a failed frame or an empty timer tick is never resent.
