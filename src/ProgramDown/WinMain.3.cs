@@ -252,7 +252,7 @@ namespace ProgramDown
 						};
 						// Spaces separate the FLASH_INF fields, and repeated spaces produce no
 						// empty entries.
-						this.strArrayFlashInf = text4.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+						strArrayFlashInf = text4.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 					}
 					else
 					{
@@ -268,7 +268,7 @@ namespace ProgramDown
 							{
 								' '
 							};
-							this.strArrayFlashInf = text5.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+							strArrayFlashInf = text5.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 							// On a prefix match the displayed name becomes the database's full
 							// model name. If neither query finds a row, StrMcuFeatureCode and
 							// strArrayFlashInf keep the values they held before this call.
