@@ -82,8 +82,10 @@ namespace BaseAccessDB
             {
                 for (int i = 0; i < strSql.Length; i++)
                 {
-                    WriteAccessDB(strSql[i]);
+                    cmd.CommandText = strSql[i];
+                    cmd.ExecuteNonQuery();
                 }
+                cmdTansc.Commit();
                 result = true;
             }
             catch 
