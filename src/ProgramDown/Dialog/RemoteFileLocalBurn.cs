@@ -192,7 +192,8 @@ namespace ProgramDown.Dialog
         {
             // Posted by serialPort1_DataReceived once a full reply is buffered. Parsing here runs
             // the frame handling on the UI thread, in the order the messages were posted.
-            if (m.Msg == (int)Win32.UsrDefined.WM_COMM)
+            // Mono sends its mouse-enter message with the same number, with no data waiting.
+            if (m.Msg == (int)Win32.UsrDefined.WM_COMM && byteReceiveBuf != null)
             {                            //串口数据接收到事件           
                 int retparam;
                 retparam = FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);   //通信帧分析接收的数据
@@ -316,6 +317,7 @@ namespace ProgramDown.Dialog
                     }
 
                 }
+                byteReceiveBuf = null;
                 return;
             }
             else if (m.Msg == (int)Win32.UsrDefined.WM_COM_CP)

@@ -138,12 +138,14 @@ namespace ProgramDown.Dialog
 
         protected override void WndProc(ref Message m)
         {
-              if (m.Msg == WM_Program)
+              // Mono sends its mouse-enter message with the same number, with no data waiting.
+              if (m.Msg == WM_Program && byteReceiveBuf != null)
               {
                      // The receive buffer is filled by the serial or TCP handler just before this
                      // message is posted; a return value of 0 means the frame parsed correctly and
                      // replaces framedynamic.
                      int flag = ProtocolBrinevia.FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);
+                     byteReceiveBuf = null;
                      if (flag == 0)
                      {
                             // Process step 0 means the frame was the reset reply: the device is
