@@ -13,6 +13,51 @@ namespace ProgramDown
 {
     public partial class WinMain : Form
     {
+        #region 变量定义
+        public static int Language;                                         //计算机语言
+        public static int WorkMode;                                         //工作模式
+        public static ExSerialPort serialPort1;
+        //************通讯端口属性变量字符串***********************
+        public static string StrComName;                                      //端口名
+        public static string StrRandRate;                                     //波特率
+        public static string StrDataBit;                                      //数据位
+        public static string StrStopBit;                                      //停止位
+        public static string StrParityBit;                                    //校验位
+        public static TcpCli TcpClientOfConnect;                             //客户端类生成实例
+        private string strReceive;                                          //接收数据
+        private System.IntPtr MainHandle;                                   //主窗体句柄
+        private int[] RandArray;                                            //随机数存储变量
+        //********************已发送帧相关变量***************************
+        private ProtocolBrinevia.FrameAnalysis.FrameDynamic framedynamic;     //发送帧结构组帧
+        private ProtocolBrinevia.FrameAnalysis.FrameDynamic Copyframedynamic; //发送帧拷贝副本
+        private int FindComNum;                                             //寻找编程器串口次数
+        string[] arrstrComNum;                                              //存放串口集合
+        private int NeedReceiveLength = 0;                                  //接收数据长度
+        //********************接收段相关变量***************************
+        byte[] byteReceiveBuf;                                              //接收数据存储buf
+        private int ProgramControl = 0;
+        UserEnCy.UserEncrypt ue;
+        private string strBRINEVIANum = "";
+        private System.IO.StreamReader sr;                                  //读取文件所用的流
+        private string strReadData;                                         //从文件中读取到的数据
+        private string stroldpsw;
+        private ushort DataCs;
+        private ushort DataFrameTotal;
+        private long Checksum;
+        private int DataFrameCnt;                                           //传输数据帧计数
+        private string strLeftNum = "";                                     //停止处理时计算剩余帧数量
+        private bool blShaoMiaoQian = false;                                //扫描枪输入后自动编程
+        public static BaseAccessDB.AccessDB AccessHelper;                   //数据库访问
+        public static string[] strArrayFlashInf;                            //芯片FLASH信息(类型,起始地址,长度)
+        private int FlashSectionNum;                                        //FLASH区段数
+        private uint[,] FlashSection;                                       //FLASH区段(类型,起始地址,长度)
+        private System.Collections.Generic.List<uint[]> MCUBlockList;       //芯片块地址列表
+        private System.Collections.Generic.List<uint[]> WriteBlockList;     //写块地址列表
+        #endregion
+
+        [System.Runtime.InteropServices.DllImport("User32.dll")]
+        private static extern int PostMessage(System.IntPtr hWnd, int Msg, int wParam, int lParam);
+
         private string ProjectName = "";
         private int ReadNum = 1;
         private string strAddress = "";
@@ -25,8 +70,8 @@ namespace ProgramDown
         /// Each command code here pairs with the reply frame length at the same index in
         /// CodeLoadReplyFrameLength, so both tables must keep the same order and count.
         /// </summary>
-        private readonly int[] SendCommandTable = new int[] { 0x31, 0x32, 0x33, 0x34, 0x35, 0x36, 0x3A, 0x42, 0x43, 0x44 };
-        private readonly int[] CodeLoadReplyFrameLength = new int[] { 112, 15, 15, 18, 16, 16, 16, 39, 18, 18 };
+        private readonly int[] SendCommandTable = new int[] { 0x31, 0x32, 0x33, 0x34, 0x35, 0x36, 0x3A, 0x41, 0x42, 0x43, 0x44 };
+        private readonly int[] CodeLoadReplyFrameLength = new int[] { 112, 15, 15, 18, 16, 16, 16, 22, 39, 18, 18 };
 
         private string strTempLeftNumber = "";
         private ResourceManager resManager = new ResourceManager(typeof(WinMain));
@@ -105,11 +150,13 @@ namespace ProgramDown
         /// <param name="m">通讯过来的消息</param>
         protected override void WndProc(ref Message m)
         {
-            if (m.Msg == 0x0401)           //PostMessage方式通知有数据来了
+            // Mono sends its mouse-enter message with the same number, with no data waiting.
+            if (m.Msg == 0x0401 && byteReceiveBuf != null)           //PostMessage方式通知有数据来了
             {
                 // Zero means a complete, valid frame; any other result counts as corrupt and goes
                 // to the resend path.
                 int iRst = ProtocolBrinevia.FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);
+                byteReceiveBuf = null;
                 if (iRst == 0)
                 {
                     if (!ProgramerConnected)         // 未建立握手信号
