@@ -85,6 +85,8 @@ namespace ProgramDown
 						this.button2.Enabled = true;
 						this.btnOnlineProgram.Enabled = true;
 						this.btnClearMCU.Enabled = true;
+						this.btnReadCs.Enabled = true;
+						this.BlankCheckBt.Enabled = true;
 						this.IDToolStripMenuItem.Enabled = true;
 						this.richtbDisplay.Text = "";
 						if (Language == 1)
@@ -110,6 +112,8 @@ namespace ProgramDown
 						this.button2.Enabled = true;
 						this.btnOnlineProgram.Enabled = true;
 						this.btnClearMCU.Enabled = true;
+						this.btnReadCs.Enabled = true;
+						this.BlankCheckBt.Enabled = true;
 						this.IDToolStripMenuItem.Enabled = true;
 						this.richtbDisplay.Text = "";
 						if (Language == 1)
@@ -135,6 +139,8 @@ namespace ProgramDown
 						this.button2.Enabled = true;
 						this.btnOnlineProgram.Enabled = true;
 						this.btnClearMCU.Enabled = true;
+						this.btnReadCs.Enabled = true;
+						this.BlankCheckBt.Enabled = true;
 						this.IDToolStripMenuItem.Enabled = true;
 						this.richtbDisplay.Text = "";
 						if (Language == 1)
@@ -160,6 +166,8 @@ namespace ProgramDown
 						this.button2.Enabled = true;
 						this.btnOnlineProgram.Enabled = true;
 						this.btnClearMCU.Enabled = true;
+						this.btnReadCs.Enabled = true;
+						this.BlankCheckBt.Enabled = true;
 						this.IDToolStripMenuItem.Enabled = true;
 						this.richtbDisplay.Text = "";
 						if (Language == 1)
@@ -196,6 +204,8 @@ namespace ProgramDown
 					this.button2.Enabled = true;
 					this.btnOnlineProgram.Enabled = true;
 					this.btnClearMCU.Enabled = true;
+					this.btnReadCs.Enabled = true;
+					this.BlankCheckBt.Enabled = true;
 					this.IDToolStripMenuItem.Enabled = true;
 					this.strAddress = this.framedynamic.Address;
 					if (Language == 1)

@@ -152,6 +152,7 @@ namespace ProgramDown
                         ProgramerConnected = false;
                         button2.Enabled = false;
                         btnReadCs.Enabled = false;
+                        BlankCheckBt.Enabled = false;
                         btnVerify.Enabled = false;
                         btnOnlineProgram.Enabled = false;
                         IDToolStripMenuItem.Enabled = false;
@@ -183,6 +184,7 @@ namespace ProgramDown
                     ProgramerConnected = false;
                     button2.Enabled = false;
                     btnReadCs.Enabled = false;
+                    BlankCheckBt.Enabled = false;
                     btnOnlineProgram.Enabled = false;
                     IDToolStripMenuItem.Enabled = false;
                     btnClearMCU.Enabled = false;
@@ -554,6 +556,7 @@ namespace ProgramDown
                     ProgramerConnected = false;
                     button2.Enabled = false;
                     btnReadCs.Enabled = false;
+                    BlankCheckBt.Enabled = false;
                     btnOnlineProgram.Enabled = false;
                     IDToolStripMenuItem.Enabled = false;
                     btnClearMCU.Enabled = false;
@@ -585,6 +588,7 @@ namespace ProgramDown
                 ProgramerConnected = false;
                 button2.Enabled = false;
                 btnReadCs.Enabled = false;
+                BlankCheckBt.Enabled = false;
                 btnOnlineProgram.Enabled = false;
                 IDToolStripMenuItem.Enabled = false;
                 btnClearMCU.Enabled = false;

@@ -70,6 +70,7 @@ namespace ProgramDown
                                 serialPort1 = null;
                                 button2.Enabled = false;//导入文件
                                 btnReadCs.Enabled = false;//读取校验
+                                BlankCheckBt.Enabled = false;
                                 btnOnlineProgram.Enabled = false;
                                 IDToolStripMenuItem.Enabled = false;
                                 btnClearMCU.Enabled = false;
@@ -328,6 +329,7 @@ namespace ProgramDown
                             ProgramerConnected = false;
                             button2.Enabled = false;
                             btnReadCs.Enabled = false;
+                            BlankCheckBt.Enabled = false;
                             btnVerify.Enabled = false;
                             btnOnlineProgram.Enabled = false;
                             IDToolStripMenuItem.Enabled = false;
@@ -413,11 +415,15 @@ namespace ProgramDown
                         }
                         btnOnlineProgram.Enabled = true;
                         btnClearMCU.Enabled = true;
+                        btnReadCs.Enabled = true;
+                        BlankCheckBt.Enabled = true;
                         break;
 
                     case 194:
                         btnOnlineProgram.Enabled = true;
                         btnClearMCU.Enabled = true;
+                        btnReadCs.Enabled = true;
+                        BlankCheckBt.Enabled = true;
                         if (framedynamic.Data.Substring(0, 2) == "00")
                              {
                              if (Language == 1)
@@ -507,6 +513,8 @@ namespace ProgramDown
                         }
                         btnOnlineProgram.Enabled = true;
                         btnClearMCU.Enabled = true;
+                        btnReadCs.Enabled = true;
+                        BlankCheckBt.Enabled = true;
                         break;
 
                     case 196:
@@ -534,6 +542,8 @@ namespace ProgramDown
                         }
                         btnOnlineProgram.Enabled = true;
                         btnClearMCU.Enabled = true; 
+                        btnReadCs.Enabled = true;
+                        BlankCheckBt.Enabled = true;
                         btnVerify.Enabled = true;
                         break;
 

@@ -519,6 +519,7 @@ namespace ProgramDown
             // 
             // BlankCheckBt
             // 
+            this.BlankCheckBt.Enabled = false;
             this.BlankCheckBt.Location = new System.Drawing.Point(155, 98);
             this.BlankCheckBt.Name = "BlankCheckBt";
             this.BlankCheckBt.Size = new System.Drawing.Size(130, 30);

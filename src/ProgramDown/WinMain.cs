@@ -212,6 +212,7 @@ namespace ProgramDown
                 ProgramerConnected = false;
                 button2.Enabled = false;
                 btnReadCs.Enabled = false;
+                BlankCheckBt.Enabled = false;
                 btnVerify.Enabled = false;
                 btnOnlineProgram.Enabled = false;
                 IDToolStripMenuItem.Enabled = false;
@@ -248,6 +249,7 @@ namespace ProgramDown
                                 ProgramerConnected = false;
                                 button2.Enabled = false;
                                 btnReadCs.Enabled = false;
+                                BlankCheckBt.Enabled = false;
                                 btnOnlineProgram.Enabled = false;
                                 IDToolStripMenuItem.Enabled = false;
                                 btnClearMCU.Enabled = false;
