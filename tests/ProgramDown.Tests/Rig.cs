@@ -1,0 +1,187 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace ProgramDown.Tests
+{
+    /// <summary>
+    /// What the program finds beside its exe, the programmer stand-in on /dev/ttyUSB0, the relay
+    /// stand-in on port 21930, and a UI thread that the forms run on. Application.StartupPath is
+    /// the test host's folder here, so Config.xml, Data.mdb and temp/ are laid there.
+    /// </summary>
+    public sealed class Rig : IDisposable
+    {
+        public const string DeviceId = "000000000001";
+        public static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
+        public static readonly string Home = Application.StartupPath;
+        private readonly List<Process> stands = new List<Process>();
+        private Form host;
+
+        public Rig()
+        {
+            File.Copy(Path.Combine(Bin, "Data.mdb"), Path.Combine(Home, "Data.mdb"), true);
+            Directory.CreateDirectory(Path.Combine(Home, "temp"));
+            Config("single", "english");
+            StartProgrammer();
+            stands.Add(Start("mono", Path.Combine(Bin, "Relay.exe")));
+            ManualResetEventSlim ready = new ManualResetEventSlim();
+            Thread ui = new Thread(() =>
+            {
+                host = new Form();
+                IntPtr made = host.Handle;
+                ready.Set();
+                Application.Run();
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            ready.Wait();
+            Until(() => File.Exists("/dev/ttyUSB0"), 10000);
+            Thread.Sleep(1000);
+        }
+
+        public static void Config(string workMode, string language)
+        {
+            File.WriteAllText(Path.Combine(Home, "Config.xml"),
+                "<config><WorkMode>" + workMode + "</WorkMode><language>" + language + "</language><server>localhost</server></config>");
+        }
+
+        /// <summary>The programmer stand-in, started anew with the given command-line options.</summary>
+        public void StartProgrammer(string options = "")
+        {
+            Process old = stands.FirstOrDefault(p => p.StartInfo.FileName == "socat");
+            if (old != null)
+            {
+                Stop(old);
+                stands.Remove(old);
+                Until(() => !File.Exists("/dev/ttyUSB0"), 5000);
+            }
+            stands.Add(Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB0 \"exec:mono " + Path.Combine(Bin, "Programmer.exe") + " " + options + "\""));
+            Until(() => File.Exists("/dev/ttyUSB0"), 10000);
+        }
+
+        private static Process Start(string file, string args)
+        {
+            return Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false });
+        }
+
+        private static void Stop(Process p)
+        {
+            if (!p.HasExited)
+            {
+                Process.Start("pkill", "-P " + p.Id).WaitForExit();
+                p.Kill();
+                p.WaitForExit();
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (Process p in stands)
+                Stop(p);
+        }
+
+        // ---- the UI thread ----
+
+        public T Ui<T>(Func<T> f) => (T)host.Invoke(f);
+
+        public void Ui(Action a) => host.Invoke(a);
+
+        /// <summary>Runs on the UI thread without waiting, for actions that open a modal dialog.</summary>
+        public void Post(Action a) => host.BeginInvoke(a);
+
+        public T Show<T>(Func<T> make) where T : Form => Ui(() => { T f = make(); f.Show(); return f; });
+
+        public static T Get<T>(object o, string name)
+        {
+            Type t = o.GetType();
+            while (t.GetField(name, All) == null)
+                t = t.BaseType;
+            return (T)t.GetField(name, All).GetValue(o);
+        }
+
+        private const BindingFlags All = BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+
+        public static object Call(object o, string method, params object[] args)
+        {
+            return o.GetType().GetMethod(method, All).Invoke(o, args);
+        }
+
+        /// <summary>Calls a control's event handler on the UI thread, as a click does.</summary>
+        public void Click(Form f, string handler, bool wait = true)
+        {
+            Action a = () => Call(f, handler, f, EventArgs.Empty);
+            if (wait) Ui(a); else Post(a);
+        }
+
+        public string Text(Form f, string control) => Ui(() => Get<Control>(f, control).Text);
+
+        public static bool Until(Func<bool> done, int ms = 15000)
+        {
+            Stopwatch sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                if (sw.ElapsedMilliseconds > ms)
+                    return false;
+                Thread.Sleep(100);
+            }
+            return true;
+        }
+
+        /// <summary>Waits for the form's log to show the text, and returns the whole log.</summary>
+        public string Log(Form f, string expected, string box = "richtbDisplay", int ms = 15000)
+        {
+            string log = "";
+            Until(() => (log = Text(f, box)).Contains(expected), ms);
+            Assert.Contains(expected, log);
+            return log;
+        }
+
+        /// <summary>Waits for a modal form of type T, runs act on it on the UI thread, returns what act returns.</summary>
+        public R Modal<T, R>(Func<T, R> act, int ms = 15000) where T : Form
+        {
+            T found = null;
+            Until(() => (found = Ui(() => Application.OpenForms.OfType<T>().FirstOrDefault(x => x.Visible))) != null, ms);
+            Assert.NotNull(found);
+            return Ui(() => act(found));
+        }
+
+        /// <summary>Waits for a message box, closes it, and returns its text.</summary>
+        public string MessageBox(int ms = 15000)
+        {
+            Form box = null;
+            Until(() => (box = Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm" && x.Visible))) != null, ms);
+            Assert.True(box != null, "no message box");
+            return Ui(() =>
+            {
+                string text = Get<string>(box, "msgbox_text");
+                box.DialogResult = DialogResult.OK;
+                return text;
+            });
+        }
+
+        /// <summary>Answers an open file dialog with the given files.</summary>
+        public void ChooseFiles(FileDialog dialog, params string[] files)
+        {
+            Until(() => Ui(() => Application.OpenForms.Cast<Form>().Any(x => x.Visible && x.GetType().Name == "FileDialogForm")) || Get<Form>(dialog, "form").Visible);
+            Ui(() =>
+            {
+                Get<ComboBox>(dialog, "fileNameComboBox").Text = files.Length == 1 ? files[0] : string.Join(" ", files.Select(x => "\"" + x + "\""));
+                Get<Button>(dialog, "openSaveButton").PerformClick();
+            });
+        }
+    }
+
+    [CollectionDefinition("rig")]
+    public class RigCollection : ICollectionFixture<Rig>
+    {
+    }
+}
