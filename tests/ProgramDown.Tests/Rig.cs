@@ -62,8 +62,8 @@ namespace ProgramDown.Tests
             {
                 Stop(old);
                 stands.Remove(old);
-                Until(() => !File.Exists("/dev/ttyUSB0"), 5000);
             }
+            File.Delete("/dev/ttyUSB0");
             stands.Add(Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB0 \"exec:mono " + Path.Combine(Bin, "Programmer.exe") + " " + options + "\""));
             Until(() => File.Exists("/dev/ttyUSB0"), 10000);
         }
