@@ -13,8 +13,6 @@ namespace TcpCSFramework
 		#region 字段
 		private Session _session;
 		private bool _isConnected;
-		private DatagramResolver _resolver;
-		private string _received = "";
 		private const int DefaultBufferSize = 16 * 1024;
 		#endregion
 
@@ -32,21 +30,6 @@ namespace TcpCSFramework
 			get
 			{
 				return _isConnected;
-			}
-		}
-
-		/// <summary>
-		/// 报文解析器；为null时每次收到的数据即为一个报文
-		/// </summary>
-		public DatagramResolver Resovlver
-		{
-			get
-			{
-				return _resolver;
-			}
-			set
-			{
-				_resolver = value;
 			}
 		}
 		#endregion
@@ -155,23 +138,10 @@ namespace TcpCSFramework
 					}
 					return;
 				}
-				string text = Encoding.Default.GetString(buffer, 0, n);
-				string[] datagrams;
-				if (_resolver == null)
-				{
-					datagrams = new string[] { text };
-				}
-				else
-				{
-					_received += text;
-					datagrams = _resolver.Resolve(ref _received);
-				}
-				foreach (string datagram in datagrams)
-				{
-					_session.Datagram = datagram;
-					if (ReceivedDatagram != null)
-						ReceivedDatagram(this, new NetEventArgs(_session));
-				}
+				// 每次收到的数据即为一个报文
+				_session.Datagram = Encoding.Default.GetString(buffer, 0, n);
+				if (ReceivedDatagram != null)
+					ReceivedDatagram(this, new NetEventArgs(_session));
 			}
 		}
 	}
