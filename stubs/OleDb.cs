@@ -60,7 +60,8 @@ namespace System.Data.OleDb
 
         public OleDbDataReader ExecuteReader() => new OleDbDataReader(Prepare().ExecuteReader());
 
-        private SqliteCommand Prepare() => new SqliteCommand(CommandText, Connection.Sqlite, Transaction?.Sqlite);
+        // A finished transaction that the command still holds is ignored, as OleDb does.
+        private SqliteCommand Prepare() => new SqliteCommand(CommandText, Connection.Sqlite, Transaction?.Sqlite.Connection != null ? Transaction.Sqlite : null);
     }
 
     public sealed class OleDbDataReader

@@ -83,7 +83,7 @@ namespace TcpCSFramework
 				else
 				{
 					rawDatagram = rawDatagram.Substring(f + endTag.Length, rawDatagram.Length-datagram.Length);
-					f = 0;
+					f = -1;
 				}
 			}
 
