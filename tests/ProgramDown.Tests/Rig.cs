@@ -64,7 +64,7 @@ namespace ProgramDown.Tests
                 stands.Remove(old);
             }
             File.Delete("/dev/ttyUSB0");
-            stands.Add(Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB0 \"exec:mono " + Path.Combine(Bin, "Programmer.exe") + " " + options + "\""));
+            stands.Add(Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB0 \"exec:mono " + Path.Combine(Bin, "Programmer.exe") + (options == "" ? "" : " " + options) + "\""));
             Until(() => File.Exists("/dev/ttyUSB0"), 10000);
         }
 
