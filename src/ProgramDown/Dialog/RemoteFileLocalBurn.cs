@@ -876,10 +876,8 @@ namespace ProgramDown.Dialog
                     if (framedynamic.Data.Substring(0, 2) == "ff")
                     {
                         #region 如果密文有误，选择密文无误后烧录会导致编程失败！
-                        // These branches update WinMain's connection state and port, not this
-                        // form's fields.
-                        WinMain.ProgramerConnected = false;
-                        WinMain.serialPort1.Dispose();
+                        ProgramerConnected = false;
+                        serialPort1.Dispose();
                         if (RemoteFileLocalBurn.Language == 1)
                         {
                             SetrichtextBoxColor("访问密码错误！", Color.Red);
@@ -895,8 +893,8 @@ namespace ProgramDown.Dialog
                     else if (framedynamic.Data.Substring(0, 2) == "fe")
                     {
                         #region 如果设备忙
-                        WinMain.ProgramerConnected = false;
-                        WinMain.serialPort1.Dispose();
+                        ProgramerConnected = false;
+                        serialPort1.Dispose();
                         if (RemoteFileLocalBurn.Language == 1)
                         {
                             SetrichtextBoxColor("编程器忙！", Color.Red);
