@@ -415,8 +415,6 @@ namespace ProgramDown
             // timeout. All available bytes are read, not just NeedReceiveLength.
             if (iReceiveLength >= NeedReceiveLength)
             {
-                // Stopping the timer here prevents a resend once a complete reply is in.
-                tm_usb.Stop();
                 byteReceiveBuf = new byte[iReceiveLength];
                 serialPort1.Read(byteReceiveBuf, 0, iReceiveLength);
                 // DataReceived runs on a worker thread, so the buffer is handed to the window

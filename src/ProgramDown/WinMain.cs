@@ -155,6 +155,9 @@ namespace ProgramDown
             {
                 // Zero means a complete, valid frame; any other result counts as corrupt and goes
                 // to the resend path.
+                // The timer is stopped here, on the thread that starts it after each send, so a
+                // reply that arrives before that start cannot leave it running into a resend.
+                tm_usb.Stop();
                 int iRst = ProtocolBrinevia.FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);
                 byteReceiveBuf = null;
                 if (iRst == 0)

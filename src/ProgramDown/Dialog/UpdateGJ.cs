@@ -144,6 +144,8 @@ namespace ProgramDown.Dialog
                      // The receive buffer is filled by the serial or TCP handler just before this
                      // message is posted; a return value of 0 means the frame parsed correctly and
                      // replaces framedynamic.
+                     // The timer is stopped on the thread that starts it (see WinMain.WndProc).
+                     tm.Stop();
                      int flag = ProtocolBrinevia.FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);
                      byteReceiveBuf = null;
                      if (flag == 0)
@@ -793,7 +795,6 @@ namespace ProgramDown.Dialog
                 // timer sees bytes and keeps waiting.
                 if (ReceiveNum >= 18)
                 {
-                    tm.Stop();
                     byteReceiveBuf = new byte[ReceiveNum];
                     WinMain.serialPort1.Read(byteReceiveBuf, 0, ReceiveNum);//读取数据                     
                     // This handler runs on a serial-port worker thread, so parsing and all UI work
