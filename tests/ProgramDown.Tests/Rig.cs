@@ -78,7 +78,8 @@ namespace ProgramDown.Tests
             if (!p.HasExited)
             {
                 Process.Start("pkill", "-P " + p.Id).WaitForExit();
-                p.Kill();
+                // socat often ends by itself once its child is gone.
+                try { p.Kill(); } catch (Exception) { }
                 p.WaitForExit();
             }
         }
