@@ -25,14 +25,6 @@ namespace ProgramDown.Tests
 
         // ---- files ----
 
-        /// <summary>An Intel HEX record with its checksum.</summary>
-        private static string Rec(int type, int address, params byte[] data)
-        {
-            List<byte> b = new List<byte> { (byte)data.Length, (byte)(address >> 8), (byte)address, (byte)type };
-            b.AddRange(data);
-            return ":" + BitConverter.ToString(b.ToArray()).Replace("-", "") + ((byte)(0x100 - b.Sum(x => x))).ToString("X2");
-        }
-
         private static string Save(string name, params string[] lines)
         {
             string path = Path.Combine(Dir, name);
@@ -46,7 +38,7 @@ namespace ProgramDown.Tests
         private static readonly byte[] Code = Enumerable.Range(0, 16).Select(i => (byte)(i * 7)).ToArray();
 
         /// <summary>16 bytes at address 0: inside every sample chip's code flash.</summary>
-        private static string GoodHex() => Hex("good.hex", Rec(0, 0, Code));
+        private static string GoodHex() => Hex("good.hex", Rig.HexRecord(0, 0, Code));
 
         /// <summary>CRC-32 of the file's one page as the program sums it: 256 bytes, then the page number in 3 bytes.</summary>
         private static string PageCrc(byte[] data)
@@ -243,13 +235,13 @@ namespace ProgramDown.Tests
         {
             WinMain w = Connect();
             Choose(w, "R5F100LEAFB");
-            string bad = Rec(0, 0, Code);
+            string bad = Rig.HexRecord(0, 0, Code);
             StartDownload(w, Hex("badsum.hex", bad.Substring(0, bad.Length - 2) + "00"));
             Assert.Equal("File checksum error！", rig.MessageBox());
-            StartDownload(w, Hex("program.txt", Rec(0, 0, Code)));
+            StartDownload(w, Hex("program.txt", Rig.HexRecord(0, 0, Code)));
             Assert.Equal("The file format is not supported！", rig.MessageBox());
             // 0x20000 is past the chip's 64K code flash and its data flash at 0xF1000.
-            StartDownload(w, Hex("outside.hex", Rec(4, 0, 0, 2), Rec(0, 0, Code)));
+            StartDownload(w, Hex("outside.hex", Rig.HexRecord(4, 0, 0, 2), Rig.HexRecord(0, 0, Code)));
             Assert.Equal("File does not meet with MCU！", rig.MessageBox());
             Set(() =>
             {
@@ -485,7 +477,7 @@ namespace ProgramDown.Tests
         /// <summary>A firmware file: code from 0x2000, the device series at 0x3DFEC.</summary>
         private static string Firmware(string name, uint series)
         {
-            return Hex(name, Rec(0, 0x2000, Code), Rec(4, 0, 0, 3), Rec(0, 0xDFEC, (byte)(series >> 24), (byte)(series >> 16), (byte)(series >> 8), (byte)series));
+            return Hex(name, Rig.HexRecord(0, 0x2000, Code), Rig.HexRecord(4, 0, 0, 3), Rig.HexRecord(0, 0xDFEC, (byte)(series >> 24), (byte)(series >> 16), (byte)(series >> 8), (byte)series));
         }
 
         /// <summary>Runs EnandD's Encode on the firmware file and returns the message it shows.</summary>

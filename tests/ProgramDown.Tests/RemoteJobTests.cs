@@ -29,20 +29,7 @@ namespace ProgramDown.Tests
             Rig.Config("single", "english");
             Directory.CreateDirectory(dir);
             // A fresh programmer each test, so its answers are known; its ID given explicitly.
-            Programmer(Rig.DeviceId);
-        }
-
-        private void Programmer(string options)
-        {
-            try
-            {
-                rig.StartProgrammer(options);
-            }
-            catch (Exception)
-            {
-                // socat ended by itself while the rig stopped it: the second call starts it.
-                rig.StartProgrammer(options);
-            }
+            rig.StartProgrammer(Rig.DeviceId);
         }
 
         /// <summary>The relay window connects the programmer (button1), then registers with the relay (button2).</summary>
@@ -86,13 +73,6 @@ namespace ProgramDown.Tests
             return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
         }
 
-        /// <summary>An Intel hex record with its checksum.</summary>
-        private static string Line(int address, int type, params byte[] data)
-        {
-            byte[] b = new byte[] { (byte)data.Length, (byte)(address >> 8), (byte)address, (byte)type }.Concat(data).ToArray();
-            return ":" + BitConverter.ToString(b).Replace("-", "") + ((byte)-b.Sum(x => x)).ToString("X2");
-        }
-
         private string Write(string name, params string[] lines)
         {
             string path = Path.Combine(dir, name);
@@ -128,7 +108,7 @@ namespace ProgramDown.Tests
         public void J16_DownloadThroughRelay()
         {
             // 16 bytes at 0: inside R5F100LEAFB's code flash (FLASH_INF "00 0 10000 ...").
-            string hex = Write("remote.hex", Line(0, 0, Enumerable.Range(0, 16).Select(i => (byte)(i * 7)).ToArray()), Line(0, 1));
+            string hex = Write("remote.hex", Rig.HexRecord(0, 0, Enumerable.Range(0, 16).Select(i => (byte)(i * 7)).ToArray()), Rig.HexRecord(1, 0));
             StartRelay();
             Connect(Rig.DeviceId, "Device is connected successfully!");
             rig.Click(main, "button3_Click", false);
@@ -178,8 +158,8 @@ namespace ProgramDown.Tests
         {
             // Firmware for device series 0001000A (at 0x3DFEC) and one more page, encoded by
             // EnandD for hardware version 010100 (the programmer stand-in's).
-            string hex = Write("gj.hex", Line(0, 4, 0, 0), Line(0x2000, 0, Enumerable.Repeat((byte)0x5A, 16).ToArray()),
-                Line(0, 4, 0, 3), Line(0xDFEC, 0, 0x00, 0x01, 0x00, 0x0A), Line(0, 1));
+            string hex = Write("gj.hex", Rig.HexRecord(4, 0, 0, 0), Rig.HexRecord(0, 0x2000, Enumerable.Repeat((byte)0x5A, 16).ToArray()),
+                Rig.HexRecord(4, 0, 0, 3), Rig.HexRecord(0, 0xDFEC, 0x00, 0x01, 0x00, 0x0A), Rig.HexRecord(1, 0));
             bool encoded = rig.Ui(() =>
             {
                 using (EnandD enc = new EnandD())
@@ -236,7 +216,7 @@ namespace ProgramDown.Tests
             Assert.False(rig.Ui(() => Rig.Get<Button>(relay, "button2").Enabled));
 
             // A programmer with another access password refuses the relay window's connect.
-            Programmer(Rig.DeviceId + " 00000001");
+            rig.StartProgrammer(Rig.DeviceId + " 00000001");
             try
             {
                 rig.Click(relay, "button1_Click");
@@ -245,7 +225,7 @@ namespace ProgramDown.Tests
             }
             finally
             {
-                Programmer(Rig.DeviceId);
+                rig.StartProgrammer(Rig.DeviceId);
             }
         }
 

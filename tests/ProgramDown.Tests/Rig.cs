@@ -48,6 +48,13 @@ namespace ProgramDown.Tests
             Thread.Sleep(1000);
         }
 
+        /// <summary>An Intel HEX record with its checksum.</summary>
+        public static string HexRecord(int type, int address, params byte[] data)
+        {
+            byte[] b = new byte[] { (byte)data.Length, (byte)(address >> 8), (byte)address, (byte)type }.Concat(data).ToArray();
+            return ":" + BitConverter.ToString(b).Replace("-", "") + ((byte)-b.Sum(x => x)).ToString("X2");
+        }
+
         public static void Config(string workMode, string language)
         {
             File.WriteAllText(Path.Combine(Home, "Config.xml"),
