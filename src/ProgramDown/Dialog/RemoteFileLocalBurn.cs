@@ -196,6 +196,8 @@ namespace ProgramDown.Dialog
             if (m.Msg == (int)Win32.UsrDefined.WM_COMM && byteReceiveBuf != null)
             {                            //串口数据接收到事件           
                 int retparam;
+                // The timer is stopped on the thread that starts it (see WinMain.WndProc).
+                tm.Stop();
                 retparam = FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);   //通信帧分析接收的数据
                 if (retparam == 0)
                 {
@@ -647,7 +649,6 @@ namespace ProgramDown.Dialog
             // read together with it.
             if (ByteReceived >= NeedReceiveLength)
             {
-                tm.Stop();
                 byteReceiveBuf = new byte[ByteReceived];
                 serialPort1.Read(byteReceiveBuf, 0, ByteReceived);
                 PostMessage(MainHandle, (int)Win32.UsrDefined.WM_COMM, 0, 0);                            //转去处理数据
