@@ -628,6 +628,7 @@ namespace ProgramDown
         {
             try
             {
+                tm_usb.Stop();
                 strReceive = e.Client.Datagram;
                 // A datagram shorter than 20 characters throws here and ends in the transfer-error
                 // branch.

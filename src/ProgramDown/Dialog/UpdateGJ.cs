@@ -840,6 +840,7 @@ namespace ProgramDown.Dialog
         {
             try
             {
+                tm.Stop();
                 strReceive = e.Client.Datagram;
                 string strConnectDeviceControlCode = strReceive.Substring(0, 20);
                 // The relay's answer to registration: "00" means the remote device is online, so
