@@ -326,12 +326,14 @@ namespace ProgramDown.Tests
         {
             rig.Ui(() => Ctl<RichTextBox>(w, "richtbDisplay").Clear());
             rig.Click(w, "IDToolStripMenuItem_Click", false);
-            rig.Modal<WriteID, bool>(d =>
+            // The ID is the frame address, decimal digits only.
+            Assert.True(rig.Modal<WriteID, bool>(d =>
             {
+                bool decimalOnly = "aF".All(c => Rig.Refused(d, "textBox1_KeyPress", c)) && !"09\b".Any(c => Rig.Refused(d, "textBox1_KeyPress", c));
                 Ctl<TextBox>(d, "textBox1").Text = id;
                 Ctl<Button>(d, "button1").PerformClick();
-                return true;
-            });
+                return decimalOnly;
+            }));
             Wait(w, "Set device ID is OK!");
             Assert.Equal(id, rig.Text(w, "lbID"));
         }
@@ -370,12 +372,7 @@ namespace ProgramDown.Tests
             Set(() => Ctl<TextBox>(w, "txtIDcode").Text = new string('A', 32));
             Assert.True(NoBox(w, "txtIDcode_Leave"));
 
-            Func<string, char, bool> handled = (handler, c) => rig.Ui(() =>
-            {
-                KeyPressEventArgs e = new KeyPressEventArgs(c);
-                Rig.Call(w, handler, w, e);
-                return e.Handled;
-            });
+            Func<string, char, bool> handled = (handler, c) => rig.Ui(() => Rig.Refused(w, handler, c));
             Assert.DoesNotContain("09AFaf\b", c => handled("txtIDcode_KeyPress", c));
             Assert.True("Gg@`x ".All(c => handled("txtIDcode_KeyPress", c)));
             Assert.False(handled("txtStartADD_KeyPress", 'x'));

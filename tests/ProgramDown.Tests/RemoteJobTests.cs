@@ -53,12 +53,14 @@ namespace ProgramDown.Tests
 
         private void AnswerId(string id)
         {
-            rig.Modal<ProgramerID, bool>(d =>
+            // The ID is the frame address, decimal digits only.
+            Assert.True(rig.Modal<ProgramerID, bool>(d =>
             {
+                bool decimalOnly = "aF".All(c => Rig.Refused(d, "textBox1_KeyPress", c)) && !"09\b".Any(c => Rig.Refused(d, "textBox1_KeyPress", c));
                 Rig.Get<TextBox>(d, "textBox1").Text = id;
                 Rig.Get<Button>(d, "button1").PerformClick();
-                return true;
-            });
+                return decimalOnly;
+            }));
         }
 
         /// <summary>Clicks a command of the remote main window and waits for its n-th answer in the log.</summary>
@@ -84,7 +86,7 @@ namespace ProgramDown.Tests
         public void J15_ConnectByDeviceId_Disconnect_NotOnline()
         {
             // No PC has registered this ID: the relay refuses and the window returns to "connect".
-            Connect("0000000000FF", "远程客户端未上线！");
+            Connect("000000000099", "远程客户端未上线！");
             rig.Log(main, "远程连接断开！");
             Assert.False(WinMain.ProgramerConnected);
 

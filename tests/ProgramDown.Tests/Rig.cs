@@ -123,6 +123,14 @@ namespace ProgramDown.Tests
             return o.GetType().GetMethod(method, All).Invoke(o, args);
         }
 
+        /// <summary>Calls a KeyPress handler with the key (on the calling thread); true when it refuses the key.</summary>
+        public static bool Refused(Form f, string handler, char key)
+        {
+            KeyPressEventArgs e = new KeyPressEventArgs(key);
+            Call(f, handler, f, e);
+            return e.Handled;
+        }
+
         /// <summary>Calls a control's event handler on the UI thread, as a click does.</summary>
         public void Click(Form f, string handler, bool wait = true)
         {

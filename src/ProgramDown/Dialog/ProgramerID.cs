@@ -22,11 +22,11 @@ namespace ProgramDown.Dialog
         }
 
         /// <summary>
-        /// The ID is the 12-digit frame address (sent as hex), so only hex digits are typed.
+        /// The ID is the frame address, 12 decimal digits (padded with '0'), so only decimal digits are typed.
         /// </summary>
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (!Uri.IsHexDigit(e.KeyChar) && !char.IsControl(e.KeyChar))
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && !char.IsControl(e.KeyChar))
             {
                 e.Handled = true;
             }

@@ -21,11 +21,12 @@ namespace ProgramDown.Dialog
         }
 
         /// <summary>
-        /// The ID is sent as 12 hex digits (padded with '0'), so only hex digits are typed.
+        /// The ID is sent as the 12 decimal digits of the frame address (padded with '0'), so only
+        /// decimal digits are typed.
         /// </summary>
         private void textBox1_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (!Uri.IsHexDigit(e.KeyChar) && !char.IsControl(e.KeyChar))
+            if ((e.KeyChar < '0' || e.KeyChar > '9') && !char.IsControl(e.KeyChar))
             {
                 e.Handled = true;
             }
