@@ -28,6 +28,7 @@ namespace ProgramDown
         /// </summary>
         private void InitializeComponent()
         {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WinMain));
             this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.FileChecksumToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -174,20 +175,20 @@ namespace ProgramDown
             this.ExitToolStripMenuItem});
             this.fileToolStripMenuItem.Name = "fileToolStripMenuItem";
             this.fileToolStripMenuItem.Size = new System.Drawing.Size(44, 21);
-            this.fileToolStripMenuItem.Text = "文件";
+            resources.ApplyResources(this.fileToolStripMenuItem, "fileToolStripMenuItem");
             // 
             // FileChecksumToolStripMenuItem
             // 
             this.FileChecksumToolStripMenuItem.Name = "FileChecksumToolStripMenuItem";
             this.FileChecksumToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.FileChecksumToolStripMenuItem.Text = "文件校验和";
+            resources.ApplyResources(this.FileChecksumToolStripMenuItem, "FileChecksumToolStripMenuItem");
             this.FileChecksumToolStripMenuItem.Click += new System.EventHandler(this.FileChecksumToolStripMenuItem_Click);
             // 
             // ExitToolStripMenuItem
             // 
             this.ExitToolStripMenuItem.Name = "ExitToolStripMenuItem";
             this.ExitToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.ExitToolStripMenuItem.Text = "退出";
+            resources.ApplyResources(this.ExitToolStripMenuItem, "ExitToolStripMenuItem");
             this.ExitToolStripMenuItem.Click += new System.EventHandler(this.ExitToolStripMenuItem_Click);
             // 
             // toolToolStripMenuItem
@@ -200,20 +201,20 @@ namespace ProgramDown
             this.NotePadToolStripMenuItem});
             this.toolToolStripMenuItem.Name = "toolToolStripMenuItem";
             this.toolToolStripMenuItem.Size = new System.Drawing.Size(44, 21);
-            this.toolToolStripMenuItem.Text = "工具";
+            resources.ApplyResources(this.toolToolStripMenuItem, "toolToolStripMenuItem");
             // 
             // FirmwareEncodeToolStripMenuItem
             // 
             this.FirmwareEncodeToolStripMenuItem.Name = "FirmwareEncodeToolStripMenuItem";
             this.FirmwareEncodeToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.FirmwareEncodeToolStripMenuItem.Text = "固件加密";
+            resources.ApplyResources(this.FirmwareEncodeToolStripMenuItem, "FirmwareEncodeToolStripMenuItem");
             this.FirmwareEncodeToolStripMenuItem.Click += new System.EventHandler(this.FirmwareEncodeToolStripMenuItem_Click);
             // 
             // FirmwareUpdateToolStripMenuItem
             // 
             this.FirmwareUpdateToolStripMenuItem.Name = "FirmwareUpdateToolStripMenuItem";
             this.FirmwareUpdateToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.FirmwareUpdateToolStripMenuItem.Text = "固件升级";
+            resources.ApplyResources(this.FirmwareUpdateToolStripMenuItem, "FirmwareUpdateToolStripMenuItem");
             this.FirmwareUpdateToolStripMenuItem.Click += new System.EventHandler(this.FirmwareUpdateToolStripMenuItem_Click);
             // 
             // IDToolStripMenuItem
@@ -221,21 +222,21 @@ namespace ProgramDown
             this.IDToolStripMenuItem.Enabled = false;
             this.IDToolStripMenuItem.Name = "IDToolStripMenuItem";
             this.IDToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.IDToolStripMenuItem.Text = "写入设备ID";
+            resources.ApplyResources(this.IDToolStripMenuItem, "IDToolStripMenuItem");
             this.IDToolStripMenuItem.Click += new System.EventHandler(this.IDToolStripMenuItem_Click);
             // 
             // CalcToolStripMenuItem
             // 
             this.CalcToolStripMenuItem.Name = "CalcToolStripMenuItem";
             this.CalcToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.CalcToolStripMenuItem.Text = "计算器";
+            resources.ApplyResources(this.CalcToolStripMenuItem, "CalcToolStripMenuItem");
             this.CalcToolStripMenuItem.Click += new System.EventHandler(this.CalcToolStripMenuItem_Click);
             // 
             // NotePadToolStripMenuItem
             // 
             this.NotePadToolStripMenuItem.Name = "NotePadToolStripMenuItem";
             this.NotePadToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.NotePadToolStripMenuItem.Text = "记事本";
+            resources.ApplyResources(this.NotePadToolStripMenuItem, "NotePadToolStripMenuItem");
             this.NotePadToolStripMenuItem.Click += new System.EventHandler(this.NotePadToolStripMenuItem_Click);
             // 
             // helpToolStripMenuItem
@@ -245,20 +246,20 @@ namespace ProgramDown
             this.AboutToolStripMenuItem});
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Size = new System.Drawing.Size(44, 21);
-            this.helpToolStripMenuItem.Text = "帮助";
+            resources.ApplyResources(this.helpToolStripMenuItem, "helpToolStripMenuItem");
             // 
             // InstructionToolStripMenuItem
             // 
             this.InstructionToolStripMenuItem.Name = "InstructionToolStripMenuItem";
             this.InstructionToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.InstructionToolStripMenuItem.Text = "使用说明";
+            resources.ApplyResources(this.InstructionToolStripMenuItem, "InstructionToolStripMenuItem");
             this.InstructionToolStripMenuItem.Click += new System.EventHandler(this.InstructionToolStripMenuItem_Click);
             // 
             // AboutToolStripMenuItem
             // 
             this.AboutToolStripMenuItem.Name = "AboutToolStripMenuItem";
             this.AboutToolStripMenuItem.Size = new System.Drawing.Size(152, 22);
-            this.AboutToolStripMenuItem.Text = "关于";
+            resources.ApplyResources(this.AboutToolStripMenuItem, "AboutToolStripMenuItem");
             this.AboutToolStripMenuItem.Click += new System.EventHandler(this.AboutToolStripMenuItem_Click);
             // 
             // groupBox1
@@ -281,7 +282,7 @@ namespace ProgramDown
             this.groupBox1.Size = new System.Drawing.Size(300, 202);
             this.groupBox1.TabIndex = 1;
             this.groupBox1.TabStop = false;
-            this.groupBox1.Text = "编程器";
+            resources.ApplyResources(this.groupBox1, "groupBox1");
             // 
             // button1
             // 
@@ -289,7 +290,7 @@ namespace ProgramDown
             this.button1.Name = "button1";
             this.button1.Size = new System.Drawing.Size(120, 28);
             this.button1.TabIndex = 0;
-            this.button1.Text = "连接设备";
+            resources.ApplyResources(this.button1, "button1");
             this.button1.UseVisualStyleBackColor = true;
             this.button1.Click += new System.EventHandler(this.button1_Click);
             // 
@@ -300,7 +301,7 @@ namespace ProgramDown
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(42, 12);
             this.label1.TabIndex = 1;
-            this.label1.Text = "设备ID:";
+            resources.ApplyResources(this.label1, "label1");
             // 
             // lbID
             // 
@@ -317,7 +318,7 @@ namespace ProgramDown
             this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(54, 12);
             this.label2.TabIndex = 3;
-            this.label2.Text = "固件版本:";
+            resources.ApplyResources(this.label2, "label2");
             // 
             // lbVersion
             // 
@@ -334,7 +335,7 @@ namespace ProgramDown
             this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(54, 12);
             this.label3.TabIndex = 5;
-            this.label3.Text = "上次芯片:";
+            resources.ApplyResources(this.label3, "label3");
             // 
             // lbLastMCUName
             // 
@@ -351,7 +352,7 @@ namespace ProgramDown
             this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(54, 12);
             this.label4.TabIndex = 7;
-            this.label4.Text = "剩余次数:";
+            resources.ApplyResources(this.label4, "label4");
             // 
             // lbLeftNum
             // 
@@ -368,7 +369,7 @@ namespace ProgramDown
             this.label5.Name = "label5";
             this.label5.Size = new System.Drawing.Size(54, 12);
             this.label5.TabIndex = 9;
-            this.label5.Text = "成功次数:";
+            resources.ApplyResources(this.label5, "label5");
             // 
             // lbSucNum
             // 
@@ -385,7 +386,7 @@ namespace ProgramDown
             this.label6.Name = "label6";
             this.label6.Size = new System.Drawing.Size(54, 12);
             this.label6.TabIndex = 11;
-            this.label6.Text = "失败次数:";
+            resources.ApplyResources(this.label6, "label6");
             // 
             // lbFailNum
             // 
@@ -406,7 +407,7 @@ namespace ProgramDown
             this.groupBox3.Size = new System.Drawing.Size(300, 80);
             this.groupBox3.TabIndex = 2;
             this.groupBox3.TabStop = false;
-            this.groupBox3.Text = "芯片选择";
+            resources.ApplyResources(this.groupBox3, "groupBox3");
             // 
             // textBox1
             // 
@@ -423,7 +424,7 @@ namespace ProgramDown
             this.button3.Name = "button3";
             this.button3.Size = new System.Drawing.Size(80, 23);
             this.button3.TabIndex = 1;
-            this.button3.Text = "选择芯片";
+            resources.ApplyResources(this.button3, "button3");
             this.button3.UseVisualStyleBackColor = true;
             this.button3.Click += new System.EventHandler(this.button3_Click);
             // 
@@ -434,7 +435,7 @@ namespace ProgramDown
             this.label7.Name = "label7";
             this.label7.Size = new System.Drawing.Size(60, 12);
             this.label7.TabIndex = 2;
-            this.label7.Text = "FLASH容量:";
+            resources.ApplyResources(this.label7, "label7");
             // 
             // lbDisplayMUCSize
             // 
@@ -457,7 +458,7 @@ namespace ProgramDown
             this.groupBox4.Size = new System.Drawing.Size(300, 140);
             this.groupBox4.TabIndex = 3;
             this.groupBox4.TabStop = false;
-            this.groupBox4.Text = "操作";
+            resources.ApplyResources(this.groupBox4, "groupBox4");
             // 
             // button2
             // 
@@ -466,7 +467,7 @@ namespace ProgramDown
             this.button2.Name = "button2";
             this.button2.Size = new System.Drawing.Size(130, 30);
             this.button2.TabIndex = 0;
-            this.button2.Text = "下载程序";
+            resources.ApplyResources(this.button2, "button2");
             this.button2.UseVisualStyleBackColor = true;
             this.button2.Click += new System.EventHandler(this.button2_Click);
             // 
@@ -477,7 +478,7 @@ namespace ProgramDown
             this.btnOnlineProgram.Name = "btnOnlineProgram";
             this.btnOnlineProgram.Size = new System.Drawing.Size(130, 30);
             this.btnOnlineProgram.TabIndex = 1;
-            this.btnOnlineProgram.Text = "在线编程";
+            resources.ApplyResources(this.btnOnlineProgram, "btnOnlineProgram");
             this.btnOnlineProgram.UseVisualStyleBackColor = true;
             this.btnOnlineProgram.Click += new System.EventHandler(this.btnOnlineProgram_Click);
             this.btnOnlineProgram.MouseEnter += new System.EventHandler(this.btnOnlineProgram_MouseEnter);
@@ -489,7 +490,7 @@ namespace ProgramDown
             this.btnReadCs.Name = "btnReadCs";
             this.btnReadCs.Size = new System.Drawing.Size(130, 30);
             this.btnReadCs.TabIndex = 2;
-            this.btnReadCs.Text = "读取校验和";
+            resources.ApplyResources(this.btnReadCs, "btnReadCs");
             this.btnReadCs.UseVisualStyleBackColor = true;
             this.btnReadCs.Click += new System.EventHandler(this.btnReadCs_Click);
             // 
@@ -500,7 +501,7 @@ namespace ProgramDown
             this.btnVerify.Name = "btnVerify";
             this.btnVerify.Size = new System.Drawing.Size(130, 30);
             this.btnVerify.TabIndex = 3;
-            this.btnVerify.Text = "校验";
+            resources.ApplyResources(this.btnVerify, "btnVerify");
             this.btnVerify.UseVisualStyleBackColor = true;
             this.btnVerify.Click += new System.EventHandler(this.btnVerify_Click);
             this.btnVerify.MouseEnter += new System.EventHandler(this.btnVerify_MouseEnter);
@@ -512,7 +513,7 @@ namespace ProgramDown
             this.btnClearMCU.Name = "btnClearMCU";
             this.btnClearMCU.Size = new System.Drawing.Size(130, 30);
             this.btnClearMCU.TabIndex = 4;
-            this.btnClearMCU.Text = "擦除";
+            resources.ApplyResources(this.btnClearMCU, "btnClearMCU");
             this.btnClearMCU.UseVisualStyleBackColor = true;
             this.btnClearMCU.Click += new System.EventHandler(this.btnClearMCU_Click);
             this.btnClearMCU.MouseEnter += new System.EventHandler(this.btnClearMCU_MouseEnter);
@@ -524,7 +525,7 @@ namespace ProgramDown
             this.BlankCheckBt.Name = "BlankCheckBt";
             this.BlankCheckBt.Size = new System.Drawing.Size(130, 30);
             this.BlankCheckBt.TabIndex = 5;
-            this.BlankCheckBt.Text = "查空";
+            resources.ApplyResources(this.BlankCheckBt, "BlankCheckBt");
             this.BlankCheckBt.UseVisualStyleBackColor = true;
             this.BlankCheckBt.Click += new System.EventHandler(this.BlankCheckBt_Click);
             // 
@@ -555,7 +556,7 @@ namespace ProgramDown
             this.tabPage1.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage1.Size = new System.Drawing.Size(656, 408);
             this.tabPage1.TabIndex = 0;
-            this.tabPage1.Text = "下载信息";
+            resources.ApplyResources(this.tabPage1, "tabPage1");
             this.tabPage1.UseVisualStyleBackColor = true;
             // 
             // label8
@@ -565,7 +566,7 @@ namespace ProgramDown
             this.label8.Name = "label8";
             this.label8.Size = new System.Drawing.Size(54, 12);
             this.label8.TabIndex = 0;
-            this.label8.Text = "当前芯片:";
+            resources.ApplyResources(this.label8, "label8");
             // 
             // lbCurrentMCUName
             // 
@@ -582,7 +583,7 @@ namespace ProgramDown
             this.label9.Name = "label9";
             this.label9.Size = new System.Drawing.Size(54, 12);
             this.label9.TabIndex = 2;
-            this.label9.Text = "下载文件:";
+            resources.ApplyResources(this.label9, "label9");
             // 
             // lbDownloadFile
             // 
@@ -599,7 +600,7 @@ namespace ProgramDown
             this.label10.Name = "label10";
             this.label10.Size = new System.Drawing.Size(66, 12);
             this.label10.TabIndex = 4;
-            this.label10.Text = "文件校验和:";
+            resources.ApplyResources(this.label10, "label10");
             // 
             // lbCheckSum
             // 
@@ -616,7 +617,7 @@ namespace ProgramDown
             this.label13.Name = "label13";
             this.label13.Size = new System.Drawing.Size(78, 12);
             this.label13.TabIndex = 6;
-            this.label13.Text = "最大烧写次数:";
+            resources.ApplyResources(this.label13, "label13");
             // 
             // lbMaxLoadNum
             // 
@@ -637,7 +638,7 @@ namespace ProgramDown
             this.tabPage2.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage2.Size = new System.Drawing.Size(656, 408);
             this.tabPage2.TabIndex = 1;
-            this.tabPage2.Text = "芯片配置";
+            resources.ApplyResources(this.tabPage2, "tabPage2");
             this.tabPage2.UseVisualStyleBackColor = true;
             // 
             // groupBox5
@@ -672,7 +673,7 @@ namespace ProgramDown
             this.groupBox2.Size = new System.Drawing.Size(310, 124);
             this.groupBox2.TabIndex = 1;
             this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "通讯接口";
+            resources.ApplyResources(this.groupBox2, "groupBox2");
             // 
             // radioButton3
             // 
@@ -705,7 +706,7 @@ namespace ProgramDown
             this.groupBox7.Size = new System.Drawing.Size(290, 64);
             this.groupBox7.TabIndex = 2;
             this.groupBox7.TabStop = false;
-            this.groupBox7.Text = "时钟设置";
+            resources.ApplyResources(this.groupBox7, "groupBox7");
             // 
             // chkextClock
             // 
@@ -714,7 +715,7 @@ namespace ProgramDown
             this.chkextClock.Name = "chkextClock";
             this.chkextClock.Size = new System.Drawing.Size(96, 16);
             this.chkextClock.TabIndex = 0;
-            this.chkextClock.Text = "外部时钟(MHz)";
+            resources.ApplyResources(this.chkextClock, "chkextClock");
             this.chkextClock.UseVisualStyleBackColor = true;
             this.chkextClock.CheckedChanged += new System.EventHandler(this.chkextClock_CheckedChanged);
             // 
@@ -744,7 +745,7 @@ namespace ProgramDown
             this.groupBox6.Size = new System.Drawing.Size(310, 160);
             this.groupBox6.TabIndex = 2;
             this.groupBox6.TabStop = false;
-            this.groupBox6.Text = "安全设置";
+            resources.ApplyResources(this.groupBox6, "groupBox6");
             // 
             // checkBox8
             // 
@@ -753,7 +754,7 @@ namespace ProgramDown
             this.checkBox8.Name = "checkBox8";
             this.checkBox8.Size = new System.Drawing.Size(90, 16);
             this.checkBox8.TabIndex = 0;
-            this.checkBox8.Text = "禁止芯片擦除";
+            resources.ApplyResources(this.checkBox8, "checkBox8");
             this.checkBox8.UseVisualStyleBackColor = true;
             this.checkBox8.CheckedChanged += new System.EventHandler(this.checkBox8_CheckedChanged);
             // 
@@ -764,7 +765,7 @@ namespace ProgramDown
             this.checkBox9.Name = "checkBox9";
             this.checkBox9.Size = new System.Drawing.Size(78, 16);
             this.checkBox9.TabIndex = 1;
-            this.checkBox9.Text = "禁止块擦除";
+            resources.ApplyResources(this.checkBox9, "checkBox9");
             this.checkBox9.UseVisualStyleBackColor = true;
             this.checkBox9.CheckedChanged += new System.EventHandler(this.checkBox9_CheckedChanged);
             // 
@@ -775,7 +776,7 @@ namespace ProgramDown
             this.checkBox10.Name = "checkBox10";
             this.checkBox10.Size = new System.Drawing.Size(66, 16);
             this.checkBox10.TabIndex = 2;
-            this.checkBox10.Text = "禁止写入";
+            resources.ApplyResources(this.checkBox10, "checkBox10");
             this.checkBox10.UseVisualStyleBackColor = true;
             // 
             // checkBox11
@@ -786,7 +787,7 @@ namespace ProgramDown
             this.checkBox11.Name = "checkBox11";
             this.checkBox11.Size = new System.Drawing.Size(66, 16);
             this.checkBox11.TabIndex = 3;
-            this.checkBox11.Text = "禁止读取";
+            resources.ApplyResources(this.checkBox11, "checkBox11");
             this.checkBox11.UseVisualStyleBackColor = true;
             // 
             // checkBox12
@@ -796,7 +797,7 @@ namespace ProgramDown
             this.checkBox12.Name = "checkBox12";
             this.checkBox12.Size = new System.Drawing.Size(102, 16);
             this.checkBox12.TabIndex = 4;
-            this.checkBox12.Text = "禁止引导块重写";
+            resources.ApplyResources(this.checkBox12, "checkBox12");
             this.checkBox12.UseVisualStyleBackColor = true;
             this.checkBox12.CheckedChanged += new System.EventHandler(this.checkBox12_CheckedChanged);
             // 
@@ -807,7 +808,7 @@ namespace ProgramDown
             this.label14.Name = "label14";
             this.label14.Size = new System.Drawing.Size(90, 12);
             this.label14.TabIndex = 5;
-            this.label14.Text = "屏蔽窗口起始块:";
+            resources.ApplyResources(this.label14, "label14");
             // 
             // comboBox7
             // 
@@ -826,7 +827,7 @@ namespace ProgramDown
             this.label15.Name = "label15";
             this.label15.Size = new System.Drawing.Size(90, 12);
             this.label15.TabIndex = 7;
-            this.label15.Text = "屏蔽窗口结束块:";
+            resources.ApplyResources(this.label15, "label15");
             // 
             // comboBox8
             // 
@@ -855,7 +856,7 @@ namespace ProgramDown
             this.groupBox8.Size = new System.Drawing.Size(326, 146);
             this.groupBox8.TabIndex = 3;
             this.groupBox8.TabStop = false;
-            this.groupBox8.Text = "擦除方式";
+            resources.ApplyResources(this.groupBox8, "groupBox8");
             // 
             // radioButton6
             // 
@@ -898,7 +899,7 @@ namespace ProgramDown
             this.checkBox1.Name = "checkBox1";
             this.checkBox1.Size = new System.Drawing.Size(54, 16);
             this.checkBox1.TabIndex = 3;
-            this.checkBox1.Text = "指定块";
+            resources.ApplyResources(this.checkBox1, "checkBox1");
             this.checkBox1.UseVisualStyleBackColor = true;
             this.checkBox1.CheckedChanged += new System.EventHandler(this.checkBox1_CheckedChanged);
             // 
@@ -929,7 +930,7 @@ namespace ProgramDown
             this.label11.Name = "label11";
             this.label11.Size = new System.Drawing.Size(42, 12);
             this.label11.TabIndex = 6;
-            this.label11.Text = "起始块:";
+            resources.ApplyResources(this.label11, "label11");
             // 
             // comboBox5
             // 
@@ -948,7 +949,7 @@ namespace ProgramDown
             this.label12.Name = "label12";
             this.label12.Size = new System.Drawing.Size(42, 12);
             this.label12.TabIndex = 8;
-            this.label12.Text = "结束块:";
+            resources.ApplyResources(this.label12, "label12");
             // 
             // comboBox4
             // 
@@ -978,7 +979,7 @@ namespace ProgramDown
             this.tabPage3.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage3.Size = new System.Drawing.Size(656, 408);
             this.tabPage3.TabIndex = 2;
-            this.tabPage3.Text = "序列号";
+            resources.ApplyResources(this.tabPage3, "tabPage3");
             this.tabPage3.UseVisualStyleBackColor = true;
             // 
             // chkSerialNumberControl
@@ -988,7 +989,7 @@ namespace ProgramDown
             this.chkSerialNumberControl.Name = "chkSerialNumberControl";
             this.chkSerialNumberControl.Size = new System.Drawing.Size(78, 16);
             this.chkSerialNumberControl.TabIndex = 0;
-            this.chkSerialNumberControl.Text = "序列号控制";
+            resources.ApplyResources(this.chkSerialNumberControl, "chkSerialNumberControl");
             this.chkSerialNumberControl.UseVisualStyleBackColor = true;
             this.chkSerialNumberControl.CheckedChanged += new System.EventHandler(this.chkIDControl_CheckedChanged);
             // 
@@ -999,7 +1000,7 @@ namespace ProgramDown
             this.label16.Name = "label16";
             this.label16.Size = new System.Drawing.Size(54, 12);
             this.label16.TabIndex = 1;
-            this.label16.Text = "起始地址:";
+            resources.ApplyResources(this.label16, "label16");
             // 
             // txtStartADD
             // 
@@ -1020,7 +1021,7 @@ namespace ProgramDown
             this.label17.Name = "label17";
             this.label17.Size = new System.Drawing.Size(54, 12);
             this.label17.TabIndex = 3;
-            this.label17.Text = "结束地址:";
+            resources.ApplyResources(this.label17, "label17");
             // 
             // txtEndADD
             // 
@@ -1040,7 +1041,7 @@ namespace ProgramDown
             this.label23.Name = "label23";
             this.label23.Size = new System.Drawing.Size(30, 12);
             this.label23.TabIndex = 5;
-            this.label23.Text = "增量:";
+            resources.ApplyResources(this.label23, "label23");
             // 
             // txtIncrement
             // 
@@ -1060,7 +1061,7 @@ namespace ProgramDown
             this.chkDisableAddCtr.Name = "chkDisableAddCtr";
             this.chkDisableAddCtr.Size = new System.Drawing.Size(66, 16);
             this.chkDisableAddCtr.TabIndex = 7;
-            this.chkDisableAddCtr.Text = "禁止递增";
+            resources.ApplyResources(this.chkDisableAddCtr, "chkDisableAddCtr");
             this.chkDisableAddCtr.UseVisualStyleBackColor = true;
             this.chkDisableAddCtr.CheckedChanged += new System.EventHandler(this.chkDisableAddCtr_CheckedChanged);
             // 
@@ -1071,7 +1072,7 @@ namespace ProgramDown
             this.label18.Name = "label18";
             this.label18.Size = new System.Drawing.Size(66, 12);
             this.label18.TabIndex = 8;
-            this.label18.Text = "当前序列号:";
+            resources.ApplyResources(this.label18, "label18");
             // 
             // txtCurrentSerial
             // 
@@ -1094,7 +1095,7 @@ namespace ProgramDown
             this.groupBox9.Size = new System.Drawing.Size(310, 56);
             this.groupBox9.TabIndex = 10;
             this.groupBox9.TabStop = false;
-            this.groupBox9.Text = "序列号格式";
+            resources.ApplyResources(this.groupBox9, "groupBox9");
             // 
             // radioButton2
             // 
@@ -1105,7 +1106,7 @@ namespace ProgramDown
             this.radioButton2.Name = "radioButton2";
             this.radioButton2.Size = new System.Drawing.Size(66, 16);
             this.radioButton2.TabIndex = 0;
-            this.radioButton2.Text = "十六进制";
+            resources.ApplyResources(this.radioButton2, "radioButton2");
             this.radioButton2.UseVisualStyleBackColor = true;
             this.radioButton2.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
             // 
@@ -1117,7 +1118,7 @@ namespace ProgramDown
             this.radioButton1.Name = "radioButton1";
             this.radioButton1.Size = new System.Drawing.Size(48, 16);
             this.radioButton1.TabIndex = 1;
-            this.radioButton1.Text = "BCD码";
+            resources.ApplyResources(this.radioButton1, "radioButton1");
             this.radioButton1.UseVisualStyleBackColor = true;
             this.radioButton1.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             // 
@@ -1150,7 +1151,7 @@ namespace ProgramDown
             this.tabPage4.Padding = new System.Windows.Forms.Padding(3);
             this.tabPage4.Size = new System.Drawing.Size(656, 408);
             this.tabPage4.TabIndex = 3;
-            this.tabPage4.Text = "编程器设置";
+            resources.ApplyResources(this.tabPage4, "tabPage4");
             this.tabPage4.UseVisualStyleBackColor = true;
             // 
             // PsswdConfigEnBox
@@ -1160,7 +1161,7 @@ namespace ProgramDown
             this.PsswdConfigEnBox.Name = "PsswdConfigEnBox";
             this.PsswdConfigEnBox.Size = new System.Drawing.Size(90, 16);
             this.PsswdConfigEnBox.TabIndex = 0;
-            this.PsswdConfigEnBox.Text = "访问密码使能";
+            resources.ApplyResources(this.PsswdConfigEnBox, "PsswdConfigEnBox");
             this.PsswdConfigEnBox.UseVisualStyleBackColor = true;
             this.PsswdConfigEnBox.CheckedChanged += new System.EventHandler(this.checkBoxPasswordEn_CheckedChanged);
             // 
@@ -1182,7 +1183,7 @@ namespace ProgramDown
             this.checkBoxNoBound.Name = "checkBoxNoBound";
             this.checkBoxNoBound.Size = new System.Drawing.Size(102, 16);
             this.checkBoxNoBound.TabIndex = 2;
-            this.checkBoxNoBound.Text = "不限制烧写次数";
+            resources.ApplyResources(this.checkBoxNoBound, "checkBoxNoBound");
             this.checkBoxNoBound.UseVisualStyleBackColor = true;
             this.checkBoxNoBound.CheckedChanged += new System.EventHandler(this.checkBoxNoBound_CheckedChanged);
             // 
@@ -1193,7 +1194,7 @@ namespace ProgramDown
             this.label19.Name = "label19";
             this.label19.Size = new System.Drawing.Size(54, 12);
             this.label19.TabIndex = 3;
-            this.label19.Text = "烧写次数:";
+            resources.ApplyResources(this.label19, "label19");
             // 
             // txtLeftNumber
             // 
@@ -1213,7 +1214,7 @@ namespace ProgramDown
             this.label20.Name = "label20";
             this.label20.Size = new System.Drawing.Size(54, 12);
             this.label20.TabIndex = 5;
-            this.label20.Text = "编程延时:";
+            resources.ApplyResources(this.label20, "label20");
             // 
             // txtProgramdelay
             // 
@@ -1232,7 +1233,7 @@ namespace ProgramDown
             this.label21.Name = "label21";
             this.label21.Size = new System.Drawing.Size(54, 12);
             this.label21.TabIndex = 7;
-            this.label21.Text = "供电电压:";
+            resources.ApplyResources(this.label21, "label21");
             // 
             // comboBox1
             // 
@@ -1256,7 +1257,7 @@ namespace ProgramDown
             this.checkBox3.Name = "checkBox3";
             this.checkBox3.Size = new System.Drawing.Size(90, 16);
             this.checkBox3.TabIndex = 9;
-            this.checkBox3.Text = "夹具上电复位";
+            resources.ApplyResources(this.checkBox3, "checkBox3");
             this.checkBox3.UseVisualStyleBackColor = true;
             // 
             // progressBar1
@@ -1315,7 +1316,7 @@ namespace ProgramDown
             this.MainMenuStrip = this.menuStrip1;
             this.Name = "WinMain";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "编程器";
+            resources.ApplyResources(this, "$this");
             this.Load += new System.EventHandler(this.WinMain_Load);
             this.statusStrip1.ResumeLayout(false);
             this.statusStrip1.PerformLayout();
