@@ -26,18 +26,31 @@ namespace ProgramDown.Tests
                 Rig.Config("single", "chinese");
                 WinMain w = rig.Show(() => new WinMain(1));
                 rig.Log(w, "Access数据库引擎为ACE！");
+                Assert.Equal(new[] { "编程器", "读取校验和", "固件更新", "复位", "远程文件本地烧录", "设备信息" }, Captions(w));
                 rig.Ui(() => w.Close());
 
                 Rig.Config("single", "english");
                 w = rig.Show(() => new WinMain(1));
                 Assert.Equal(1, WinMain.WorkMode);
                 Assert.DoesNotContain("数据库", rig.Log(w, "Access Engine is ACE!"));
+                Assert.Equal(new[] { "Programmer", "Read checksum", "Firmware Update", "Reset", "Remote file, local programming", "Device info" }, Captions(w));
                 rig.Ui(() => w.Close());
             }
             finally
             {
                 Rig.Config("single", "english");
             }
+        }
+
+        /// <summary>Title and a caption of the main window, the firmware update window and the relay window.</summary>
+        private string[] Captions(WinMain w)
+        {
+            return rig.Ui(() =>
+            {
+                using (UpdateGJ u = new UpdateGJ())
+                using (RemoteFileLocalBurn r = new RemoteFileLocalBurn())
+                    return new[] { w.Text, Rig.Get<Button>(w, "btnReadCs").Text, u.Text, Rig.Get<Button>(u, "btnReset").Text, r.Text, Rig.Get<GroupBox>(r, "groupBox1").Text };
+            });
         }
 
         [Fact]
