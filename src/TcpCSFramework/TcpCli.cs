@@ -13,6 +13,7 @@ namespace TcpCSFramework
 		#region 字段
 		private Session _session;
 		private bool _isConnected;
+		private SynchronizationContext _context;
 		private const int DefaultBufferSize = 16 * 1024;
 		#endregion
 
@@ -35,7 +36,8 @@ namespace TcpCSFramework
 		#endregion
 
 		/// <summary>
-		/// 在后台连接服务器，timeout毫秒内未连上则触发ConnectedTimeOut
+		/// 在后台连接服务器，timeout毫秒内未连上则触发ConnectedTimeOut。
+		/// 事件在调用线程的同步上下文（窗口线程）上触发，因为处理函数直接操作控件
 		/// </summary>
 		public void Connect(string ip, int port, int timeout)
 		{
@@ -43,6 +45,7 @@ namespace TcpCSFramework
 			{
 				Close();
 			}
+			_context = SynchronizationContext.Current;
 			TcpClient client = new TcpClient(ip.Contains(":") ? AddressFamily.InterNetworkV6 : AddressFamily.InterNetwork);
 			Socket sock = client.Client;
 			sock.SendTimeout = timeout;
@@ -62,13 +65,11 @@ namespace TcpCSFramework
 				if (!done)
 				{
 					client.Close();
-					if (ConnectedTimeOut != null)
-						ConnectedTimeOut(this, new NetEventArgs(_session));
+					Raise(ConnectedTimeOut);
 					return;
 				}
 				_isConnected = true;
-				if (ConnectedServer != null)
-					ConnectedServer(this, new NetEventArgs(_session));
+				Raise(ConnectedServer);
 				ReceiveLoop(sock);
 			}) { IsBackground = true }.Start();
 		}
@@ -133,16 +134,30 @@ namespace TcpCSFramework
 					{
 						_isConnected = false;
 						sock.Close();
-						if (DisConnectedServer != null)
-							DisConnectedServer(this, new NetEventArgs(_session));
+						Raise(DisConnectedServer);
 					}
 					return;
 				}
 				// 每次收到的数据即为一个报文
 				_session.Datagram = Encoding.Default.GetString(buffer, 0, n);
-				if (ReceivedDatagram != null)
-					ReceivedDatagram(this, new NetEventArgs(_session));
+				Raise(ReceivedDatagram);
 			}
+		}
+
+		/// <summary>
+		/// 触发事件：有同步上下文时在其线程上执行并等待其完成
+		/// </summary>
+		private void Raise(NetEvent handler)
+		{
+			if (handler == null)
+			{
+				return;
+			}
+			NetEventArgs e = new NetEventArgs(_session);
+			if (_context == null)
+				handler(this, e);
+			else
+				_context.Send(state => handler(this, e), null);
 		}
 	}
 }
