@@ -67,6 +67,7 @@ namespace Programmer
             Stream input = Console.OpenStandardInput();
             output = Console.OpenStandardOutput();
             List<byte> buf = new List<byte>();
+            Console.Error.WriteLine("programmer ready, ID " + id);
             byte[] chunk = new byte[4096];
             int n;
             while ((n = input.Read(chunk, 0, chunk.Length)) > 0)

@@ -25,13 +25,16 @@ namespace ProgramDown.Tests
         private readonly List<Process> stands = new List<Process>();
         private Form host;
 
+        /// <summary>The longest the rig waits for a stand-in or the UI thread before it fails the test.</summary>
+        private const int Bound = 30000;
+
         public Rig()
         {
             File.Copy(Path.Combine(Bin, "Data.mdb"), Path.Combine(Home, "Data.mdb"), true);
             Directory.CreateDirectory(Path.Combine(Home, "temp"));
             Config("single", "english");
             StartProgrammer();
-            stands.Add(Start("mono", Path.Combine(Bin, "Relay.exe")));
+            stands.Add(Start("mono " + Path.Combine(Bin, "Relay.exe"), "relay listening"));
             ManualResetEventSlim ready = new ManualResetEventSlim();
             Thread ui = new Thread(() =>
             {
@@ -43,9 +46,7 @@ namespace ProgramDown.Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
-            ready.Wait();
-            Until(() => File.Exists("/dev/ttyUSB0"), 10000);
-            Thread.Sleep(1000);
+            Assert.True(ready.Wait(Bound), "no UI thread");
         }
 
         /// <summary>An Intel HEX record with its checksum.</summary>
@@ -61,50 +62,84 @@ namespace ProgramDown.Tests
                 "<config><WorkMode>" + workMode + "</WorkMode><language>" + language + "</language><server>localhost</server></config>");
         }
 
-        /// <summary>The programmer stand-in, started anew with the given command-line options.</summary>
+        /// <summary>
+        /// The programmer stand-in, started anew with the given command-line options. The old one's
+        /// socat has ended before the new one starts: socat removes its link when it ends, even one
+        /// that a newer socat has made.
+        /// </summary>
         public void StartProgrammer(string options = "")
         {
-            Process old = stands.FirstOrDefault(p => p.StartInfo.FileName == "socat");
+            Process old = stands.FirstOrDefault(p => p.StartInfo.Arguments.Contains("socat"));
             if (old != null)
             {
-                Stop(old);
                 stands.Remove(old);
+                Stop(old);
             }
             File.Delete("/dev/ttyUSB0");
-            stands.Add(Start("socat", "pty,raw,echo=0,link=/dev/ttyUSB0 \"exec:mono " + Path.Combine(Bin, "Programmer.exe") + (options == "" ? "" : " " + options) + "\""));
-            Until(() => File.Exists("/dev/ttyUSB0"), 10000);
+            stands.Add(Start("socat pty,raw,echo=0,link=/dev/ttyUSB0 \"exec:mono " + Path.Combine(Bin, "Programmer.exe") + (options == "" ? "" : " " + options) + "\"", "programmer ready"));
         }
 
-        private static Process Start(string file, string args)
+        /// <summary>
+        /// Starts a stand-in under sh, which ends it once sh's input closes: at Stop, or when the test
+        /// host ends in any way, so that no stand-in outlives the run. Returns when the stand-in has
+        /// said that it is ready; its output is read all along, so it never blocks on a full pipe.
+        /// </summary>
+        private static Process Start(string command, string ready)
         {
-            return Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false });
+            Process p = new Process { StartInfo = new ProcessStartInfo("sh", "-c '" + command + " & read x; kill $!; wait'")
+            {
+                UseShellExecute = false, RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true
+            } };
+            ManualResetEventSlim said = new ManualResetEventSlim();
+            DataReceivedEventHandler read = (s, e) => { if (e.Data != null && e.Data.Contains(ready)) said.Set(); };
+            p.OutputDataReceived += read;
+            p.ErrorDataReceived += read;
+            p.Start();
+            p.BeginOutputReadLine();
+            p.BeginErrorReadLine();
+            if (!said.Wait(Bound))
+            {
+                Stop(p);
+                Assert.Fail(command + ": not ready");
+            }
+            return p;
         }
 
         private static void Stop(Process p)
         {
-            if (!p.HasExited)
-            {
-                Process.Start("pkill", "-P " + p.Id).WaitForExit();
-                // socat often ends by itself once its child is gone.
-                try { p.Kill(); } catch (Exception) { }
-                p.WaitForExit();
-            }
+            p.StandardInput.Close();
+            Assert.True(p.WaitForExit(Bound), p.StartInfo.Arguments + ": did not end");
         }
 
         public void Dispose()
         {
             foreach (Process p in stands)
-                Stop(p);
+                p.StandardInput.Close();
+            foreach (Process p in stands)
+                p.WaitForExit(Bound);
         }
 
         // ---- the UI thread ----
 
-        public T Ui<T>(Func<T> f) => (T)host.Invoke(f);
+        /// <summary>Runs on the UI thread and waits, within a bound, for the result.</summary>
+        public T Ui<T>(Func<T> f)
+        {
+            IAsyncResult r = host.BeginInvoke(f);
+            Assert.True(r.AsyncWaitHandle.WaitOne(Bound), "the UI thread is blocked");
+            return (T)host.EndInvoke(r);
+        }
 
-        public void Ui(Action a) => host.Invoke(a);
+        public void Ui(Action a) => Ui(() => { a(); return true; });
 
         /// <summary>Runs on the UI thread without waiting, for actions that open a modal dialog.</summary>
-        public void Post(Action a) => host.BeginInvoke(a);
+        public IAsyncResult Post(Action a) => host.BeginInvoke(a);
+
+        /// <summary>
+        /// Waits, within a bound, for a posted action to end. A dialog's modal loop can run the
+        /// test's next calls before the handler that opened it goes on, so a test that reads what
+        /// the handler does after its dialog closes waits for it first.
+        /// </summary>
+        public static void Ended(IAsyncResult posted) => Assert.True(posted.AsyncWaitHandle.WaitOne(Bound), "the handler did not end");
 
         public T Show<T>(Func<T> make) where T : Form => Ui(() => { T f = make(); f.Show(); return f; });
 
@@ -131,11 +166,14 @@ namespace ProgramDown.Tests
             return e.Handled;
         }
 
-        /// <summary>Calls a control's event handler on the UI thread, as a click does.</summary>
-        public void Click(Form f, string handler, bool wait = true)
+        /// <summary>Calls a control's event handler on the UI thread, as a click does; without waiting, returns what Ended waits on.</summary>
+        public IAsyncResult Click(Form f, string handler, bool wait = true)
         {
             Action a = () => Call(f, handler, f, EventArgs.Empty);
-            if (wait) Ui(a); else Post(a);
+            if (!wait)
+                return Post(a);
+            Ui(a);
+            return null;
         }
 
         public string Text(Form f, string control) => Ui(() => Get<Control>(f, control).Text);
