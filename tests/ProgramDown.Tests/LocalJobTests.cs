@@ -103,17 +103,19 @@ namespace ProgramDown.Tests
         /// <summary>Chooses a chip in MCUSelect; returns the message box text when one follows.</summary>
         private string Choose(WinMain w, string chip, bool box = false)
         {
-            rig.Click(w, "button3_Click", false);
+            IAsyncResult chosen = rig.Click(w, "button3_Click", false);
             rig.Modal<MCUSelect, bool>(d =>
             {
                 Ctl<ListBox>(d, "listBox1").SelectedItem = chip;
                 Ctl<Button>(d, "button1").PerformClick();
                 return true;
             });
-            if (box)
-                return rig.MessageBox();
-            Assert.True(Rig.Until(() => rig.Text(w, "textBox1") == chip));
-            return null;
+            string text = box ? rig.MessageBox() : null;
+            // The chip's options are set once the dialog has closed; the window may show the chip's name before.
+            Rig.Ended(chosen);
+            if (!box)
+                Assert.Equal(chip, rig.Text(w, "textBox1"));
+            return text;
         }
 
         /// <summary>Starts a download of the file; the caller waits for the log or a message box.</summary>
@@ -480,12 +482,16 @@ namespace ProgramDown.Tests
         /// <summary>Runs EnandD's Encode on the firmware file and returns the message it shows.</summary>
         private string Encode(EnandD d, string hex, string key, string hardware)
         {
-            rig.Click(d, "button1_Click", false);
+            IAsyncResult chosen = rig.Click(d, "button1_Click", false);
             rig.ChooseFiles(Ctl<OpenFileDialog>(d, "openFileDialog1"), hex);
-            Assert.True(Rig.Until(() => rig.Text(d, "textBox2") == Path.GetFileName(hex)));
+            Rig.Ended(chosen);
+            Assert.Equal(Path.GetFileName(hex), rig.Text(d, "textBox2"));
             Set(() => { Ctl<TextBox>(d, "textBox1").Text = key; Ctl<TextBox>(d, "textBox3").Text = hardware; });
-            rig.Click(d, "button2_Click", false);
-            return rig.MessageBox();
+            IAsyncResult encoded = rig.Click(d, "button2_Click", false);
+            string text = rig.MessageBox();
+            // The status is set after the message box.
+            Rig.Ended(encoded);
+            return text;
         }
 
         [Fact]
@@ -529,8 +535,9 @@ namespace ProgramDown.Tests
                 Assert.True(Rig.Until(() => status() == "Reset Successfully"));
                 foreach (string rec in new[] { "otherhw.rec", "fw.rec" })
                 {
-                    rig.Click(u, "button1_Click", false);
+                    IAsyncResult chosen = rig.Click(u, "button1_Click", false);
                     rig.ChooseFiles(Ctl<OpenFileDialog>(u, "openFileDialog1"), Path.Combine(Dir, rec));
+                    Rig.Ended(chosen);
                     rig.Click(u, "btnUpdata_Click", false);
                     Assert.Equal(rec == "fw.rec" ? "Updated successfully！" : "Hardware version does not match, can not be updated！", rig.MessageBox());
                 }

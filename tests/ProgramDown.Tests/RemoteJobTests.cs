@@ -40,6 +40,8 @@ namespace ProgramDown.Tests
             rig.Log(relay, "Device is connected successfully!");
             rig.Click(relay, "button2_Click");
             rig.Log(relay, "启动远程中转成功！");
+            // The button's text follows the log line.
+            Assert.True(Rig.Until(() => rig.Text(relay, "button2") == Running));
         }
 
         /// <summary>The remote main window asks for a device ID (ProgramerID) and connects through the relay.</summary>
@@ -113,13 +115,14 @@ namespace ProgramDown.Tests
             string hex = Write("remote.hex", Rig.HexRecord(0, 0, Enumerable.Range(0, 16).Select(i => (byte)(i * 7)).ToArray()), Rig.HexRecord(1, 0));
             StartRelay();
             Connect(Rig.DeviceId, "Device is connected successfully!");
-            rig.Click(main, "button3_Click", false);
+            IAsyncResult chosen = rig.Click(main, "button3_Click", false);
             rig.Modal<MCUSelect, bool>(d =>
             {
                 Rig.Get<ListBox>(d, "listBox1").SelectedItem = "R5F100LEAFB";
                 Rig.Get<Button>(d, "button1").PerformClick();
                 return true;
             });
+            Rig.Ended(chosen);
             rig.Click(main, "button2_Click", false);
             rig.ChooseFiles(Rig.Get<OpenFileDialog>(main, "openFileDialog2"), hex);
             rig.Log(main, "Download is success", ms: 30000);
@@ -127,10 +130,10 @@ namespace ProgramDown.Tests
         }
 
         [Fact]
-        public void Issue7_CommandButtonsInRemoteMode_SendThroughRelay()
+        public void J16_RemoteCommandsSendThroughRelay()
         {
             // Nothing downloaded yet, so the answers are known. Remote mode has no serial port
-            // (the buttons used to throw NullReferenceException on it).
+            // (the commands must not need one).
             if (WinMain.serialPort1 != null)
             {
                 WinMain.serialPort1.Dispose();
@@ -235,7 +238,6 @@ namespace ProgramDown.Tests
         public void J19_RelayWindow_StartStopRelay()
         {
             StartRelay();
-            Assert.Equal(Running, rig.Text(relay, "button2"));
             Connect(Rig.DeviceId, "Device is connected successfully!");
 
             // Stopping the relay cuts the remote PC off.
@@ -246,7 +248,7 @@ namespace ProgramDown.Tests
             Assert.False(WinMain.ProgramerConnected);
 
             // Another PC has registered this device ID: the relay refuses the registration.
-            using (TcpClient other = new TcpClient("localhost", 21930))
+            using (TcpClient other = new TcpClient("localhost", 21930) { ReceiveTimeout = 15000 })
             {
                 byte[] reg = Encoding.ASCII.GetBytes("68999999999999680122" + Rig.DeviceId + other.Client.LocalEndPoint.ToString().PadRight(22, ':'));
                 other.GetStream().Write(reg, 0, reg.Length);
