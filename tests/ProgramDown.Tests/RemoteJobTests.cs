@@ -147,15 +147,33 @@ namespace ProgramDown.Tests
             Command("btnReadCs_Click", "Read checksum fail！");
             Command("btnOnlineProgram_Click", "online Program fail！");
 
-            rig.Click(main, "IDToolStripMenuItem_Click", false);
-            rig.Modal<WriteID, bool>(d =>
+            const string written = "000000001234";
+            try
             {
-                Rig.Get<TextBox>(d, "textBox1").Text = Rig.DeviceId;
-                Rig.Get<Button>(d, "button1").PerformClick();
-                return true;
-            });
-            rig.Log(main, "Set device ID is OK!");
-            Assert.Equal(Rig.DeviceId, rig.Text(main, "lbID"));
+                rig.Click(main, "IDToolStripMenuItem_Click", false);
+                rig.Modal<WriteID, bool>(d =>
+                {
+                    Rig.Get<TextBox>(d, "textBox1").Text = written;
+                    Rig.Get<Button>(d, "button1").PerformClick();
+                    return true;
+                });
+                rig.Log(main, "Set device ID is OK!");
+                Assert.Equal(written, rig.Text(main, "lbID"));
+
+                // The relay PC's program starts again and registers the programmer's new ID; the
+                // remote PC reaches the programmer by that ID.
+                rig.Click(main, "button1_Click");
+                rig.Log(main, "Device is disconnected！");
+                CloseRelay();
+                StartRelay();
+                Connect(written, "Device is connected successfully!");
+                Assert.Equal(written, rig.Text(main, "lbID"));
+            }
+            finally
+            {
+                // The device keeps its new ID: a new one for the other tests.
+                rig.StartProgrammer(Rig.DeviceId);
+            }
         }
 
         [Fact]
@@ -314,10 +332,18 @@ namespace ProgramDown.Tests
             }
             WinMain.ProgramerConnected = false;
             WinMain.WorkMode = 1;
+            CloseRelay();
+            Directory.Delete(dir, true);
+        }
+
+        /// <summary>Ends the relay window as the end of its program would, with its connections.</summary>
+        private void CloseRelay()
+        {
             if (relay != null)
             {
                 Rig.Get<TcpCSFramework.TcpCli>(relay, "TcpClientOfConnect").Close();
                 rig.Ui(() => relay.Close());
+                relay = null;
             }
             if (RemoteFileLocalBurn.serialPort1 != null)
             {
@@ -325,7 +351,6 @@ namespace ProgramDown.Tests
                 RemoteFileLocalBurn.serialPort1 = null;
             }
             RemoteFileLocalBurn.ProgramerConnected = false;
-            Directory.Delete(dir, true);
         }
     }
 }
