@@ -416,7 +416,7 @@ namespace ProgramDown
             this.textBox1.ReadOnly = true;
             this.textBox1.Size = new System.Drawing.Size(180, 21);
             this.textBox1.TabIndex = 0;
-            this.textBox1.Text = "请选择芯片";
+            resources.ApplyResources(this.textBox1, "textBox1");
             // 
             // button3
             // 
