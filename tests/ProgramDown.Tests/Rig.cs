@@ -125,7 +125,7 @@ namespace ProgramDown.Tests
         public T Ui<T>(Func<T> f)
         {
             IAsyncResult r = host.BeginInvoke(f);
-            Assert.True(r.AsyncWaitHandle.WaitOne(Bound), "the UI thread is blocked");
+            Ended(r);
             return (T)host.EndInvoke(r);
         }
 
@@ -139,7 +139,7 @@ namespace ProgramDown.Tests
         /// test's next calls before the handler that opened it goes on, so a test that reads what
         /// the handler does after its dialog closes waits for it first.
         /// </summary>
-        public static void Ended(IAsyncResult posted) => Assert.True(posted.AsyncWaitHandle.WaitOne(Bound), "the handler did not end");
+        public static void Ended(IAsyncResult posted) => Assert.True(posted.AsyncWaitHandle.WaitOne(Bound), "the UI thread is blocked");
 
         public T Show<T>(Func<T> make) where T : Form => Ui(() => { T f = make(); f.Show(); return f; });
 
