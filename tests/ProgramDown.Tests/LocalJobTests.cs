@@ -331,7 +331,7 @@ namespace ProgramDown.Tests
             // The ID is the frame address, decimal digits only.
             Assert.True(rig.Modal<WriteID, bool>(d =>
             {
-                bool decimalOnly = "aF".All(c => Rig.Refused(d, "textBox1_KeyPress", c)) && !"09\b".Any(c => Rig.Refused(d, "textBox1_KeyPress", c));
+                bool decimalOnly = Rig.DecimalOnly(d);
                 Ctl<TextBox>(d, "textBox1").Text = id;
                 Ctl<Button>(d, "button1").PerformClick();
                 return decimalOnly;

@@ -58,7 +58,7 @@ namespace ProgramDown.Tests
             // The ID is the frame address, decimal digits only.
             Assert.True(rig.Modal<ProgramerID, bool>(d =>
             {
-                bool decimalOnly = "aF".All(c => Rig.Refused(d, "textBox1_KeyPress", c)) && !"09\b".Any(c => Rig.Refused(d, "textBox1_KeyPress", c));
+                bool decimalOnly = Rig.DecimalOnly(d);
                 Rig.Get<TextBox>(d, "textBox1").Text = id;
                 Rig.Get<Button>(d, "button1").PerformClick();
                 return decimalOnly;

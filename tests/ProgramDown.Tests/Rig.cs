@@ -166,6 +166,12 @@ namespace ProgramDown.Tests
             return e.Handled;
         }
 
+        /// <summary>True when an ID dialog's box (textBox1) refuses letters and takes digits and backspace.</summary>
+        public static bool DecimalOnly(Form d)
+        {
+            return "aF".All(c => Refused(d, "textBox1_KeyPress", c)) && !"09\b".Any(c => Refused(d, "textBox1_KeyPress", c));
+        }
+
         /// <summary>Calls a control's event handler on the UI thread, as a click does; without waiting, returns what Ended waits on.</summary>
         public IAsyncResult Click(Form f, string handler, bool wait = true)
         {
