@@ -218,6 +218,20 @@ namespace ProgramDown.Tests
             {
                 rig.Ui(() => update.Close());
             }
+
+            // Closing the window closed its relay connection, so a second window resets anew.
+            rig.Click(main, "FirmwareUpdateToolStripMenuItem_Click", false);
+            update = rig.Modal<UpdateGJ, UpdateGJ>(u => u);
+            try
+            {
+                rig.Click(update, "btnReset_Click", false);
+                AnswerId(Rig.DeviceId);
+                Assert.True(Rig.Until(() => status() == "Reset Successfully"), status());
+            }
+            finally
+            {
+                rig.Ui(() => update.Close());
+            }
         }
 
         [Fact]

@@ -890,10 +890,12 @@ namespace ProgramDown.Dialog
         {
             try
             {
-                // Cleanup is best effort: each member may be null depending on mode and progress,
-                // and the first exception skips the rest.
+                // Cleanup is best effort. The serial port is null in remote mode and is passed over,
+                // so the relay connection is still closed and cleared; after that, the first
+                // exception skips the rest.
                 tm.Close();
-                WinMain.serialPort1.Close();
+                if (WinMain.serialPort1 != null)
+                    WinMain.serialPort1.Close();
                 WinMain.TcpClientOfConnect.Close();
                 WinMain.TcpClientOfConnect = null;
                 sr.Close();
