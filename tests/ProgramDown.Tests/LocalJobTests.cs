@@ -100,24 +100,6 @@ namespace ProgramDown.Tests
             rig.Ui(() => w.Close());
         }
 
-        /// <summary>Chooses a chip in MCUSelect; returns the message box text when one follows.</summary>
-        private string Choose(WinMain w, string chip, bool box = false)
-        {
-            IAsyncResult chosen = rig.Click(w, "button3_Click", false);
-            rig.Modal<MCUSelect, bool>(d =>
-            {
-                Ctl<ListBox>(d, "listBox1").SelectedItem = chip;
-                Ctl<Button>(d, "button1").PerformClick();
-                return true;
-            });
-            string text = box ? rig.MessageBox() : null;
-            // The chip's options are set once the dialog has closed; the window may show the chip's name before.
-            Rig.Ended(chosen);
-            if (!box)
-                Assert.Equal(chip, rig.Text(w, "textBox1"));
-            return text;
-        }
-
         /// <summary>Starts a download of the file; the caller waits for the log or a message box.</summary>
         private void StartDownload(WinMain w, string file)
         {
@@ -129,7 +111,7 @@ namespace ProgramDown.Tests
         private WinMain ConnectAndDownload()
         {
             WinMain w = Connect();
-            Choose(w, "R5F100LEAFB");
+            rig.Choose(w, "R5F100LEAFB");
             StartDownload(w, GoodHex());
             Wait(w, "Download is success!");
             return w;
@@ -200,20 +182,20 @@ namespace ProgramDown.Tests
         public void J2_ChosenChipAdaptsTheOptions()
         {
             WinMain w = rig.Show(() => new WinMain(1));
-            Choose(w, "R5F100LEAFB");
+            rig.Choose(w, "R5F100LEAFB");
             Assert.Equal("64K+4K", rig.Text(w, "lbDisplayMUCSize"));
             Assert.Equal("00008f00", WinMain.StrMcuFeatureCode);
             Assert.Equal(14, rig.Ui(() => Ctl<TextBox>(w, "txtIDcode").MaxLength));
             Assert.Equal("0x0000FFF8", rig.Text(w, "txtStartADD"));
             Assert.Equal(64, rig.Ui(() => Ctl<ComboBox>(w, "comboBox4").Items.Count));
 
-            Choose(w, "R5F10DPJJFB");
+            rig.Choose(w, "R5F10DPJJFB");
             Assert.Equal("256K+8K", rig.Text(w, "lbDisplayMUCSize"));
             Assert.Equal(32, rig.Ui(() => Ctl<TextBox>(w, "txtIDcode").MaxLength));
             Assert.True(rig.Ui(() => Ctl<TextBox>(w, "txtIDcode").Enabled));
 
             // A chip without flash information says so and leaves the earlier choice shown.
-            Assert.Equal("R5F104LEAFBConfig data is non-existent！", Choose(w, "R5F104LEAFB", true));
+            Assert.Equal("R5F104LEAFBConfig data is non-existent！", rig.Choose(w, "R5F104LEAFB", true));
             Assert.True(Rig.Until(() => WinMain.strArrayFlashInf == null));
             Assert.Equal("R5F10DPJJFB", rig.Text(w, "textBox1"));
             rig.Ui(() => w.Close());
@@ -236,7 +218,7 @@ namespace ProgramDown.Tests
         public void J3_DownloadRefusesBadFiles()
         {
             WinMain w = Connect();
-            Choose(w, "R5F100LEAFB");
+            rig.Choose(w, "R5F100LEAFB");
             string bad = Rig.HexRecord(0, 0, Code);
             StartDownload(w, Hex("badsum.hex", bad.Substring(0, bad.Length - 2) + "00"));
             Assert.Equal("File checksum error！", rig.MessageBox());
@@ -267,7 +249,7 @@ namespace ProgramDown.Tests
             WinMain w = Connect();
             try
             {
-                Choose(w, "R5F100LEAFB");
+                rig.Choose(w, "R5F100LEAFB");
                 // One chip allowed by this download.
                 Set(() => { Ctl<CheckBox>(w, "checkBoxNoBound").Checked = false; Ctl<TextBox>(w, "txtLeftNumber").Text = "1"; });
                 StartDownload(w, GoodHex());
@@ -300,7 +282,7 @@ namespace ProgramDown.Tests
         {
             rig.StartProgrammer();
             WinMain w = Connect();
-            Choose(w, "R5F100LEAFB");
+            rig.Choose(w, "R5F100LEAFB");
             Do(w, "btnReadCs_Click", "Read checksum fail！");
             StartDownload(w, GoodHex());
             Wait(w, "Download is success!");
@@ -367,7 +349,7 @@ namespace ProgramDown.Tests
         public void J10_IdCodeAndKeyFilters()
         {
             WinMain w = rig.Show(() => new WinMain(1));
-            Choose(w, "R5F10DPJJFB");
+            rig.Choose(w, "R5F10DPJJFB");
             Set(() => Ctl<TextBox>(w, "txtIDcode").Text = "0123456789ABC");
             rig.Click(w, "txtIDcode_Leave", false);
             Assert.Equal("ID code error！", rig.MessageBox());
@@ -389,7 +371,7 @@ namespace ProgramDown.Tests
         public void J10_SerialNumberControlsAndAddressChecks()
         {
             WinMain w = rig.Show(() => new WinMain(1));
-            Choose(w, "R5F100LEAFB");
+            rig.Choose(w, "R5F100LEAFB");
             Func<string, bool> enabled = name => rig.Ui(() => Ctl<Control>(w, name).Enabled);
             Assert.False(enabled("txtStartADD"));
             Set(() => Ctl<CheckBox>(w, "chkSerialNumberControl").Checked = true);
@@ -429,7 +411,7 @@ namespace ProgramDown.Tests
         public void J10_BlockRangeAndProtectWarnings()
         {
             WinMain w = rig.Show(() => new WinMain(1));
-            Choose(w, "R5F100LEAFB");
+            rig.Choose(w, "R5F100LEAFB");
             // End block before start block.
             Set(() => Ctl<ComboBox>(w, "comboBox5").SelectedIndex = 3);
             rig.Post(() => Ctl<ComboBox>(w, "comboBox4").SelectedIndex = 1);
@@ -452,7 +434,7 @@ namespace ProgramDown.Tests
         public void J10_InterfaceAndClockChoices()
         {
             WinMain w = rig.Show(() => new WinMain(1));
-            Choose(w, "R5F100LEAFB");
+            rig.Choose(w, "R5F100LEAFB");
             ComboBox clock = Ctl<ComboBox>(w, "cmbertClock");
             Assert.Equal("internal osc", rig.Ui(() => clock.Text));
             Assert.False(rig.Ui(() => clock.Enabled));
@@ -465,7 +447,7 @@ namespace ProgramDown.Tests
             Assert.True(rig.Ui(() => Ctl<GroupBox>(w, "groupBox7").Enabled));
 
             // Family 02 with 2K blocks: no external clock, half as many blocks as K of code flash.
-            Choose(w, "R5F100LGAFB");
+            rig.Choose(w, "R5F100LGAFB");
             Assert.False(rig.Ui(() => Ctl<CheckBox>(w, "chkextClock").Enabled));
             Assert.Equal(64, rig.Ui(() => Ctl<ComboBox>(w, "comboBox4").Items.Count));
             rig.Ui(() => w.Close());

@@ -115,14 +115,7 @@ namespace ProgramDown.Tests
             string hex = Write("remote.hex", Rig.HexRecord(0, 0, Enumerable.Range(0, 16).Select(i => (byte)(i * 7)).ToArray()), Rig.HexRecord(1, 0));
             StartRelay();
             Connect(Rig.DeviceId, "Device is connected successfully!");
-            IAsyncResult chosen = rig.Click(main, "button3_Click", false);
-            rig.Modal<MCUSelect, bool>(d =>
-            {
-                Rig.Get<ListBox>(d, "listBox1").SelectedItem = "R5F100LEAFB";
-                Rig.Get<Button>(d, "button1").PerformClick();
-                return true;
-            });
-            Rig.Ended(chosen);
+            rig.Choose(main, "R5F100LEAFB");
             rig.Click(main, "button2_Click", false);
             rig.ChooseFiles(Rig.Get<OpenFileDialog>(main, "openFileDialog2"), hex);
             rig.Log(main, "Download is success", ms: 30000);
@@ -198,39 +191,34 @@ namespace ProgramDown.Tests
 
             StartRelay();
             main = rig.Show(() => new WinMain(2));
-            rig.Click(main, "FirmwareUpdateToolStripMenuItem_Click", false);
-            UpdateGJ update = rig.Modal<UpdateGJ, UpdateGJ>(u => u);
+            UpdateGJ update = null;
             Func<string> status = () => rig.Ui(() => Rig.Get<ToolStripStatusLabel>(update, "toolStripStatusLabel1").Text);
-            try
+            // Opens Firmware Update from the main window. Reset asks for the device ID, connects to
+            // the relay and sends the reset (0x51).
+            void OpenAndReset()
             {
-                // Reset asks for the device ID, connects to the relay and sends the reset (0x51).
+                rig.Click(main, "FirmwareUpdateToolStripMenuItem_Click", false);
+                update = rig.Modal<UpdateGJ, UpdateGJ>(u => u);
                 rig.Click(update, "btnReset_Click", false);
                 AnswerId(Rig.DeviceId);
                 Assert.True(Rig.Until(() => status() == "Reset Successfully"), status());
-
+            }
+            try
+            {
+                OpenAndReset();
                 rig.Click(update, "button1_Click", false);
                 rig.ChooseFiles(Rig.Get<OpenFileDialog>(update, "openFileDialog1"), rec);
                 Assert.True(Rig.Until(() => rig.Text(update, "textBox2") == rec));
                 rig.Click(update, "btnUpdata_Click");
                 Assert.Equal("Updated successfully！", rig.MessageBox(30000));
-            }
-            finally
-            {
                 rig.Ui(() => update.Close());
-            }
 
-            // Closing the window closed its relay connection, so a second window resets anew.
-            rig.Click(main, "FirmwareUpdateToolStripMenuItem_Click", false);
-            update = rig.Modal<UpdateGJ, UpdateGJ>(u => u);
-            try
-            {
-                rig.Click(update, "btnReset_Click", false);
-                AnswerId(Rig.DeviceId);
-                Assert.True(Rig.Until(() => status() == "Reset Successfully"), status());
+                // Closing the window closed its relay connection, so a second window resets anew.
+                OpenAndReset();
             }
             finally
             {
-                rig.Ui(() => update.Close());
+                rig.Ui(() => update?.Close());
             }
         }
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using ProgramDown.Dialog;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -226,6 +227,24 @@ namespace ProgramDown.Tests
                 box.DialogResult = DialogResult.OK;
                 return text;
             });
+        }
+
+        /// <summary>Chooses a chip in the main window's MCUSelect; returns the message box text when one follows.</summary>
+        public string Choose(Form w, string chip, bool box = false)
+        {
+            IAsyncResult chosen = Click(w, "button3_Click", false);
+            Modal<MCUSelect, bool>(d =>
+            {
+                Get<ListBox>(d, "listBox1").SelectedItem = chip;
+                Get<Button>(d, "button1").PerformClick();
+                return true;
+            });
+            string text = box ? MessageBox() : null;
+            // The chip's options are set once the dialog has closed; the window may show the chip's name before.
+            Ended(chosen);
+            if (!box)
+                Assert.Equal(chip, Text(w, "textBox1"));
+            return text;
         }
 
         /// <summary>Answers an open file dialog with the given files.</summary>
