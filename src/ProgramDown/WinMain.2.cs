@@ -52,6 +52,8 @@ namespace ProgramDown
             txtCurrentSerial.Text = "0x0000000000000001";
             label11.Visible = true;
             label12.Visible = true;
+            // The V850 and D1A_H branches hide the Block erase choice; the others only enable it.
+            radioButton5.Visible = true;
 
             groupBox2.Visible = true; //芯片属性显示
 
