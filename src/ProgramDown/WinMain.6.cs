@@ -839,8 +839,8 @@ namespace ProgramDown
 
             if (PsswdConfigEnBox.Checked == true)
             {
-                // A blank password only shows a message. RandArray[12] is not assigned on this
-                // path, so it keeps the value from the previous call and the block is still built.
+                // A blank password shows a message and throws, as non-hex text does below, so the
+                // caller's catch ends the command and no block is sent.
                 if (string.IsNullOrWhiteSpace(passwdtextBox.Text))
                 {
                     if (WinMain.Language == 1)
@@ -851,6 +851,7 @@ namespace ProgramDown
                     {
                         MessageBox.Show("Password is blank！", "Error");
                     }
+                    throw new FormatException();
                 }
                 else
                 {
