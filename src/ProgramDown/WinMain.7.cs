@@ -627,7 +627,7 @@ namespace ProgramDown
             MCUBlockList = new List<uint[]>();
             for (int i = 0; i < FlashSectionNum; i++)
             {
-                if ((FlashSection[i, 1] != 0xaa) && (FlashSection[i, 1] != 0xbb))
+                if ((FlashSection[i, 0] != 0xaa) && (FlashSection[i, 0] != 0xbb))
                 {
                     if (i == 0)
                     {
@@ -1024,9 +1024,10 @@ namespace ProgramDown
         }
         #endregion
         #region 显示工具说明
+        // One tooltip for the button, made once rather than on every mouse entry.
+        private ToolTip tip = new ToolTip();
         private void btnOnlineProgram_MouseEnter(object sender, EventArgs e)
         {
-            ToolTip tip = new ToolTip();
             // Language 1 selects the Chinese text.
             if (Language == 1)
             {
