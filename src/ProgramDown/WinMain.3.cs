@@ -37,8 +37,9 @@ namespace ProgramDown
 					{
 						ProgramerConnected = false;
 						// The port is disposed on refusal, so a later connect attempt must open a
-						// new port.
-						serialPort1.Dispose();
+						// new port. Remotely there is no port.
+						if (serialPort1 != null)
+							serialPort1.Dispose();
 						if (Language == 1)
 						{
 							this.SetrichtextBoxColor("访问密码错误！", Color.Red);
@@ -50,7 +51,8 @@ namespace ProgramDown
 					else if (this.framedynamic.Data.Substring(0, 2) == "fe")
 					{
 						ProgramerConnected = false;
-						serialPort1.Dispose();
+						if (serialPort1 != null)
+							serialPort1.Dispose();
 						if (Language == 1)
 						{
 							this.SetrichtextBoxColor("编程器忙！", Color.Red);
@@ -59,11 +61,13 @@ namespace ProgramDown
 						{
 							this.SetrichtextBoxColor("Programmer is busy！", Color.Red);
 						}
+						return;
 					}
 					else if (this.framedynamic.Data.Substring(0, 2) == "fd")
 					{
 						ProgramerConnected = false;
-						serialPort1.Dispose();
+						if (serialPort1 != null)
+							serialPort1.Dispose();
 						if (Language == 1)
 						{
 							this.SetrichtextBoxColor("编程器型号不匹配！", Color.Red);
@@ -280,9 +284,15 @@ namespace ProgramDown
 							};
 							strArrayFlashInf = text5.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 							// On a prefix match the displayed name becomes the database's full
-							// model name. If neither query finds a row, StrMcuFeatureCode and
-							// strArrayFlashInf keep the values they held before this call.
+							// model name.
 							strMCUName = oleDbDataReader[2].ToString();
+						}
+						else
+						{
+							// Neither query finds the chip: nothing of an earlier chip is kept,
+							// so a chip must be chosen before a download.
+							StrMcuFeatureCode = "";
+							strArrayFlashInf = null;
 						}
 					}
 					oleDbDataReader.Close();
@@ -635,8 +645,8 @@ namespace ProgramDown
 						// feature code characters 2 and 3 are "52", it is halved. For example, 64
 						// becomes 256 for 01 and 32 for a "52" chip.
 						this.iniStartAndEnd(CodeFlashSum, 1);
-						this.comboBox5.Text = "0x" + Convert.ToUInt32(this.framedynamic.Data.Substring(140, 4), 16).ToString();
-						this.comboBox4.Text = "0x" + Convert.ToUInt32(this.framedynamic.Data.Substring(136, 4), 16).ToString();
+						this.comboBox5.Text = Convert.ToUInt32(this.framedynamic.Data.Substring(140, 4), 16).ToString().PadLeft(4, '0');
+						this.comboBox4.Text = Convert.ToUInt32(this.framedynamic.Data.Substring(136, 4), 16).ToString().PadLeft(4, '0');
 					}
 					else if (StrMcuFeatureCode.Substring(0, 2) == "01")
 					{
