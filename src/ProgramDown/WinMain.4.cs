@@ -48,13 +48,21 @@ namespace ProgramDown
                         TcpClientOfConnect.ReceivedDatagram += new TcpCSFramework.NetEvent(TcpClientOfConnect_ReceivedDatagram);
                         TcpClientOfConnect.DisConnectedServer += new TcpCSFramework.NetEvent(TcpClientOfConnect_DisConnectedServer);
                         // The server name comes from Config.xml beside the executable. It is
-                        // resolved by DNS, and only the first returned address is used.
-                        System.Xml.XmlNode xn = ClassBase.XMLHelper.GetXmlNodeByXpath(Application.StartupPath + "\\Config.xml", "//config//server");
-                        IPHostEntry hostEntry = Dns.GetHostEntry(xn.FirstChild.Value);
-                        string ipaddr = hostEntry.AddressList[0].ToString();
-                        // The port is fixed. The result arrives later through the ConnectedServer
-                        // or ConnectedTimeOut handler, not from this call.
-                        TcpClientOfConnect.Connect(ipaddr, 21930, 3000);
+                        // resolved by DNS, and only the first returned address is used. A missing
+                        // entry or a name that does not resolve is reported as a failed connect.
+                        try
+                        {
+                            System.Xml.XmlNode xn = ClassBase.XMLHelper.GetXmlNodeByXpath(Application.StartupPath + "\\Config.xml", "//config//server");
+                            IPHostEntry hostEntry = Dns.GetHostEntry(xn.FirstChild.Value);
+                            string ipaddr = hostEntry.AddressList[0].ToString();
+                            // The port is fixed. The result arrives later through the ConnectedServer
+                            // or ConnectedTimeOut handler, not from this call.
+                            TcpClientOfConnect.Connect(ipaddr, 21930, 3000);
+                        }
+                        catch
+                        {
+                            TcpClientOfConnect_ConnectTimeover(TcpClientOfConnect, null);
+                        }
                     }
                 }
                 else            //本地连接设备
@@ -220,6 +228,7 @@ namespace ProgramDown
                             MessageBoxEx.MessageBoxEx.Show("没有找到设备！", "提示");
                         else
                             MessageBoxEx.MessageBoxEx.Show("No device found！", "TIPS");
+                        return;
                     }
                 }
                 //判断是否选择芯片型号
@@ -251,6 +260,10 @@ namespace ProgramDown
             }
             catch
             {
+                if (Language == 1)
+                    SetrichtextBoxColor("传送文件失败!", System.Drawing.Color.Red);
+                else
+                    SetrichtextBoxColor("send file fail!", System.Drawing.Color.Red);
             }
         }
 
@@ -563,7 +576,7 @@ namespace ProgramDown
                         serialPort1.Dispose();
                         serialPort1 = null;
                     }
-                    if (TcpClientOfConnect.IsConnected)
+                    if (TcpClientOfConnect != null && TcpClientOfConnect.IsConnected)
                     {
                         TcpClientOfConnect.Close();
                         TcpClientOfConnect = null;
