@@ -379,11 +379,11 @@ namespace ProgramDown
                         {
                             if (Language == 1)
                             {
-                                SetrichtextBoxColor("写设备ID失败!", Color.Green);
+                                SetrichtextBoxColor("写设备ID失败!", Color.Red);
                             }
                             else
                             {
-                                SetrichtextBoxColor("Set device ID is fail!", Color.Green);
+                                SetrichtextBoxColor("Set device ID is fail!", Color.Red);
                             }
                         }
 
@@ -559,7 +559,8 @@ namespace ProgramDown
                 {
                     SetrichtextBoxColor("send file fail!", Color.Red);
                 }
-                sr.Close();
+                if (sr != null)
+                    sr.Close();
                 File.Delete(JMFilePath);
             }
         }

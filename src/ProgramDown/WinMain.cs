@@ -108,6 +108,8 @@ namespace ProgramDown
 
             tm_usb.Interval = 2000;
             tm_usb.Enabled = false;
+            // Elapsed is raised on the window's thread, which handles the replies too.
+            tm_usb.SynchronizingObject = this;
             tm_usb.Elapsed += new ElapsedEventHandler(tm_usb_Tick);
 
             InitializeComponent();
@@ -118,8 +120,8 @@ namespace ProgramDown
             Copyframedynamic = new ProtocolBrinevia.FrameAnalysis.FrameDynamic();
             ue = new UserEnCy.UserEncrypt();
             RandArray = new int[13];
-            // The System.Timers.Timer raises Elapsed on a pool thread, and this setting lets that
-            // handler touch controls.
+            // The relay connection's events are raised on other threads, and this setting lets
+            // their handlers touch controls.
             Control.CheckForIllegalCrossThreadCalls = false;     //设定可以线程之间操作控件
             DeleteFile(Application.StartupPath + @"\temp");     //删除temp文件夹及其下所有文件
             iniSeting();

@@ -65,7 +65,7 @@ namespace ProgramDown.ClassBase
                     sr = File.OpenText(files[i]);
                     strReadData = sr.ReadLine();
                     #region 首地址
-                    if (strReadData.Substring(0, 1) == ":")
+                    if (strReadData != null && strReadData.StartsWith(":"))
                     {
                         if (!CheckCheckSum(strReadData.Substring(1, strReadData.Length - 3), strReadData.Substring(strReadData.Length - 2), true))
                         {
@@ -206,6 +206,7 @@ namespace ProgramDown.ClassBase
                             return;
                         }
                     }
+                    sr.Close();
                     #endregion
                 }
                 #endregion
@@ -272,6 +273,7 @@ namespace ProgramDown.ClassBase
                             return;
                         }
                     }
+                    sr.Close();
                     #endregion
                 }
 
