@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using BaseAccessDB;
 using ProgramDown.Dialog;
 using Xunit;
 
@@ -34,6 +35,9 @@ namespace ProgramDown.Tests
 
         /// <summary>An Intel HEX file of the records and the end record.</summary>
         private static string Hex(string name, params string[] records) => Save(name, records.Concat(new[] { ":00000001FF" }).ToArray());
+
+        /// <summary>The rig's copy of the database, which the window reads; tests add the chips they need.</summary>
+        private static readonly string Db = "Data Source=" + Path.Combine(Rig.Home, "Data.mdb");
 
         private static readonly byte[] Code = Enumerable.Range(0, 16).Select(i => (byte)(i * 7)).ToArray();
 
@@ -137,6 +141,8 @@ namespace ProgramDown.Tests
         [Fact]
         public void J1_ConnectShowsTheDeviceAndDisconnects()
         {
+            // A new programmer: its chip name is blank, a chip the database does not know.
+            rig.StartProgrammer();
             WinMain w = Connect();
             Assert.True(WinMain.ProgramerConnected);
             Assert.Equal(Rig.DeviceId, rig.Text(w, "lbID"));
@@ -146,6 +152,14 @@ namespace ProgramDown.Tests
             Disconnect(w);
             Assert.Equal("Connect", rig.Text(w, "button1"));
             Assert.Null(WinMain.serialPort1);
+
+            // The chip chosen before a connect is not kept for a programmer whose chip is unknown.
+            rig.Choose(w = rig.Show(() => new WinMain(1)), "R5F100LEAFB");
+            rig.Click(w, "button1_Click");
+            Wait(w, "Device is connected successfully!");
+            Assert.Null(WinMain.strArrayFlashInf);
+            Assert.Equal("", WinMain.StrMcuFeatureCode);
+            Disconnect(w);
         }
 
         [Fact]
@@ -157,6 +171,15 @@ namespace ProgramDown.Tests
             Do(w, "button1_Click", "Access password incorrect！");
             Assert.False(WinMain.ProgramerConnected);
             Assert.Equal("", rig.Text(w, "lbID"));
+            // A blank password is refused, and the one typed before is not sent in its place: on
+            // the port found before, then on the one port of the scan that follows.
+            Set(() => { Ctl<TextBox>(w, "passwdtextBox").Text = ""; Ctl<RichTextBox>(w, "richtbDisplay").Clear(); });
+            IAsyncResult connect = rig.Click(w, "button1_Click", false);
+            Assert.Equal("Password is blank！", rig.MessageBox());
+            Assert.Equal("Password is blank！", rig.MessageBox());
+            Rig.Ended(connect);
+            Wait(w, "No device found！");
+            Assert.DoesNotContain("Access password incorrect！", rig.Text(w, "richtbDisplay"));
             rig.Ui(() => w.Close());
 
             // A programmer with firmware older than the database's newest (1205) is told to update.
@@ -198,6 +221,16 @@ namespace ProgramDown.Tests
             Assert.Equal("R5F104LEAFBConfig data is non-existent！", rig.Choose(w, "R5F104LEAFB", true));
             Assert.True(Rig.Until(() => WinMain.strArrayFlashInf == null));
             Assert.Equal("R5F10DPJJFB", rig.Text(w, "textBox1"));
+
+            // A V850 chip without DataFlash hides the Block erase choice (on the options' tab); an
+            // R5F100 one without it shows it again.
+            Set(() => Ctl<TabControl>(w, "tabControl1").SelectedTab = Ctl<TabPage>(w, "tabPage2"));
+            rig.Choose(w, "UPD70F3737GC");
+            Assert.False(rig.Ui(() => Ctl<RadioButton>(w, "radioButton5").Visible));
+            Assert.True(new AccessDB(Db).ExecuteTransaction(new[] { "insert into Tree2(McuName,MNum) values('R5F101LEAFB','00008f00')", "insert into McuFlashInfo(McuName,FLASH_INF) values('R5F101LEAFB','00 0 10000')" }));
+            rig.Choose(w, "R5F101LEAFB");
+            Assert.True(rig.Ui(() => Ctl<RadioButton>(w, "radioButton5").Visible));
+            Assert.Equal("Block", rig.Text(w, "radioButton5"));
             rig.Ui(() => w.Close());
         }
 
@@ -238,6 +271,12 @@ namespace ProgramDown.Tests
             Set(() => Ctl<TextBox>(w, "txtEndADD").Text = "0x00000107");
             StartDownload(w, GoodHex());
             Wait(w, "Download is success!");
+
+            // A marker section (type AA) right after the code flash is no part of the chip's memory.
+            Assert.True(new AccessDB(Db).ExecuteTransaction(new[] { "insert into Tree2(McuName,MNum) values('R5F100LEAAA','00008f00')", "insert into McuFlashInfo(McuName,FLASH_INF) values('R5F100LEAAA','00 0 10000 AA 10000 1000')" }));
+            rig.Choose(w, "R5F100LEAAA");
+            StartDownload(w, Hex("marker.hex", Rig.HexRecord(4, 0, 0, 1), Rig.HexRecord(0, 0, Code)));
+            Assert.Equal("File does not meet with MCU！", rig.MessageBox());
             Disconnect(w);
         }
 

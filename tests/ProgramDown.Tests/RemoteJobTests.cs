@@ -87,6 +87,11 @@ namespace ProgramDown.Tests
         [Fact]
         public void J15_ConnectByDeviceId_Disconnect_NotOnline()
         {
+            // Settings that name no relay server: the connect fails with a message.
+            File.WriteAllText(Path.Combine(Rig.Home, "Config.xml"), "<config><WorkMode>single</WorkMode><language>english</language></config>");
+            Connect("000000000099", "连接不上远程设备！");
+            Rig.Config("single", "english");
+
             // No PC has registered this ID: the relay refuses and the window returns to "connect".
             Connect("000000000099", "远程客户端未上线！");
             rig.Log(main, "远程连接断开！");
@@ -106,6 +111,13 @@ namespace ProgramDown.Tests
             // The remote PC leaving does not stop the relay PC.
             Assert.True(RemoteFileLocalBurn.ProgramerConnected);
             Assert.Equal(Running, rig.Text(relay, "button2"));
+
+            // A wrong access password typed on the remote PC, which has no serial port, is reported.
+            WinMain.serialPort1?.Dispose();
+            WinMain.serialPort1 = null;
+            rig.Ui(() => { Rig.Get<CheckBox>(main, "PsswdConfigEnBox").Checked = true; Rig.Get<TextBox>(main, "passwdtextBox").Text = "1234"; });
+            Connect(Rig.DeviceId, "Access password incorrect！");
+            Assert.False(WinMain.ProgramerConnected);
         }
 
         [Fact]
