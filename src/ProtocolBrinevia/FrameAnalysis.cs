@@ -419,10 +419,11 @@ namespace ProtocolBrinevia
                 }
                 // FrameLen is the index of END: 11 header bytes, then the data, then CS and XOR.
                 // With 4 data bytes, CS is at 15, XOR at 16 and END at 17. A buffer too short to
-                // read bytes 9 and 10 goes to the catch and returns 1000.
+                // read bytes 9 and 10 goes to the catch and returns 1000; one that ends before END
+                // is incomplete.
                 FrameLen = Convert.ToInt32(packet1[9] + packet1[10] * 256 + 13);
 
-                if (lengthOrigin < (int)FrameStatic.MINFRAMELENGTH)
+                if (lengthOrigin <= FrameLen)
                 {
                     return (int)Error.FRAMENOCOMPLETE;
                 }

@@ -68,6 +68,7 @@ namespace ProgramDown.Tests
             Func<Action<byte[]>, byte[]> bad = change => { byte[] b = (byte[])ok.Clone(); change(b); return b; };
 
             Assert.Equal((int)FrameAnalysis.Error.FRAMENOCOMPLETE, Un(ok.Take(12).ToArray(), Id, 0x41));
+            Assert.Equal((int)FrameAnalysis.Error.FRAMENOCOMPLETE, Un(ok.Take(18).ToArray(), Id, 0x41));
             Assert.Equal(1000, Un(ok.Take(8).ToArray(), Id, 0x41));
             Assert.Equal((int)FrameAnalysis.Error.STARTENDWRONG, Un(bad(b => b[7] = 0x00), Id, 0x41));
             Assert.Equal((int)FrameAnalysis.Error.STARTENDWRONG, Un(bad(b => b[20] = 0x17), Id, 0x41));
