@@ -96,7 +96,7 @@ namespace BasicMethod
                 strDev = chnum + strDev;
                 Data /= 16;
             }
-            strDev =Data+strDev;
+            strDev =Data.ToString("X")+strDev;
             return strDev;
 
         }

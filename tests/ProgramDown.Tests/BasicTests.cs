@@ -51,6 +51,7 @@ namespace ProgramDown.Tests
             Assert.Equal("0", BasicMethods.DecimalToHex(0));
             Assert.Equal("1A", BasicMethods.DecimalToHex(26));
             Assert.Equal("100", BasicMethods.DecimalToHex(256));
+            Assert.Equal("A0", BasicMethods.DecimalToHex(160));
             Assert.Equal("1010", BasicMethods.HexChangeBinary("a"));
             Assert.Equal("0011", BasicMethods.HexChangeBinary("3"));
         }
