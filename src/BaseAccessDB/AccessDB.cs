@@ -51,8 +51,14 @@ namespace BaseAccessDB
             int result = 0;
             cmd.Connection = GetCon();
             cmd.CommandText = strSql;
-            result = cmd.ExecuteNonQuery();
-            CloseDB();
+            try
+            {
+                result = cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                CloseDB();
+            }
             return result;
         }
         /// <summary>
