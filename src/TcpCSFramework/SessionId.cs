@@ -38,7 +38,7 @@ namespace TcpCSFramework
 		override public bool Equals(object obj)
 		{
 			
-			if(obj!=null)
+			if(obj is SessionId)
 			{
 				SessionId si=(SessionId)obj;
 
