@@ -500,8 +500,8 @@ namespace ProgramDown.Tests
             return Hex(name, Rig.HexRecord(0, 0x2000, Code), Rig.HexRecord(4, 0, 0, 3), Rig.HexRecord(0, 0xDFEC, (byte)(series >> 24), (byte)(series >> 16), (byte)(series >> 8), (byte)series));
         }
 
-        /// <summary>Runs EnandD's Encode on the firmware file and returns the message it shows.</summary>
-        private string Encode(EnandD d, string hex, string key, string hardware)
+        /// <summary>Runs EnandD's Encode on the firmware file and returns the message it shows, or with no box the status.</summary>
+        private string Encode(EnandD d, string hex, string key, string hardware, bool box = true)
         {
             IAsyncResult chosen = rig.Click(d, "button1_Click", false);
             rig.ChooseFiles(Ctl<OpenFileDialog>(d, "openFileDialog1"), hex);
@@ -509,10 +509,10 @@ namespace ProgramDown.Tests
             Assert.Equal(Path.GetFileName(hex), rig.Text(d, "textBox2"));
             Set(() => { Ctl<TextBox>(d, "textBox1").Text = key; Ctl<TextBox>(d, "textBox3").Text = hardware; });
             IAsyncResult encoded = rig.Click(d, "button2_Click", false);
-            string text = rig.MessageBox();
+            string text = box ? rig.MessageBox() : null;
             // The status is set after the message box.
             Rig.Ended(encoded);
-            return text;
+            return text ?? rig.Ui(() => Ctl<ToolStripStatusLabel>(d, "toolStripStatusLabel1").Text);
         }
 
         [Fact]
@@ -533,6 +533,8 @@ namespace ProgramDown.Tests
 
             Assert.Equal("The file is unmatched to PC software！", Encode(d, Firmware("other.hex", 0x0002000A), "12345678", "010100"));
             Assert.Equal("File generated fail！", rig.Ui(() => Ctl<ToolStripStatusLabel>(d, "toolStripStatusLabel1").Text));
+            // A file that does not parse (a wrong line checksum) gives no firmware.
+            Assert.Equal("File generated fail！", Encode(d, Hex("bad.hex", Rig.HexRecord(0, 0x2000, Code).Remove(41) + "FF"), "12345678", "010100", false));
             rig.Ui(() => d.Close());
             rig.Ui(() => w.Close());
         }

@@ -77,6 +77,7 @@ namespace ProgramDown.Dialog
                 toolStripStatusLabel1.Text = "Waiting...";
             }
             toolStripStatusLabel1.ForeColor = Color.Black;
+            StreamWriter sw = null;
             try
             {
                 if (filepath == null || filepath == "")
@@ -97,7 +98,7 @@ namespace ProgramDown.Dialog
                 string fileName = Path.GetFileNameWithoutExtension(openFileDialog1.FileName);
                 string filename = fileName + ".rec";
                 File.Delete(Path.GetDirectoryName(openFileDialog1.FileName) + "\\" + filename);
-                StreamWriter sw = File.AppendText(Path.GetDirectoryName(openFileDialog1.FileName) + "\\" + filename);
+                sw = File.AppendText(Path.GetDirectoryName(openFileDialog1.FileName) + "\\" + filename);
                 switch (pfa.Returnresult)
                 {
 
@@ -200,10 +201,13 @@ namespace ProgramDown.Dialog
 
                 }
                 sw.Close();
-                return true;
+                // A file that did not parse gives no firmware: the failure is reported.
+                return pfa.Returnresult == ComReturnResult.OK;
             }
             catch
             {
+                if (sw != null)
+                    sw.Close();
                 if (WinMain.Language == 1)
                 {
                     toolStripStatusLabel1.Text = "加密失败";
@@ -234,7 +238,8 @@ namespace ProgramDown.Dialog
         }
         private void button2_Click(object sender, EventArgs e)
         {
-            if (textBox1.Text == "")
+            // The key is four bytes: eight hex digits, as many as the field takes.
+            if (textBox1.Text.Length < 8)
             {
                 if (WinMain.Language == 1)
                 {
