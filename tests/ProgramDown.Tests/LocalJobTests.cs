@@ -554,6 +554,13 @@ namespace ProgramDown.Tests
             Func<string> status = () => rig.Ui(() => Ctl<ToolStripStatusLabel>(u, "toolStripStatusLabel1").Text);
             try
             {
+                // Browsing and cancelling chooses no file.
+                IAsyncResult browsed = rig.Click(u, "button1_Click", false);
+                rig.ChooseFiles(Ctl<OpenFileDialog>(u, "openFileDialog1"));
+                Rig.Ended(browsed);
+                rig.Click(u, "btnUpdata_Click", false);
+                Assert.Equal("No update file is selected！", rig.MessageBox());
+
                 rig.Click(u, "btnReset_Click", false);
                 Assert.True(Rig.Until(() => status() == "Reset Successfully"));
                 foreach (string rec in new[] { "otherhw.rec", "fw.rec" })
@@ -567,6 +574,12 @@ namespace ProgramDown.Tests
                 Assert.Equal("Updated successfully！", status());
                 // The dialog releases the port it opened.
                 Assert.True(Rig.Until(() => WinMain.serialPort1 == null));
+
+                // Closing the window during an update releases the file.
+                rig.Click(u, "btnReset_Click", false);
+                Assert.True(Rig.Until(() => status() == "Reset Successfully"));
+                rig.Ui(() => { Rig.Call(u, "btnUpdata_Click", u, EventArgs.Empty); u.Close(); });
+                File.Open(Path.Combine(Dir, "fw.rec"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
             finally
             {

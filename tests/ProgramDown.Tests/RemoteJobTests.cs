@@ -235,6 +235,35 @@ namespace ProgramDown.Tests
         }
 
         [Fact]
+        public void J17_FirmwareUpdateThroughRelay_ResendsAnUnansweredFrame()
+        {
+            // This test is the PC with the programmer, and leaves the reset (0x51) unanswered: the
+            // window resends it after its timeout.
+            using (TcpClient pc = new TcpClient("localhost", 21930) { ReceiveTimeout = 15000 })
+            {
+                byte[] buf = Encoding.ASCII.GetBytes("68999999999999680122" + Rig.DeviceId + pc.Client.LocalEndPoint.ToString().PadRight(22, ':'));
+                pc.GetStream().Write(buf, 0, buf.Length);
+                Func<string> receive = () => Encoding.ASCII.GetString(buf, 0, pc.GetStream().Read(buf, 0, buf.Length));
+                Assert.Equal("6899999999999968812200", receive());
+                main = rig.Show(() => new WinMain(2));
+                rig.Click(main, "FirmwareUpdateToolStripMenuItem_Click", false);
+                UpdateGJ update = rig.Modal<UpdateGJ, UpdateGJ>(u => u);
+                try
+                {
+                    rig.Click(update, "btnReset_Click", false);
+                    AnswerId(Rig.DeviceId);
+                    string reset = receive();
+                    Assert.Equal("51", reset.Substring(16, 2));
+                    Assert.Equal(reset, receive());
+                }
+                finally
+                {
+                    rig.Ui(() => update.Close());
+                }
+            }
+        }
+
+        [Fact]
         public void J18_RelayWindow_ConnectDisconnectProgrammer()
         {
             relay = rig.Show(() => new RemoteFileLocalBurn());

@@ -247,14 +247,14 @@ namespace ProgramDown.Tests
             return text;
         }
 
-        /// <summary>Answers an open file dialog with the given files.</summary>
+        /// <summary>Answers an open file dialog with the given files; with none, cancels it.</summary>
         public void ChooseFiles(FileDialog dialog, params string[] files)
         {
             Until(() => Ui(() => Application.OpenForms.Cast<Form>().Any(x => x.Visible && x.GetType().Name == "FileDialogForm")) || Get<Form>(dialog, "form").Visible);
             Ui(() =>
             {
                 Get<ComboBox>(dialog, "fileNameComboBox").Text = files.Length == 1 ? files[0] : string.Join(" ", files.Select(x => "\"" + x + "\""));
-                Get<Button>(dialog, "openSaveButton").PerformClick();
+                Get<Button>(dialog, files.Length == 0 ? "cancelButton" : "openSaveButton").PerformClick();
             });
         }
     }

@@ -84,6 +84,8 @@ namespace ProgramDown.Dialog
             tm.Interval = 1000;
             tm.Enabled = false;
             tm.Elapsed += new System.Timers.ElapsedEventHandler(tm_Tick);
+            // Ticks are handed to the window thread, where the replies are handled (WndProc).
+            tm.SynchronizingObject = this;
             framedynamic = new ProtocolBrinevia.FrameAnalysis.FrameDynamic();
             Copyframedynamic = new ProtocolBrinevia.FrameAnalysis.FrameDynamic();
 
@@ -198,6 +200,15 @@ namespace ProgramDown.Dialog
                          }
                      }
               }
+              else if (m.Msg == WM_TcpClose)
+              {
+                  // The relay refused the device, a transfer failed or the server closed: the
+                  // session ends, and Update waits for a new Reset.
+                  tm.Stop();
+                  WinMain.TcpClientOfConnect.Close();
+                  btnUpdata.Enabled = false;
+                  progressBar1.Visible = false;
+              }
               else if (m.Msg == WM_DeviceChange)
               {
                   // WM_DEVICECHANGE with DBT_DEVICEREMOVECOMPLETE; any removal is treated as loss
@@ -230,15 +241,18 @@ namespace ProgramDown.Dialog
         {
             try
             {
-                 // A System.Timers.Timer fires on a pool thread. Any bytes still waiting mean a
-                 // reply is arriving, so this tick does nothing and the timer keeps running.
-                 if (WinMain.serialPort1.BytesToRead == 0)
+                 // The tick runs on the window thread (SynchronizingObject). A full reply still
+                 // waiting (18 bytes, as serialPort2_DataReceived reads) is about to be handled, so
+                 // this tick does nothing and the timer keeps running; fewer bytes are no reply.
+                 // Network mode has no serial port: every tick there is a timeout.
+                 if (WinMain.WorkMode == 2 || WinMain.serialPort1.BytesToRead < 18)
                  {
                      tm.Stop();
-                     if (FirmwareUpdateProcessNum == 0)//复位
+                     if (FirmwareUpdateProcessNum == 0 && WinMain.WorkMode != 2)//复位
                      {
-                         // In reset mode, silence within the timer interval means the current port
-                         // has no device, so the search moves on to the next port in the list.
+                         // In serial reset mode, silence within the timer interval means the current
+                         // port has no device, so the search moves on to the next port in the list.
+                         // Through the relay there is no port to search: the reset is resent below.
                          FindComNum++;
                          FindProCom();
                      }
@@ -246,9 +260,10 @@ namespace ProgramDown.Dialog
                      {
                          if (ReadNum < MaxReadAgain)
                          {
-                             // A timeout during the update resends the saved frame. This shares
-                             // the ReadNum budget with the bad-checksum retry in WndProc, so the
-                             // two failure kinds together allow MaxReadAgain tries.
+                             // A timeout during the update (or a reset through the relay) resends
+                             // the saved frame. This shares the ReadNum budget with the
+                             // bad-checksum retry in WndProc, so the two failure kinds together
+                             // allow MaxReadAgain tries.
                              framedynamic = Copyframedynamic;
                              ReadNum++;
                              DataSend();//发送数据
@@ -302,6 +317,12 @@ namespace ProgramDown.Dialog
                      textBox2.Text = openFileDialog1.FileName;
                 }
             }
+            else
+            {
+                // Cancelled: the placeholder name set above gives way to the file chosen before,
+                // or to none.
+                openFileDialog1.FileName = textBox2.Text;
+            }
         }
 
         private void btnReset_Click(object sender, EventArgs e)
@@ -335,6 +356,7 @@ namespace ProgramDown.Dialog
                             framedynamic.Data = Convert.ToString((int)WinMain.DevSeries, 16).PadLeft(8, '0');
                             Copyframedynamic = framedynamic;
                             DataSend();//发送数据
+                            ReadNum = 1;
                             tm.Interval = 2000;
                             tm.Start();
                         }
@@ -522,6 +544,9 @@ namespace ProgramDown.Dialog
                 }
                 return;
             }
+            // A reader left open by an update that failed is closed first.
+            if (sr != null)
+                sr.Close();
             sr = File.OpenText(openFileDialog1.FileName);
             strReadData = sr.ReadLine();
             if (strReadData != null && strReadData != "")
@@ -854,6 +879,7 @@ namespace ProgramDown.Dialog
                         framedynamic.Data = Convert.ToString((int)WinMain.DevSeries, 16).PadLeft(8, '0');
                         Copyframedynamic = framedynamic;
                         DataSend();//发送数据
+                        ReadNum = 1;
                         tm.Interval = 2000;
                         tm.Start();
                     }
@@ -890,15 +916,19 @@ namespace ProgramDown.Dialog
         {
             try
             {
-                // Cleanup is best effort. The serial port is null in remote mode and is passed over,
-                // so the relay connection is still closed and cleared; after that, the first
-                // exception skips the rest.
+                // Cleanup is best effort. The serial port is null in remote mode, the relay
+                // connection in local mode, and the reader before any update: each is passed over
+                // then, so the others are still closed.
                 tm.Close();
                 if (WinMain.serialPort1 != null)
                     WinMain.serialPort1.Close();
-                WinMain.TcpClientOfConnect.Close();
-                WinMain.TcpClientOfConnect = null;
-                sr.Close();
+                if (WinMain.TcpClientOfConnect != null)
+                {
+                    WinMain.TcpClientOfConnect.Close();
+                    WinMain.TcpClientOfConnect = null;
+                }
+                if (sr != null)
+                    sr.Close();
             }
             catch
             {
