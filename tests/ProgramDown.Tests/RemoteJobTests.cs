@@ -288,11 +288,15 @@ namespace ProgramDown.Tests
                 rig.Click(relay, "button1_Click");
                 rig.Log(relay, "Access password incorrect！");
                 Assert.False(RemoteFileLocalBurn.ProgramerConnected);
+                // The refused connect released its own port.
+                Assert.Null(RemoteFileLocalBurn.serialPort1);
             }
             finally
             {
                 rig.StartProgrammer(Rig.DeviceId);
             }
+            rig.Click(relay, "button1_Click");
+            rig.Log(relay, "Device is connected successfully!");
         }
 
         [Fact]

@@ -145,6 +145,7 @@ namespace ProgramDown.Dialog
             tm.Interval = tmInterval;                                                       //定时器赋值500ms
             tm.Enabled = false;
             tm.Elapsed += new ElapsedEventHandler(tm_Tick);
+            tm.SynchronizingObject = this;                                                  //定时器在窗体线程上执行
 
             TcpClientOfConnect = new TcpCli();
             TcpClientOfConnect.ConnectedServer += new NetEvent(TcpClientOfConnect_ConnectedServer);
@@ -173,9 +174,9 @@ namespace ProgramDown.Dialog
             // and slot 12 the high word of the program password. DecodeData later needs slots 10
             // and 11 from the same handshake.
             RandArray = new int[13];
-            // Serial events, timer ticks and TCP events all reach the controls from worker
-            // threads. This switch turns off the cross-thread check instead of marshalling those
-            // calls.
+            // Timer ticks run on the window thread (SynchronizingObject above), and TcpCli raises
+            // its events there too; serial events only read the port and post WM_COMM. This switch
+            // turns off the cross-thread check for anything else that reaches the controls.
             Control.CheckForIllegalCrossThreadCalls = false;                       //程序允许跨线程访问控件
         }
         #endregion
@@ -289,6 +290,11 @@ namespace ProgramDown.Dialog
                         }
                     }
 
+                }
+                else if (!ProgramerConnected)                                       //查找中收到无法解析的数据：继续查找编程器
+                {
+                    FindComNum++;
+                    FindProCom();
                 }
                 else//接收出错
                 {
@@ -879,6 +885,7 @@ namespace ProgramDown.Dialog
                         #region 如果密文有误，选择密文无误后烧录会导致编程失败！
                         ProgramerConnected = false;
                         serialPort1.Dispose();
+                        serialPort1 = null;
                         if (RemoteFileLocalBurn.Language == 1)
                         {
                             SetrichtextBoxColor("访问密码错误！", Color.Red);
@@ -896,6 +903,7 @@ namespace ProgramDown.Dialog
                         #region 如果设备忙
                         ProgramerConnected = false;
                         serialPort1.Dispose();
+                        serialPort1 = null;
                         if (RemoteFileLocalBurn.Language == 1)
                         {
                             SetrichtextBoxColor("编程器忙！", Color.Red);
@@ -1017,7 +1025,12 @@ namespace ProgramDown.Dialog
             }
             catch
             {
-
+                // A reply too short to read leaves the device unconnected, as a failed exchange does.
+                ProgramerConnected = false;
+                if (serialPort1 != null)
+                    serialPort1.Dispose();
+                serialPort1 = null;
+                SetrichtextBoxColor(resManager.GetString("comfailstring"), Color.Red);
             }
         }
         /// <summary>
