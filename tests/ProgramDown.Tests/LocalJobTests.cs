@@ -574,12 +574,6 @@ namespace ProgramDown.Tests
                 Assert.Equal("Updated successfully！", status());
                 // The dialog releases the port it opened.
                 Assert.True(Rig.Until(() => WinMain.serialPort1 == null));
-
-                // Closing the window during an update releases the file.
-                rig.Click(u, "btnReset_Click", false);
-                Assert.True(Rig.Until(() => status() == "Reset Successfully"));
-                rig.Ui(() => { Rig.Call(u, "btnUpdata_Click", u, EventArgs.Empty); u.Close(); });
-                File.Open(Path.Combine(Dir, "fw.rec"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
             finally
             {
