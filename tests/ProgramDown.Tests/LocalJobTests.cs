@@ -574,6 +574,18 @@ namespace ProgramDown.Tests
                 Assert.Equal("Updated successfully！", status());
                 // The dialog releases the port it opened.
                 Assert.True(Rig.Until(() => WinMain.serialPort1 == null));
+
+                // Closing the window during an update, with a reply already waiting, releases the
+                // file and drops the reply.
+                rig.Click(u, "btnReset_Click", false);
+                Assert.True(Rig.Until(() => status() == "Reset Successfully"));
+                rig.Ui(() =>
+                {
+                    Rig.Call(u, "btnUpdata_Click", u, EventArgs.Empty);
+                    Rig.Until(() => Rig.Get<byte[]>(u, "byteReceiveBuf") != null);
+                    u.Close();
+                });
+                File.Open(Path.Combine(Dir, "fw.rec"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
             finally
             {

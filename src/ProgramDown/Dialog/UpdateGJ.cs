@@ -918,7 +918,8 @@ namespace ProgramDown.Dialog
             {
                 // Cleanup is best effort. The serial port is null in remote mode, the relay
                 // connection in local mode, and the reader before any update: each is passed over
-                // then, so the others are still closed.
+                // then, so the others are still closed. A reply already posted is dropped (see
+                // WndProc), as the reader it would go on with is closed.
                 tm.Close();
                 if (WinMain.serialPort1 != null)
                     WinMain.serialPort1.Close();
@@ -927,6 +928,7 @@ namespace ProgramDown.Dialog
                     WinMain.TcpClientOfConnect.Close();
                     WinMain.TcpClientOfConnect = null;
                 }
+                byteReceiveBuf = null;
                 if (sr != null)
                     sr.Close();
             }
