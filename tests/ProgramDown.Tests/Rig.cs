@@ -140,7 +140,7 @@ namespace ProgramDown.Tests
         /// test's next calls before the handler that opened it goes on, so a test that reads what
         /// the handler does after its dialog closes waits for it first.
         /// </summary>
-        public static void Ended(IAsyncResult posted) => Assert.True(posted.AsyncWaitHandle.WaitOne(Bound), "the UI thread is blocked");
+        public static void Ended(IAsyncResult posted) => Assert.True(posted.AsyncWaitHandle.WaitOne(Bound), "the UI thread is blocked, or its loop has ended");
 
         public T Show<T>(Func<T> make) where T : Form => Ui(() => { T f = make(); f.Show(); return f; });
 
@@ -215,18 +215,22 @@ namespace ProgramDown.Tests
             return Ui(() => act(found));
         }
 
-        /// <summary>Waits for a message box, closes it, and returns its text.</summary>
+        /// <summary>
+        /// Waits for a message box, closes it, and returns its text once the code that showed it has
+        /// gone on: the box's modal loop runs the test's next calls until its window is destroyed.
+        /// </summary>
         public string MessageBox(int ms = 15000)
         {
             Form box = null;
             Until(() => (box = Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm" && x.Visible))) != null, ms);
             Assert.True(box != null, "no message box");
-            return Ui(() =>
+            string text = Ui(() =>
             {
-                string text = Get<string>(box, "msgbox_text");
                 box.DialogResult = DialogResult.OK;
-                return text;
+                return Get<string>(box, "msgbox_text");
             });
+            Assert.True(Until(() => Ui(() => !box.IsHandleCreated)), "the message box stays");
+            return text;
         }
 
         /// <summary>Chooses a chip in the main window's MCUSelect; returns the message box text when one follows.</summary>
