@@ -202,7 +202,7 @@ namespace ProgramDown.Tests
         {
             string log = "";
             Until(() => (log = Text(f, box)).Contains(expected), ms);
-            Assert.Contains(expected, log);
+            Assert.True(log.Contains(expected), "no " + expected + " in the log: " + log.Replace("\n", " / "));
             return log;
         }
 
