@@ -13,6 +13,7 @@ namespace TcpCSFramework
 		#region 字段
 		private Session _session;
 		private bool _isConnected;
+		private Socket _connecting;
 		private SynchronizationContext _context;
 		private const int DefaultBufferSize = 16 * 1024;
 		#endregion
@@ -41,15 +42,14 @@ namespace TcpCSFramework
 		/// </summary>
 		public void Connect(string ip, int port, int timeout)
 		{
-			if (_isConnected)
-			{
-				Close();
-			}
+			// 同时结束尚未完成的上一次连接
+			Close();
 			_context = SynchronizationContext.Current;
 			TcpClient client = new TcpClient(ip.Contains(":") ? AddressFamily.InterNetworkV6 : AddressFamily.InterNetwork);
 			Socket sock = client.Client;
 			sock.SendTimeout = timeout;
 			_session = new Session(sock);
+			_connecting = sock;
 			IAsyncResult ar = client.BeginConnect(ip, port, null, null);
 			new Thread(() =>
 			{
@@ -62,13 +62,23 @@ namespace TcpCSFramework
 				{
 					done = false;
 				}
+				lock (this)
+				{
+					// Close()或新的Connect已结束此次连接
+					if (_connecting != sock)
+					{
+						client.Close();
+						return;
+					}
+					_connecting = null;
+					_isConnected = done;
+				}
 				if (!done)
 				{
 					client.Close();
 					Raise(ConnectedTimeOut);
 					return;
 				}
-				_isConnected = true;
 				Raise(ConnectedServer);
 				ReceiveLoop(sock);
 			}) { IsBackground = true }.Start();
@@ -101,11 +111,15 @@ namespace TcpCSFramework
 		/// </summary>
 		public void Close()
 		{
-			if (!_isConnected)
+			lock (this)
 			{
-				return;
+				if (!_isConnected && _connecting == null)
+				{
+					return;
+				}
+				_isConnected = false;
+				_connecting = null;
 			}
-			_isConnected = false;
 			_session.ClientSocket.Close();
 		}
 
