@@ -203,9 +203,11 @@ namespace ProgramDown.Dialog
               else if (m.Msg == WM_TcpClose)
               {
                   // The relay refused the device, a transfer failed or the server closed: the
-                  // session ends, and Update waits for a new Reset.
+                  // session ends, and Update waits for a new Reset. A close of the window handled
+                  // first has already closed the session.
                   tm.Stop();
-                  WinMain.TcpClientOfConnect.Close();
+                  if (WinMain.TcpClientOfConnect != null)
+                      WinMain.TcpClientOfConnect.Close();
                   btnUpdata.Enabled = false;
                   progressBar1.Visible = false;
               }
