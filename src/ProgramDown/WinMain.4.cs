@@ -428,8 +428,10 @@ namespace ProgramDown
             // timeout. All available bytes are read, not just NeedReceiveLength.
             if (iReceiveLength >= NeedReceiveLength)
             {
-                byteReceiveBuf = new byte[iReceiveLength];
-                serialPort1.Read(byteReceiveBuf, 0, iReceiveLength);
+                // Filled before it is handed on: WndProc takes any buffer it finds (see there).
+                byte[] buf = new byte[iReceiveLength];
+                serialPort1.Read(buf, 0, iReceiveLength);
+                byteReceiveBuf = buf;
                 // DataReceived runs on a worker thread, so the buffer is handed to the window
                 // through a posted message rather than processed here.
                 PostMessage(MainHandle, 1025, 0, 0);

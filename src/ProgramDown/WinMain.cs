@@ -152,7 +152,8 @@ namespace ProgramDown
         /// <param name="m">通讯过来的消息</param>
         protected override void WndProc(ref Message m)
         {
-            // Mono sends its mouse-enter message with the same number, with no data waiting.
+            // Mono sends its mouse-enter message with the same number, with no data waiting. The
+            // buffer is set only once it is filled, so that message may handle a reply early.
             if (m.Msg == 0x0401 && byteReceiveBuf != null)           //PostMessage方式通知有数据来了
             {
                 // Zero means a complete, valid frame; any other result counts as corrupt and goes

@@ -193,7 +193,8 @@ namespace ProgramDown.Dialog
         {
             // Posted by serialPort1_DataReceived once a full reply is buffered. Parsing here runs
             // the frame handling on the UI thread, in the order the messages were posted.
-            // Mono sends its mouse-enter message with the same number, with no data waiting.
+            // Mono sends its mouse-enter message with the same number, with no data waiting. The
+            // buffer is set only once it is filled, so that message may handle a reply early.
             if (m.Msg == (int)Win32.UsrDefined.WM_COMM && byteReceiveBuf != null)
             {                            //串口数据接收到事件           
                 int retparam;
@@ -655,8 +656,10 @@ namespace ProgramDown.Dialog
             // read together with it.
             if (ByteReceived >= NeedReceiveLength)
             {
-                byteReceiveBuf = new byte[ByteReceived];
-                serialPort1.Read(byteReceiveBuf, 0, ByteReceived);
+                // Filled before it is handed on: WndProc takes any buffer it finds (see there).
+                byte[] buf = new byte[ByteReceived];
+                serialPort1.Read(buf, 0, ByteReceived);
+                byteReceiveBuf = buf;
                 PostMessage(MainHandle, (int)Win32.UsrDefined.WM_COMM, 0, 0);                            //转去处理数据
             }
         }

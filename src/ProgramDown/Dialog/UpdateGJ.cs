@@ -140,7 +140,8 @@ namespace ProgramDown.Dialog
 
         protected override void WndProc(ref Message m)
         {
-              // Mono sends its mouse-enter message with the same number, with no data waiting.
+              // Mono sends its mouse-enter message with the same number, with no data waiting. The
+              // buffer is set only once it is filled, so that message may handle a reply early.
               if (m.Msg == WM_Program && byteReceiveBuf != null)
               {
                      // The receive buffer is filled by the serial or TCP handler just before this
@@ -822,8 +823,10 @@ namespace ProgramDown.Dialog
                 // timer sees bytes and keeps waiting.
                 if (ReceiveNum >= 18)
                 {
-                    byteReceiveBuf = new byte[ReceiveNum];
-                    WinMain.serialPort1.Read(byteReceiveBuf, 0, ReceiveNum);//读取数据                     
+                    // Filled before it is handed on: WndProc takes any buffer it finds (see there).
+                    byte[] buf = new byte[ReceiveNum];
+                    WinMain.serialPort1.Read(buf, 0, ReceiveNum);//读取数据                     
+                    byteReceiveBuf = buf;
                     // This handler runs on a serial-port worker thread, so parsing and all UI work
                     // are handed to the window thread by posting WM_Program to the form handle.
                     PostMessage(GJHandle, WM_Program, 0, 0);//添加消息处理程序数据
