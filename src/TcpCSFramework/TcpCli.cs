@@ -143,10 +143,16 @@ namespace TcpCSFramework
 				}
 				if (n <= 0)
 				{
-					// 服务器关闭连接；本地Close()不触发此事件
-					if (_isConnected)
+					// 服务器关闭连接；本地Close()或新的Connect不触发此事件
+					bool current;
+					lock (this)
 					{
-						_isConnected = false;
+						current = _isConnected && _session.ClientSocket == sock;
+						if (current)
+							_isConnected = false;
+					}
+					if (current)
+					{
 						sock.Close();
 						Raise(DisConnectedServer);
 					}
