@@ -579,12 +579,13 @@ namespace ProgramDown.Tests
                 // file and drops the reply.
                 rig.Click(u, "btnReset_Click", false);
                 Assert.True(Rig.Until(() => status() == "Reset Successfully"));
-                rig.Ui(() =>
+                Assert.True(rig.Ui(() =>
                 {
                     Rig.Call(u, "btnUpdata_Click", u, EventArgs.Empty);
-                    Rig.Until(() => Rig.Get<byte[]>(u, "byteReceiveBuf") != null);
+                    bool waiting = Rig.Until(() => Rig.Get<byte[]>(u, "byteReceiveBuf") != null);
                     u.Close();
-                });
+                    return waiting;
+                }), "no reply waiting at the close");
                 File.Open(Path.Combine(Dir, "fw.rec"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
             }
             finally
