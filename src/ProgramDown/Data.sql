@@ -1,10 +1,10 @@
 -- Data.mdb beside ProgramDown.exe: the build makes it with sqlite3 from this file (Mono only; the
 -- OleDb stand-in in stubs/OleDb.cs opens it). Tables and columns are those the program's SQL names.
--- MNum is the chip feature code: 8 hex digits, the first two the family (WinMain.2 InitDisplayForMcuChanged;
+-- MNum is the chip feature code: 8 hex digits, the first two the family (WinMain.McuDisplay InitDisplayForMcuChanged;
 -- 0a/0b lower case), digits 3-4 "52" for 2K blocks in family 02, digit 5 a decimal digit (8 or 9: internal
 -- oscillator offered). FLASH_INF holds triples "type start length" in hex: an all-digit type is code flash,
--- AA/BB neither, any other type data flash (WinMain.7 GetCodeFlashAndDataFlash).
--- Names are at least 10 characters: the programmer reports the first 10 and WinMain.3 finds the rest by prefix.
+-- AA/BB neither, any other type data flash (WinMain.FrameData GetCodeFlashAndDataFlash).
+-- Names are at least 10 characters: the programmer reports the first 10 and WinMain.ConnectReply finds the rest by prefix.
 CREATE TABLE Tree2 (McuName TEXT, MNum TEXT);
 CREATE TABLE McuFlashInfo (McuName TEXT, FLASH_INF TEXT);
 CREATE TABLE GJVersion (GJNum TEXT, Version TEXT);

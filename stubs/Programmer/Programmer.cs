@@ -27,7 +27,7 @@ namespace Programmer
         private static byte[] xorKey = new byte[4];
         private static byte[] sumKey = new byte[4];
 
-        // What the connect reply (0xB1) reports, laid out as the program reads it (WinMain.3):
+        // What the connect reply (0xB1) reports, laid out as the program reads it (WinMain.ConnectReply):
         // 0 status, 1 project name, 11 chip name, 21 delay, 23 no-limit flag, 24 count left,
         // 27 successes, 31 failures, 35 mode, 36 fixture flag, 37 ID code (7 bytes),
         // 44 option bytes (15), 59 serial block (21), 80 firmware version (ASCII), 84 hardware
@@ -237,7 +237,7 @@ namespace Programmer
         }
 
         // Password block: masked password bytes 3 and 2, nine words (the device series, the XOR
-        // word and the sum word last), masked password bytes 1 and 0 (WinMain.6 GetPasswordInf).
+        // word and the sum word last), masked password bytes 1 and 0 (WinMain.Options GetPasswordInf).
         private static void TakeKeys(byte[] block)
         {
             Array.Copy(block, 30, xorKey, 0, 4);
