@@ -228,61 +228,61 @@ namespace ProgramDown
 					// Characters 160 to 167 hold the firmware version as ASCII characters. All but
 					// the last two get a dot after them, and the last two are joined. For example,
 					// the bytes '1','2','0','5' give "V1.2.05".
-					byte[] array = BasicMethod.BasicMethods.StringToBytearr(this.framedynamic.Data.Substring(160, 8));
-					string text = "";
-					for (int i = 0; i < array.Length - 2; i++)
+					byte[] versionBytes = BasicMethod.BasicMethods.StringToBytearr(this.framedynamic.Data.Substring(160, 8));
+					string versionText = "";
+					for (int i = 0; i < versionBytes.Length - 2; i++)
 					{
-						text = text + Encoding.ASCII.GetString(array, i, 1) + ".";
+						versionText = versionText + Encoding.ASCII.GetString(versionBytes, i, 1) + ".";
 					}
-					text = "V" + text + Encoding.ASCII.GetString(array, array.Length - 2, 2);
-					this.lbVersion.Text = text;
+					versionText = "V" + versionText + Encoding.ASCII.GetString(versionBytes, versionBytes.Length - 2, 2);
+					this.lbVersion.Text = versionText;
 					// The dots and the "V" are stripped before the numeric comparison, so
 					// "V1.2.05" becomes 1205. A non-digit version character throws
 					// FormatException, and the catch ends the setup here.
-					if (Convert.ToInt32(this.GetGJVersion()) > Convert.ToInt32(text.Replace(".", "").Replace("V", "")))
+					if (Convert.ToInt32(this.GetGJVersion()) > Convert.ToInt32(versionText.Replace(".", "").Replace("V", "")))
 					{
 						MessageBoxEx.MessageBoxEx.Show("编程器软件版本过旧，需要更新！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 					}
 					// Characters 22 to 41 carry 10 bytes of chip name. All 10 are kept, so any
 					// padding bytes become part of the name used in both queries. Bytes above 0x7F
 					// decode as '?'.
-					array = BasicMethod.BasicMethods.StringToBytearr(this.framedynamic.Data.Substring(22, 20));
-					strMCUName = Encoding.ASCII.GetString(array, 0, 10);
+					byte[] nameBytes = BasicMethod.BasicMethods.StringToBytearr(this.framedynamic.Data.Substring(22, 20));
+					strMCUName = Encoding.ASCII.GetString(nameBytes, 0, 10);
 					// Single quotes are doubled so a quote in the name cannot end the SQL string
 					// literal.
 					string safeName = strMCUName.Replace("'", "''");
-					string text2 = "select MNum,FLASH_INF from Tree2,McuFlashInfo where Tree2.McuName = '" + safeName + "' and  McuFlashInfo.McuName = '" + safeName + "'";
+					string exactQuery = "select MNum,FLASH_INF from Tree2,McuFlashInfo where Tree2.McuName = '" + safeName + "' and  McuFlashInfo.McuName = '" + safeName + "'";
 					// Prefix fallback, used only when the exact-name query returns no row. Only
 					// the first row is used.
-					string text3 = "select MNum,FLASH_INF,Tree2.McuName from Tree2,McuFlashInfo where Tree2.McuName like '" + safeName + "%' and  McuFlashInfo.McuName like '" + safeName + "%'";
-					OleDbDataReader oleDbDataReader = AccessHelper.GetOdr(text2);
+					string prefixQuery = "select MNum,FLASH_INF,Tree2.McuName from Tree2,McuFlashInfo where Tree2.McuName like '" + safeName + "%' and  McuFlashInfo.McuName like '" + safeName + "%'";
+					OleDbDataReader oleDbDataReader = AccessHelper.GetOdr(exactQuery);
 					if (oleDbDataReader.Read())
 					{
 						StrMcuFeatureCode = oleDbDataReader[0].ToString();
-						string text4 = oleDbDataReader[1].ToString();
+						string flashInf = oleDbDataReader[1].ToString();
 						char[] separator = new char[]
 						{
 							' '
 						};
 						// Spaces separate the FLASH_INF fields, and repeated spaces produce no
 						// empty entries.
-						strArrayFlashInf = text4.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+						strArrayFlashInf = flashInf.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 					}
 					else
 					{
 						// The first reader is closed before the variable is reassigned to the
 						// second query's reader.
 						oleDbDataReader.Close();
-						oleDbDataReader = AccessHelper.GetOdr(text3);
+						oleDbDataReader = AccessHelper.GetOdr(prefixQuery);
 						if (oleDbDataReader.Read())
 						{
 							StrMcuFeatureCode = oleDbDataReader[0].ToString();
-							string text5 = oleDbDataReader[1].ToString();
+							string flashInf = oleDbDataReader[1].ToString();
 							char[] separator = new char[]
 							{
 								' '
 							};
-							strArrayFlashInf = text5.Split(separator, StringSplitOptions.RemoveEmptyEntries);
+							strArrayFlashInf = flashInf.Split(separator, StringSplitOptions.RemoveEmptyEntries);
 							// On a prefix match the displayed name becomes the database's full
 							// model name.
 							strMCUName = oleDbDataReader[2].ToString();
