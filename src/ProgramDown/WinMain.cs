@@ -113,8 +113,8 @@ namespace ProgramDown
             tm_usb.Elapsed += new ElapsedEventHandler(tm_usb_Tick);
 
             InitializeComponent();
-            // The handle is read after InitializeComponent, and PostMessage calls for 0x0401 and
-            // 0x0402 are sent to it.
+            // The handle is read after InitializeComponent, and PostMessage calls for WM_COMM and
+            // WM_COM_CP are sent to it.
             MainHandle = this.Handle;
             framedynamic = new ProtocolBrinevia.FrameAnalysis.FrameDynamic();
             Copyframedynamic = new ProtocolBrinevia.FrameAnalysis.FrameDynamic();
@@ -154,7 +154,7 @@ namespace ProgramDown
         {
             // Mono sends its mouse-enter message with the same number, with no data waiting. The
             // buffer is set only once it is filled, so that message may handle a reply early.
-            if (m.Msg == 0x0401 && byteReceiveBuf != null)           //PostMessage方式通知有数据来了
+            if (m.Msg == (int)Win32.UsrDefined.WM_COMM && byteReceiveBuf != null)           //PostMessage方式通知有数据来了
             {
                 // Zero means a complete, valid frame; any other result counts as corrupt and goes
                 // to the resend path.
@@ -210,7 +210,7 @@ namespace ProgramDown
 
                 }
             }
-            else if (m.Msg == 0x0402)           //远程连接断开
+            else if (m.Msg == (int)Win32.UsrDefined.WM_COM_CP)           //远程连接断开
             {
                 button1.Text = "连接设备";
                 TcpClientOfConnect.Close();
