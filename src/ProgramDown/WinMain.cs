@@ -167,9 +167,9 @@ namespace ProgramDown
                 {
                     if (!ProgramerConnected)         // 未建立握手信号
                     {
-                        // Before the handshake, only a 0xB1 control byte marks the programmer; any
-                        // other reply moves the search on to the next COM port.
-                        if (framedynamic.Control == 0xB1)
+                        // Before the handshake, only a REPLY_CONNECT control byte marks the programmer;
+                        // any other reply moves the search on to the next COM port.
+                        if (framedynamic.Control == (int)ProtocolBrinevia.RA1000A_ReceiveCommand.REPLY_CONNECT)
                         {
                             ProgramerConnected = true;
                             ProgramerConnectedSuccess();
