@@ -848,9 +848,9 @@ namespace ProgramDown
             {
                 MCUSelect fMCUSelect = new MCUSelect();
 
-                DialogResult DResulf = fMCUSelect.ShowDialog();
+                DialogResult DResult = fMCUSelect.ShowDialog();
 
-                if (DResulf != DialogResult.Cancel)
+                if (DResult != DialogResult.Cancel)
                 {
                     // These are cleared before the configuration check, so the old checksum, file
                     // and count text is dropped even when the new chip has no flash information.

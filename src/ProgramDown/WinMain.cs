@@ -124,11 +124,11 @@ namespace ProgramDown
             // their handlers touch controls.
             Control.CheckForIllegalCrossThreadCalls = false;     //设定可以线程之间操作控件
             DeleteFile(Application.StartupPath + @"\temp");     //删除temp文件夹及其下所有文件
-            iniSeting();
+            iniSetting();
         }
 
 
-        private void iniSeting()
+        private void iniSetting()
         {
         }
 
