@@ -434,7 +434,7 @@ namespace ProgramDown
                 byteReceiveBuf = buf;
                 // DataReceived runs on a worker thread, so the buffer is handed to the window
                 // through a posted message rather than processed here.
-                PostMessage(MainHandle, 1025, 0, 0);
+                PostMessage(MainHandle, (int)Win32.UsrDefined.WM_COMM, 0, 0);
             }
         }
         /// <summary>
@@ -669,20 +669,20 @@ namespace ProgramDown
                     else
                     {
                         SetrichtextBoxColor("远程客户端未上线！", System.Drawing.Color.Red);
-                        PostMessage(MainHandle, 1026, 0, 0);  //给主窗口发送消息用于恢复界面
+                        PostMessage(MainHandle, (int)Win32.UsrDefined.WM_COM_CP, 0, 0);  //给主窗口发送消息用于恢复界面
                     }
                 }
                 else if (strReceive.Substring(0, 2) == "68" &&
                     strReceive.Substring(14, 2) == "68")     //并且起始字符与结束字符都要相同
                 {
                     byteReceiveBuf = BasicMethod.BasicMethods.StringToBytearr(strReceive);
-                    PostMessage(MainHandle, 1025, 0, 0);
+                    PostMessage(MainHandle, (int)Win32.UsrDefined.WM_COMM, 0, 0);
                 }
             }
             catch
             {
                 SetrichtextBoxColor("传送出错！", System.Drawing.Color.Red);
-                PostMessage(MainHandle, 1026, 0, 0);  //给主窗口发送消息用于恢复界面
+                PostMessage(MainHandle, (int)Win32.UsrDefined.WM_COM_CP, 0, 0);  //给主窗口发送消息用于恢复界面
             }
         }
 
@@ -691,7 +691,7 @@ namespace ProgramDown
         /// </summary>
         private void TcpClientOfConnect_DisConnectedServer(object sender, TcpCSFramework.NetEventArgs e)
         {
-            PostMessage(MainHandle, 1026, 0, 0);  //给主窗口发送消息用于恢复界面
+            PostMessage(MainHandle, (int)Win32.UsrDefined.WM_COM_CP, 0, 0);  //给主窗口发送消息用于恢复界面
         }
 
         /// <summary>
