@@ -110,7 +110,7 @@ namespace ProgramDown
                         {
                             //发送查询设备ID命令
                             framedynamic.Address = "999999999999";
-                            framedynamic.Control = 49;
+                            framedynamic.Control = (int)ProtocolBrinevia.RA1000A_SendCommand.CONNETCT_COM;
                             framedynamic.Data = GetPasswordInf();
                             Copyframedynamic = framedynamic;
                             DataSend();
@@ -137,7 +137,7 @@ namespace ProgramDown
                     if (WorkMode != 2) //本地连接的时候
                     {
                         framedynamic.Address = strAddress;
-                        framedynamic.Control = 54;
+                        framedynamic.Control = (int)ProtocolBrinevia.RA1000A_SendCommand.DISCONNETCT_COM;
                         framedynamic.Data = "";
                         Copyframedynamic = framedynamic;
                         DataSend();
@@ -247,7 +247,7 @@ namespace ProgramDown
                 {
                     // The address field is always 12 characters, zero-padded on the left.
                     framedynamic.Address = strAddress.PadLeft(12, '0');
-                    framedynamic.Control = 49;
+                    framedynamic.Control = (int)ProtocolBrinevia.RA1000A_SendCommand.CONNETCT_COM;
                     framedynamic.Data = GetPasswordInf();
 
                     Copyframedynamic = framedynamic;
@@ -462,7 +462,7 @@ namespace ProgramDown
                     {
                         //发送查询设备ID命令
                         framedynamic.Address = "999999999999";
-                        framedynamic.Control = 49;
+                        framedynamic.Control = (int)ProtocolBrinevia.RA1000A_SendCommand.CONNETCT_COM;
                         framedynamic.Data = GetPasswordInf();
                         Copyframedynamic = framedynamic;
                         DataSend();
@@ -658,7 +658,7 @@ namespace ProgramDown
                         button1.Text = "断开设备";
                         //发送查询设备ID命令
                         framedynamic.Address = strDeviceID.PadLeft(12, '0');
-                        framedynamic.Control = 49;
+                        framedynamic.Control = (int)ProtocolBrinevia.RA1000A_SendCommand.CONNETCT_COM;
                         framedynamic.Data = GetPasswordInf();
                         Copyframedynamic = framedynamic;
                         DataSend();

@@ -33,7 +33,7 @@ namespace ProgramDown
                 #endregion
                 switch (event_id)
                 {
-                    case 177://连接成功
+                    case (int)ProtocolBrinevia.RA1000A_ReceiveCommand.REPLY_CONNECT://连接成功
                        
                         framedynamic.Data = DecodeData(framedynamic.Data);
                         if (framedynamic.Data.Substring(0, 2) != "00")
@@ -313,7 +313,7 @@ namespace ProgramDown
                         File.Delete(JMFilePath);
                         break;
 
-                    case 182://离开后，断开连接
+                    case (int)ProtocolBrinevia.RA1000A_ReceiveCommand.REPLY_DISCONNECT://离开后，断开连接
                         if (framedynamic.Data.Substring(0, 2) == "00")
                         {
                             if (Language == 1)
