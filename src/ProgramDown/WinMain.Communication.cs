@@ -647,8 +647,8 @@ namespace ProgramDown
                 strReceive = e.Client.Datagram;
                 // A datagram shorter than 20 characters throws here and ends in the transfer-error
                 // branch.
-                string strpre20simple = strReceive.Substring(0, 20);
-                if (strpre20simple == "68" + "9999999999" + "99" + "688222")//收到远程服务器回复
+                string strHeader = strReceive.Substring(0, 20);
+                if (strHeader == "68" + "9999999999" + "99" + "688222")//收到远程服务器回复
                 {
                     // Characters 20 and 21 carry the server's answer, and only "00" counts as
                     // accepted.
@@ -701,17 +701,17 @@ namespace ProgramDown
         {
             // Packet takes framedynamic by ref, so the frame is packed from the current field
             // values at send time.
-            byte[] strSendBuf = ProtocolBrinevia.FrameAnalysis.Packet(ref framedynamic);
+            byte[] byteSendBuf = ProtocolBrinevia.FrameAnalysis.Packet(ref framedynamic);
             //如果是连接远程设备
             if (WorkMode == 2)
             {
                 // The remote link carries the packed frame as text, while the serial link writes
                 // the raw bytes.
-                string strSend = BasicMethod.BasicMethods.BytearrToString(strSendBuf);
+                string strSend = BasicMethod.BasicMethods.BytearrToString(byteSendBuf);
                 TcpClientOfConnect.Send(strSend);
             }
             else
-                serialPort1.Write(strSendBuf, 0, strSendBuf.Length);
+                serialPort1.Write(byteSendBuf, 0, byteSendBuf.Length);
         }
         #endregion
 
