@@ -626,10 +626,10 @@ namespace ProgramDown
                 }
 
                 lbDownloadFile.Text = Path.GetFileName(openFileDialog2.FileName);
-                string temp = Path.GetFileNameWithoutExtension(openFileDialog2.FileName);
-                string jmfilename = temp + "_" + DateTime.Now.ToString().Replace(":", "-").Replace(" ", "_").Replace("/", "-");
-                string fileename = Path.GetExtension(openFileDialog2.FileName);
-                jmfilename += fileename;
+                string baseName = Path.GetFileNameWithoutExtension(openFileDialog2.FileName);
+                string jmfilename = baseName + "_" + DateTime.Now.ToString().Replace(":", "-").Replace(" ", "_").Replace("/", "-");
+                string extension = Path.GetExtension(openFileDialog2.FileName);
+                jmfilename += extension;
                 ProjectName = Path.GetFileNameWithoutExtension(jmfilename);
                 jmfilename = Application.StartupPath + "\\temp\\" + ProjectName + ".hex";
 
@@ -660,8 +660,8 @@ namespace ProgramDown
                     lbMaxLoadNum.Text = txtLeftNumber.Text;
                 }
                 strTempLeftNumber += txtLeftNumber.Text.PadLeft(6, '0');
-                string temp1 = ":" + strTempLeftNumber + strAddress.PadLeft(12, '0') + "fa3465860207aa878ec8e584dcfd4f46aec5680b0efa2746aecf55270bcbb98132c1a97b3ec8a961c367a7468ec79809c367ad7b58c1a99704a93585d316ace65bc846438ec938e6fa07a886cec8a90b0187aa593e2d682b0ccf2987c347a5b68c0a0583fe6ba08712cd998d02379584022d682b0ccf2987c347a5b68c0a0583fe91a38712cdcb1b001a74826392aa68bc47ab16ddc82586d3dbaf41d50c6846f933564b03cb25864ec877b7f40a058bc347a3b68c0a0585fe91a38712cdcb1ce40a058bc347a3b68c0a0585fe91a38712cdcb1cd316ace65bca464d891ac87fec4da94b03cb25864ec877b109cba8";
-                sw.WriteLine(EAndD.EnscryptAndDecrypt.Encrypt(temp1));//每个文件开头是一个固定的头:包括操作次数、地址、加密帧
+                string headLine = ":" + strTempLeftNumber + strAddress.PadLeft(12, '0') + "fa3465860207aa878ec8e584dcfd4f46aec5680b0efa2746aecf55270bcbb98132c1a97b3ec8a961c367a7468ec79809c367ad7b58c1a99704a93585d316ace65bc846438ec938e6fa07a886cec8a90b0187aa593e2d682b0ccf2987c347a5b68c0a0583fe6ba08712cd998d02379584022d682b0ccf2987c347a5b68c0a0583fe91a38712cdcb1b001a74826392aa68bc47ab16ddc82586d3dbaf41d50c6846f933564b03cb25864ec877b7f40a058bc347a3b68c0a0585fe91a38712cdcb1ce40a058bc347a3b68c0a0585fe91a38712cdcb1cd316ace65bca464d891ac87fec4da94b03cb25864ec877b109cba8";
+                sw.WriteLine(EAndD.EnscryptAndDecrypt.Encrypt(headLine));//每个文件开头是一个固定的头:包括操作次数、地址、加密帧
 
                 ProgramDown.ClassBase.ProgramFileAnalysis programInfomation = new ClassBase.ProgramFileAnalysis(toolStripStatusLabel1.Text);
 
@@ -680,11 +680,11 @@ namespace ProgramDown
                         ClassBase.Crc32 objCrc = new ClassBase.Crc32();
                         while (node != null)
                         {
-                            byte[] temByte = node.Data;
+                            byte[] blockData = node.Data;
                             int u32Address = node.Address;
                             for (int i = 0; i < 256; i++)
                             {
-                                FileData[i] = temByte[i];
+                                FileData[i] = blockData[i];
                             }
                             FileData[256] = (byte)u32Address;
                             FileData[257] = (byte)(u32Address >> 8);
@@ -763,7 +763,7 @@ namespace ProgramDown
                         }
                         while (node != null)
                         {
-                            byte[] temByte = node.Data;
+                            byte[] blockData = node.Data;
                             int u32Address = node.Address;
                             if (IsAddressInMCUMemory(u32Address))
                             {
@@ -771,15 +771,15 @@ namespace ProgramDown
                                 {
                                     for (int i = 0; i < 256; i++)
                                     {
-                                        FileData[i] = temByte[i];
+                                        FileData[i] = blockData[i];
                                     }
                                     FileData[256] = (byte)u32Address;
                                     FileData[257] = (byte)(u32Address >> 8);
                                     FileData[258] = (byte)(u32Address >> 16);
                                     string tempfileString = EncryptData(BasicMethod.BasicMethods.BytearrToString(FileData).Replace(" ", ""));
                                     tempfileString = ":" + tempfileString;
-                                    string tempstring = Convert.ToString(BasicMethod.BasicMethods.GetDetectCode(tempfileString.Substring(1)), 16).PadLeft(2, '0');
-                                    tempfileString += tempstring;
+                                    string lineCheckCode = Convert.ToString(BasicMethod.BasicMethods.GetDetectCode(tempfileString.Substring(1)), 16).PadLeft(2, '0');
+                                    tempfileString += lineCheckCode;
                                     sw.WriteLine(tempfileString);
                                     DataFrameTotal++;
                                 }
