@@ -931,15 +931,15 @@ namespace ProgramDown
         /// <returns></returns>
         private byte[] GetFilePassWord()
         {
-            byte[] tempByte = new byte[4];
+            byte[] byteFilePsw = new byte[4];
             byte[] bytePsw = BasicMethod.BasicMethods.StringToBytearr("12345678".PadLeft(8, '0'));
             byte[] byteOperTime = BasicMethod.BasicMethods.StringToBytearr((Convert.ToUInt32(strTempLeftNumber, 10)).ToString().PadLeft(8, '0'));
             byte[] bytebcqCode = BasicMethod.BasicMethods.StringToBytearr(strAddress.PadLeft(12, '0').Substring(4));
             for (int i = 0; i < 4; i++)
             {
-                tempByte[i] = (byte)(bytePsw[i] ^ (byte)(byteOperTime[i] + bytebcqCode[i]));
+                byteFilePsw[i] = (byte)(bytePsw[i] ^ (byte)(byteOperTime[i] + bytebcqCode[i]));
             }
-            return tempByte;
+            return byteFilePsw;
         }
 
         /// <summary>
@@ -964,8 +964,8 @@ namespace ProgramDown
         /// <param name="e"></param>
         private void CalcToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-            string systemDir = Environment.GetFolderPath(Environment.SpecialFolder.System) + "\\calc.exe";
-            Process.Start(systemDir);
+            string calcPath = Environment.GetFolderPath(Environment.SpecialFolder.System) + "\\calc.exe";
+            Process.Start(calcPath);
         }
 
         /// <summary>
@@ -975,8 +975,8 @@ namespace ProgramDown
         /// <param name="e"></param>
         private void NotePadToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
-           string systemDir= Environment.GetFolderPath(Environment.SpecialFolder.System) + "\\notepad.exe";
-           Process.Start(systemDir);
+           string notepadPath= Environment.GetFolderPath(Environment.SpecialFolder.System) + "\\notepad.exe";
+           Process.Start(notepadPath);
         }
 
         private void FirmwareUpdateToolStripMenuItem_Click(object sender, EventArgs e)
