@@ -892,8 +892,7 @@ namespace ProgramDown
                 }
                 else
                 {
-                    int temp = strReadData.Length;
-                    DataCs += GetDataDetectCode(strReadData.Substring(5, temp - 7));
+                    DataCs += GetDataDetectCode(strReadData.Substring(5, strReadData.Length - 7));
                 }
                 strReadData = sr.ReadLine();
             }
@@ -909,7 +908,6 @@ namespace ProgramDown
         private string EncryptData(string oldData)
         {
 
-            string strCData = "";
             byte[] oldByteData;
             oldByteData = BasicMethod.BasicMethods.StringToBytearr(oldData);
             byte[] newByteData;
@@ -921,9 +919,7 @@ namespace ProgramDown
                 newByteData[i] = (byte)(oldByteData[i] ^ pswBufer[i % 4]);
             }
 
-            strCData = BasicMethod.BasicMethods.BytearrToString(newByteData).Replace(" ", "");
-
-            return strCData;
+            return BasicMethod.BasicMethods.BytearrToString(newByteData).Replace(" ", "");
         }
         /// <summary>
         /// 取得加密文件密码
