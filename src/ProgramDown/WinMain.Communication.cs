@@ -241,8 +241,8 @@ namespace ProgramDown
                     return;
                 }
                 bool blEncryptionSucc = false;
-                // No frame is sent unless tlsbHexEncrypt_Click reports success.
-                blEncryptionSucc = tlsbHexEncrypt_Click(this, null);
+                // No frame is sent unless EncryptProgramFile reports success.
+                blEncryptionSucc = EncryptProgramFile(this, null);
                 if (blEncryptionSucc)
                 {
                     // The address field is always 12 characters, zero-padded on the left.

@@ -570,7 +570,7 @@ namespace ProgramDown
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private bool tlsbHexEncrypt_Click(object sender, System.EventArgs e)
+        private bool EncryptProgramFile(object sender, System.EventArgs e)
         {
             bool blret = true;
             if (StrMcuFeatureCode == null || StrMcuFeatureCode == "")
