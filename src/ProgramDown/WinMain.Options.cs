@@ -866,36 +866,36 @@ namespace ProgramDown
                 RandArray[12] = 0;
             }
             //ascii码加密
-            Byte i3 = (Byte)(RandArray[12] >> 24);
+            Byte maskedByte = (Byte)(RandArray[12] >> 24);
             // Each password byte, taken from the top down, is masked as (byte + k + XOR byte) ^
             // sum byte, with k = 18, 52, 86 and 120 for the four bytes. Byte arithmetic wraps at
             // 256. Example: password byte 0x01 with XOR byte 0x00 and sum byte 0x00 gives 0x13,
             // written as "13".
-            i3 += 18;
-            i3 += (Byte)(RandArray[10] >> 24);
-            i3 ^= (Byte)(RandArray[11] >> 24);
-            pass = i3.ToString("X2");
-            i3 = (Byte)(RandArray[12] >> 16);
-            i3 += 52;
-            i3 += (Byte)(RandArray[10] >> 16);
-            i3 ^= (Byte)(RandArray[11] >> 16);
-            pass += i3.ToString("X2");
+            maskedByte += 18;
+            maskedByte += (Byte)(RandArray[10] >> 24);
+            maskedByte ^= (Byte)(RandArray[11] >> 24);
+            pass = maskedByte.ToString("X2");
+            maskedByte = (Byte)(RandArray[12] >> 16);
+            maskedByte += 52;
+            maskedByte += (Byte)(RandArray[10] >> 16);
+            maskedByte ^= (Byte)(RandArray[11] >> 16);
+            pass += maskedByte.ToString("X2");
             // Emits RandArray[3] through RandArray[11], so the device series, XOR and sum are sent
             // as words. RandArray[0..2] reach the block only through the XOR and sum.
             for (int i = 0; i < 9; i++)
             {
                 pass += Convert.ToString(RandArray[3 + i], 16).PadLeft(8, '0');
             }
-            i3 = (Byte)(RandArray[12] >> 8);
-            i3 += 86;
-            i3 += (Byte)(RandArray[10] >> 8);
-            i3 ^= (Byte)(RandArray[11] >> 8);
-            pass += i3.ToString("X2");
-            i3 = (Byte)(RandArray[12]);
-            i3 += 120;
-            i3 += (Byte)(RandArray[10]);
-            i3 ^= (Byte)(RandArray[11]);
-            pass += i3.ToString("X2");
+            maskedByte = (Byte)(RandArray[12] >> 8);
+            maskedByte += 86;
+            maskedByte += (Byte)(RandArray[10] >> 8);
+            maskedByte ^= (Byte)(RandArray[11] >> 8);
+            pass += maskedByte.ToString("X2");
+            maskedByte = (Byte)(RandArray[12]);
+            maskedByte += 120;
+            maskedByte += (Byte)(RandArray[10]);
+            maskedByte ^= (Byte)(RandArray[11]);
+            pass += maskedByte.ToString("X2");
             return pass;
         }
         /// <summary>
