@@ -906,45 +906,45 @@ namespace ProgramDown
         /// </summary>
         private string GetProgramerInf()
         {
-            string str = GetPasswordInf();
+            string strProgramerInf = GetPasswordInf();
             if (PsswdConfigEnBox.Checked == true)
             {
-                str += "aa12345678";
+                strProgramerInf += "aa12345678";
             }
             else
             {
-                str += "0012345678";
+                strProgramerInf += "0012345678";
             }
             // Example: a delay of 100 becomes "0064". Values above 65535 produce more than 4
             // digits, since PadLeft never truncates. Non-numeric text throws.
-            str += Convert.ToString((Convert.ToInt32(txtProgramdelay.Text)), 16).PadLeft(4, '0');
+            strProgramerInf += Convert.ToString((Convert.ToInt32(txtProgramdelay.Text)), 16).PadLeft(4, '0');
 
 
             if(checkBoxNoBound.Checked)          
             {
                 // The count is written in decimal, not hex: 25 becomes "000025". Counts above
                 // 999999 widen the field.
-                str += "11" + Convert.ToInt32(txtLeftNumber.Text, 10).ToString().PadLeft(6, '0');
+                strProgramerInf += "11" + Convert.ToInt32(txtLeftNumber.Text, 10).ToString().PadLeft(6, '0');
             }
             else
             {
-                str += "00" + Convert.ToInt32(txtLeftNumber.Text, 10).ToString().PadLeft(6, '0');
+                strProgramerInf += "00" + Convert.ToInt32(txtLeftNumber.Text, 10).ToString().PadLeft(6, '0');
             }
 
             // With no selection, SelectedIndex is -1, which "X2" formats as "FFFFFFFF": eight
             // characters instead of two.
-            str += comboBox1.SelectedIndex.ToString("X2");
+            strProgramerInf += comboBox1.SelectedIndex.ToString("X2");
 
             if (checkBox3.Checked == true)//夹具上电时就复位   加入批量编程时候判断夹具的情况
             {
-                str += "AA";
+                strProgramerInf += "AA";
             }
             else
             {
-                str += "00";
+                strProgramerInf += "00";
             }
 
-            return str;
+            return strProgramerInf;
         }
 
 
