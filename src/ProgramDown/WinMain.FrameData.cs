@@ -492,20 +492,20 @@ namespace ProgramDown
             str_FileHeadInf = Convert.ToString(DataFrameTotal, 16).PadLeft(4, '0');
             // The name is cut or space-padded to exactly 10 characters. The cast keeps the low 8
             // bits of each UTF-16 char, so characters above U+00FF do not survive.
-            char[] T_ProjectName = ProjectName.PadRight(10, ' ').Substring(0, 10).ToCharArray();
-            byte[] T_Tem = new byte[T_ProjectName.Length];
-            for (int i = 0; i < T_ProjectName.Length; i++)
+            char[] T_NameChars = ProjectName.PadRight(10, ' ').Substring(0, 10).ToCharArray();
+            byte[] T_NameBytes = new byte[T_NameChars.Length];
+            for (int i = 0; i < T_NameChars.Length; i++)
             {
-                T_Tem[i] = (byte)T_ProjectName[i];
+                T_NameBytes[i] = (byte)T_NameChars[i];
             }
-            str_FileHeadInf += BasicMethods.BytearrToString(T_Tem);
-            T_ProjectName = strMCUName.PadRight(10, ' ').Substring(0, 10).ToCharArray();
-            T_Tem = new byte[T_ProjectName.Length];
-            for (int i = 0; i < T_ProjectName.Length; i++)
+            str_FileHeadInf += BasicMethods.BytearrToString(T_NameBytes);
+            T_NameChars = strMCUName.PadRight(10, ' ').Substring(0, 10).ToCharArray();
+            T_NameBytes = new byte[T_NameChars.Length];
+            for (int i = 0; i < T_NameChars.Length; i++)
             {
-                T_Tem[i] = (byte)T_ProjectName[i];
+                T_NameBytes[i] = (byte)T_NameChars[i];
             }
-            str_FileHeadInf += BasicMethods.BytearrToString(T_Tem);
+            str_FileHeadInf += BasicMethods.BytearrToString(T_NameBytes);
             // Substring throws if the feature code is shorter than 8 characters.
             str_FileHeadInf += StrMcuFeatureCode.Substring(0, 8);
             str_FileHeadInf += GetFlashInf();
