@@ -606,12 +606,12 @@ namespace ProgramDown
             // example, 0x10000 code bytes and 0x1000 data bytes show as 64K+4K.
             CodeFlashSum >>= 10;
             DataFlashSum >>= 10;
-            string T_String = "";
+            string T_DataFlashSize = "";
             if (DataFlashSum != 0)
             {
-                T_String = "+" + DataFlashSum.ToString() + "K";
+                T_DataFlashSize = "+" + DataFlashSum.ToString() + "K";
             }
-            lbDisplayMUCSize.Text = CodeFlashSum.ToString() + "K" + T_String;
+            lbDisplayMUCSize.Text = CodeFlashSum.ToString() + "K" + T_DataFlashSize;
         }
         #endregion
         #region GetMCUBlockList
