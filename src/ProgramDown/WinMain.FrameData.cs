@@ -623,7 +623,7 @@ namespace ProgramDown
         /// </summary>
         private void GetMCUBlockList()
         {
-            uint[] tem = new uint[2];
+            uint[] blockRange = new uint[2];
             MCUBlockList = new List<uint[]>();
             for (int i = 0; i < FlashSectionNum; i++)
             {
@@ -631,29 +631,29 @@ namespace ProgramDown
                 {
                     if (i == 0)
                     {
-                        tem[0] = FlashSection[0, 1];
-                        tem[1] = FlashSection[0, 1] + FlashSection[0, 2] - 1;
+                        blockRange[0] = FlashSection[0, 1];
+                        blockRange[1] = FlashSection[0, 1] + FlashSection[0, 2] - 1;
                     }
                     else
                     {
-                        if ((tem[1] + 1) == FlashSection[i, 1])
+                        if ((blockRange[1] + 1) == FlashSection[i, 1])
                         {
-                            tem[1] += FlashSection[i, 2];
+                            blockRange[1] += FlashSection[i, 2];
                         }
                         else
                         {
-                            MCUBlockList.Add(tem);
+                            MCUBlockList.Add(blockRange);
                             // A new array is needed after each Add, because the list keeps the
                             // reference.
-                            tem = new uint[2];
-                            tem[0] = FlashSection[i, 1];
-                            tem[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
+                            blockRange = new uint[2];
+                            blockRange[0] = FlashSection[i, 1];
+                            blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
                         }
                     }
                 }
             }
             // The open range is always added, so with no sections the list holds one {0, 0} entry.
-            MCUBlockList.Add(tem);
+            MCUBlockList.Add(blockRange);
         }
         #endregion
         #region GetWriteBlockList
@@ -669,7 +669,7 @@ namespace ProgramDown
 
             int First_Time = 0;
 
-            uint[] tem = new uint[2];
+            uint[] blockRange = new uint[2];
 
             WriteBlockList = new List<uint[]>();//重新初始化列表
 
@@ -840,51 +840,51 @@ namespace ProgramDown
                 // end 63 give 0x0000 to 0xFFFF. Family 04 adds no range here.
                 if (StrMcuFeatureCode.Substring(0, 2) == "00" || StrMcuFeatureCode.Substring(0, 2) == "03" || StrMcuFeatureCode.Substring(0, 2) == "05")
                 {//对于RL78/G10以外64/48/32 pin的产品，将擦除范围变为Block为单位
-                    tem[0] = Convert.ToUInt32(comboBox5.Text);
-                    tem[0] <<= 0x0a;
-                    tem[1] = Convert.ToUInt32(comboBox4.Text);
-                    tem[1] += 1;
-                    tem[1] <<= 0x0a;
-                    tem[1] -= 1;
-                    WriteBlockList.Add(tem);
-                    tem = new uint[2];
+                    blockRange[0] = Convert.ToUInt32(comboBox5.Text);
+                    blockRange[0] <<= 0x0a;
+                    blockRange[1] = Convert.ToUInt32(comboBox4.Text);
+                    blockRange[1] += 1;
+                    blockRange[1] <<= 0x0a;
+                    blockRange[1] -= 1;
+                    WriteBlockList.Add(blockRange);
+                    blockRange = new uint[2];
                 }
                 else if (StrMcuFeatureCode.Substring(0, 2) == "01")
                 {
                     // 256-byte blocks: 0 to 63 gives 0x0000 to 0x3FFF.
-                    tem[0] = Convert.ToUInt32(comboBox5.Text);
-                    tem[0] <<= 0x08;
-                    tem[1] = Convert.ToUInt32(comboBox4.Text);
-                    tem[1] += 1;
-                    tem[1] <<= 0x08;
-                    tem[1] -= 1;
-                    WriteBlockList.Add(tem);
-                    tem = new uint[2];
+                    blockRange[0] = Convert.ToUInt32(comboBox5.Text);
+                    blockRange[0] <<= 0x08;
+                    blockRange[1] = Convert.ToUInt32(comboBox4.Text);
+                    blockRange[1] += 1;
+                    blockRange[1] <<= 0x08;
+                    blockRange[1] -= 1;
+                    WriteBlockList.Add(blockRange);
+                    blockRange = new uint[2];
                 }
                 else if (StrMcuFeatureCode.Substring(0, 2) == "02")
                 {
                     if (StrMcuFeatureCode.Substring(2, 2) == "52")
                     {
                         // 2K blocks: 0 to 31 gives 0x0000 to 0xFFFF.
-                        tem[0] = Convert.ToUInt32(comboBox5.Text);
-                        tem[0] <<= 0x0b;
-                        tem[1] = Convert.ToUInt32(comboBox4.Text);
-                        tem[1] += 1;
-                        tem[1] <<= 0x0b;
-                        tem[1] -= 1;
-                        WriteBlockList.Add(tem);
-                        tem = new uint[2];
+                        blockRange[0] = Convert.ToUInt32(comboBox5.Text);
+                        blockRange[0] <<= 0x0b;
+                        blockRange[1] = Convert.ToUInt32(comboBox4.Text);
+                        blockRange[1] += 1;
+                        blockRange[1] <<= 0x0b;
+                        blockRange[1] -= 1;
+                        WriteBlockList.Add(blockRange);
+                        blockRange = new uint[2];
                     }
                     else
                     {
-                        tem[0] = Convert.ToUInt32(comboBox5.Text);
-                        tem[0] <<= 0x0a;
-                        tem[1] = Convert.ToUInt32(comboBox4.Text);
-                        tem[1] += 1;
-                        tem[1] <<= 0x0a;
-                        tem[1] -= 1;
-                        WriteBlockList.Add(tem);
-                        tem = new uint[2];
+                        blockRange[0] = Convert.ToUInt32(comboBox5.Text);
+                        blockRange[0] <<= 0x0a;
+                        blockRange[1] = Convert.ToUInt32(comboBox4.Text);
+                        blockRange[1] += 1;
+                        blockRange[1] <<= 0x0a;
+                        blockRange[1] -= 1;
+                        WriteBlockList.Add(blockRange);
+                        blockRange = new uint[2];
                     }
                 }
             }
@@ -901,22 +901,22 @@ namespace ProgramDown
                     {
                         if (First_Time == 0)
                         {
-                            tem[0] = FlashSection[i, 1];
-                            tem[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
+                            blockRange[0] = FlashSection[i, 1];
+                            blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
                             First_Time = 1;
                         }
                         else
                         {
-                            if ((tem[1] + 1) == FlashSection[i, 1])
+                            if ((blockRange[1] + 1) == FlashSection[i, 1])
                             {
-                                tem[1] += FlashSection[i, 2];
+                                blockRange[1] += FlashSection[i, 2];
                             }
                             else
                             {
-                                WriteBlockList.Add(tem);
-                                tem = new uint[2];
-                                tem[0] = FlashSection[i, 1];
-                                tem[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
+                                WriteBlockList.Add(blockRange);
+                                blockRange = new uint[2];
+                                blockRange[0] = FlashSection[i, 1];
+                                blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
                             }
                         }
                     }
@@ -927,22 +927,22 @@ namespace ProgramDown
                     {
                         if (First_Time == 0)
                         {
-                            tem[0] = FlashSection[i, 1];
-                            tem[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
+                            blockRange[0] = FlashSection[i, 1];
+                            blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
                             First_Time = 1;
                         }
                         else
                         {
-                            if ((tem[1] + 1) == FlashSection[i, 1])
+                            if ((blockRange[1] + 1) == FlashSection[i, 1])
                             {
-                                tem[1] += FlashSection[i, 2];
+                                blockRange[1] += FlashSection[i, 2];
                             }
                             else
                             {
-                                WriteBlockList.Add(tem);
-                                tem = new uint[2];
-                                tem[0] = FlashSection[i, 1];
-                                tem[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
+                                WriteBlockList.Add(blockRange);
+                                blockRange = new uint[2];
+                                blockRange[0] = FlashSection[i, 1];
+                                blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
                             }
                         }
                     }
@@ -953,22 +953,22 @@ namespace ProgramDown
                     {
                         if (First_Time == 0)
                         {
-                            tem[0] = FlashSection[i, 1];
-                            tem[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
+                            blockRange[0] = FlashSection[i, 1];
+                            blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
                             First_Time = 1;
                         }
                         else
                         {
-                            if ((tem[1] + 1) == FlashSection[i, 1])
+                            if ((blockRange[1] + 1) == FlashSection[i, 1])
                             {
-                                tem[1] += FlashSection[i, 2];
+                                blockRange[1] += FlashSection[i, 2];
                             }
                             else
                             {
-                                WriteBlockList.Add(tem);
-                                tem = new uint[2];
-                                tem[0] = FlashSection[i, 1];
-                                tem[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
+                                WriteBlockList.Add(blockRange);
+                                blockRange = new uint[2];
+                                blockRange[0] = FlashSection[i, 1];
+                                blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
                             }
                         }
                     }
@@ -978,7 +978,7 @@ namespace ProgramDown
             // way.
             if (First_Time > 0)
             {
-                WriteBlockList.Add(tem);
+                WriteBlockList.Add(blockRange);
             }
         }
         #endregion
