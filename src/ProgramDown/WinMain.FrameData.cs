@@ -667,7 +667,7 @@ namespace ProgramDown
         {
             int i;
 
-            int First_Time = 0;
+            int Range_Started = 0;
 
             uint[] blockRange = new uint[2];
 
@@ -899,11 +899,11 @@ namespace ProgramDown
                 {//块00-04,块数据
                     if ((ProgramControl & 0x88) == 0x80)//复位后未擦除
                     {
-                        if (First_Time == 0)
+                        if (Range_Started == 0)
                         {
                             blockRange[0] = FlashSection[i, 1];
                             blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
-                            First_Time = 1;
+                            Range_Started = 1;
                         }
                         else
                         {
@@ -925,11 +925,11 @@ namespace ProgramDown
                 {
                     if ((ProgramControl & 0x40) == 0x40)//配置字0
                     {
-                        if (First_Time == 0)
+                        if (Range_Started == 0)
                         {
                             blockRange[0] = FlashSection[i, 1];
                             blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
-                            First_Time = 1;
+                            Range_Started = 1;
                         }
                         else
                         {
@@ -951,11 +951,11 @@ namespace ProgramDown
                 {//DataFlash
                     if ((ProgramControl & 0x20) == 0x20)
                     {
-                        if (First_Time == 0)
+                        if (Range_Started == 0)
                         {
                             blockRange[0] = FlashSection[i, 1];
                             blockRange[1] = FlashSection[i, 1] + FlashSection[i, 2] - 1;
-                            First_Time = 1;
+                            Range_Started = 1;
                         }
                         else
                         {
@@ -976,7 +976,7 @@ namespace ProgramDown
             }
             // This is added only if some section was taken; the user range above is kept either
             // way.
-            if (First_Time > 0)
+            if (Range_Started > 0)
             {
                 WriteBlockList.Add(blockRange);
             }
