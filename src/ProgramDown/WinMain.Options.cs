@@ -496,7 +496,7 @@ namespace ProgramDown
                 btnVerify.Enabled = false;
                 BlankCheckBt.Enabled = false;
                 framedynamic.Address = strAddress;
-                framedynamic.Control = 0x042;
+                framedynamic.Control = 0x42;
                 // Payload is "8000", then the serial-number block from GetSerialNumberInf, then
                 // the ID padded to 32 characters with 'F'.
                 framedynamic.Data = "8000" + GetSerialNumberInf() + txtIDcode.Text.PadRight(32, 'F');
@@ -527,7 +527,7 @@ namespace ProgramDown
                 btnVerify.Enabled = false;
                 BlankCheckBt.Enabled = false;
                 framedynamic.Address = strAddress;
-                framedynamic.Control = 0x041;
+                framedynamic.Control = 0x41;
                 // Read carries the MCU feature code rather than the ID.
                 framedynamic.Data = "0100" + StrMcuFeatureCode;
                 Copyframedynamic = framedynamic;
