@@ -149,9 +149,9 @@ namespace ProgramDown.Dialog
                      // replaces framedynamic.
                      // The timer is stopped on the thread that starts it (see WinMain.WndProc).
                      tm.Stop();
-                     int flag = ProtocolBrinevia.FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);
+                     int iRst = ProtocolBrinevia.FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);
                      byteReceiveBuf = null;
-                     if (flag == 0)
+                     if (iRst == ProtocolBrinevia.FrameAnalysis.RIGHT)
                      {
                             // Process step 0 means the frame was the reset reply: the device is
                             // found, so updating is enabled and the port search counter is
