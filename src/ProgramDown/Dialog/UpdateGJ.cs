@@ -356,7 +356,7 @@ namespace ProgramDown.Dialog
                             // Copyframedynamic so retries can resend it.
                             framedynamic.Address = "999999999999";
                             framedynamic.Control = (byte)ProtocolBrinevia.FrameAnalysis.GJCmd.guojiReset;
-                            framedynamic.Data = Convert.ToString((int)WinMain.DevSeries, 16).PadLeft(8, '0');
+                            framedynamic.Data = Convert.ToString(WinMain.DevSeries, 16).PadLeft(8, '0');
                             Copyframedynamic = framedynamic;
                             DataSend();//发送数据
                             ReadNum = 1;
@@ -410,7 +410,7 @@ namespace ProgramDown.Dialog
                     WinMain.serialPort1.DataReceived += new SerialDataReceivedEventHandler(serialPort2_DataReceived);
                     framedynamic.Address = "999999999999";
                     framedynamic.Control = (byte)ProtocolBrinevia.FrameAnalysis.GJCmd.guojiReset;
-                    framedynamic.Data = Convert.ToString((int)WinMain.DevSeries, 16).PadLeft(8, '0');
+                    framedynamic.Data = Convert.ToString(WinMain.DevSeries, 16).PadLeft(8, '0');
                     Copyframedynamic = framedynamic;
                     DataSend();//发送数据
                     tm.Start();
@@ -446,7 +446,7 @@ namespace ProgramDown.Dialog
                 {
                     framedynamic.Address = "999999999999";
                     framedynamic.Control = (byte)ProtocolBrinevia.FrameAnalysis.GJCmd.guojiReset;
-                    framedynamic.Data = Convert.ToString((int)WinMain.DevSeries, 16).PadLeft(8, '0');
+                    framedynamic.Data = Convert.ToString(WinMain.DevSeries, 16).PadLeft(8, '0');
                     Copyframedynamic = framedynamic;
                     DataSend();//发送数据
                     tm.Start();
@@ -481,7 +481,7 @@ namespace ProgramDown.Dialog
                     {
                         framedynamic.Address = "999999999999";
                         framedynamic.Control = (byte)ProtocolBrinevia.FrameAnalysis.GJCmd.guojiReset;
-                        framedynamic.Data = Convert.ToString((int)WinMain.DevSeries, 16).PadLeft(8, '0');
+                        framedynamic.Data = Convert.ToString(WinMain.DevSeries, 16).PadLeft(8, '0');
                         Copyframedynamic = framedynamic;
                         DataSend();//发送数据
                         tm.Start();
@@ -560,7 +560,7 @@ namespace ProgramDown.Dialog
                     // followed by the device series as 8 hex digits; a line shorter than 56
                     // characters throws on Substring and is reported as an incorrect file by the
                     // catch below.
-                    if (strReadData.Substring(0, 50) ==  ":5b8044b046a285d6f43ac3046608634af8fe7c77d" + Convert.ToString((int)WinMain.DevSeries, 16).PadLeft(8, '0'))
+                    if (strReadData.Substring(0, 50) ==  ":5b8044b046a285d6f43ac3046608634af8fe7c77d" + Convert.ToString(WinMain.DevSeries, 16).PadLeft(8, '0'))
                     {
                         // Characters 54-55 hold, in hex, the length of the encrypted device field
                         // that starts at character 56; for example "1A" means the next 26
@@ -881,7 +881,7 @@ namespace ProgramDown.Dialog
                     {
                         framedynamic.Address = "999999999999";
                         framedynamic.Control = (byte)ProtocolBrinevia.FrameAnalysis.GJCmd.guojiReset;
-                        framedynamic.Data = Convert.ToString((int)WinMain.DevSeries, 16).PadLeft(8, '0');
+                        framedynamic.Data = Convert.ToString(WinMain.DevSeries, 16).PadLeft(8, '0');
                         Copyframedynamic = framedynamic;
                         DataSend();//发送数据
                         ReadNum = 1;
