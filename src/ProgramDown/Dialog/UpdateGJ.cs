@@ -565,12 +565,12 @@ namespace ProgramDown.Dialog
                         // Characters 54-55 hold, in hex, the length of the encrypted device field
                         // that starts at character 56; for example "1A" means the next 26
                         // characters are decrypted and compared.
-                        int StrDeviceIDNum = Convert.ToInt32(strReadData.Substring(54, 2), 16);                       
+                        int iHardwareCipherLength = Convert.ToInt32(strReadData.Substring(54, 2), 16);                       
                         // framedynamic.Data here is whatever the last decoded reply left in it, so
                         // this check depends on a reset having been answered first; its last two
                         // characters are dropped before comparing with the decrypted field from
                         // the file.
-                        if (framedynamic.Data.Substring(0, framedynamic.Data.Length - 2) != EAndD.EnscryptAndDecrypt.Decrypt(strReadData.Substring(56, StrDeviceIDNum)))
+                        if (framedynamic.Data.Substring(0, framedynamic.Data.Length - 2) != EAndD.EnscryptAndDecrypt.Decrypt(strReadData.Substring(56, iHardwareCipherLength)))
                         {
                             if (WinMain.Language == 1)
                             {
