@@ -301,8 +301,7 @@ namespace ProgramDown.Dialog
                 openFileDialog1.Filter = "Rec(*.rec)|*.rec|all(*.*)|*.*";
                 openFileDialog1.FileName = "rec file";
             }
-            DialogResult dr = openFileDialog1.ShowDialog();
-            if (dr == DialogResult.OK)
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 if (openFileDialog1.FileName == null)
                 {
@@ -522,8 +521,7 @@ namespace ProgramDown.Dialog
             byte[] SendToPro = ProtocolBrinevia.FrameAnalysis.Packet(ref framedynamic);          
             if (WinMain.WorkMode == 2)
             {
-                string str = BasicMethod.BasicMethods.BytearrToString(SendToPro);
-                WinMain.TcpClientOfConnect.Send(str);
+                WinMain.TcpClientOfConnect.Send(BasicMethod.BasicMethods.BytearrToString(SendToPro));
             }
             else
             {
