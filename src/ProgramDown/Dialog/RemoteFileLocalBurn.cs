@@ -201,7 +201,7 @@ namespace ProgramDown.Dialog
                 // The timer is stopped on the thread that starts it (see WinMain.WndProc).
                 tm.Stop();
                 retparam = FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);   //通信帧分析接收的数据
-                if (retparam == 0)
+                if (retparam == FrameAnalysis.RIGHT)
                 {
                     // Before the connection is made, every parsed frame belongs to the port scan.
                     // Any reply other than REPLY_CONNECT means the current port is not the
@@ -259,7 +259,7 @@ namespace ProgramDown.Dialog
                             // Only a frame whose control code is 0x36 is forwarded to the server
                             // before the relay socket closes. The 10 ms sleep gives that send time
                             // to go out before Close.
-                            if (framedynamic.Control == 0x36)//发送释放联机命令。
+                            if (framedynamic.Control == (int)RA1000A_SendCommand.DISCONNETCT_COM)//发送释放联机命令。
                             {
                                 byte[] buf = FrameAnalysis.Packet(ref framedynamic);
                                 string strr = BasicMethod.BasicMethods.BytearrToString(buf);
