@@ -262,8 +262,7 @@ namespace ProgramDown.Dialog
                             if (framedynamic.Control == (int)RA1000A_SendCommand.DISCONNETCT_COM)//发送释放联机命令。
                             {
                                 byte[] buf = FrameAnalysis.Packet(ref framedynamic);
-                                string strr = BasicMethod.BasicMethods.BytearrToString(buf);
-                                TcpClientOfConnect.Send(strr);
+                                TcpClientOfConnect.Send(BasicMethod.BasicMethods.BytearrToString(buf));
                                 Thread.Sleep(10);
                             }
                             TcpClientOfConnect.Close();
@@ -286,8 +285,7 @@ namespace ProgramDown.Dialog
                             {
                                 temp[i] = byteReceiveBuf[i + retposition];//出去帧头外所有字符。
                             }
-                            string strr = BasicMethod.BasicMethods.BytearrToString(temp);
-                            TcpClientOfConnect.Send(strr);
+                            TcpClientOfConnect.Send(BasicMethod.BasicMethods.BytearrToString(temp));
                         }
                     }
 
@@ -823,8 +821,7 @@ namespace ProgramDown.Dialog
         private void SetrichtextBoxColor(string strData, Color c)
         {
             int start = richtbDisplay.TextLength;//取richTextBox1 输出的数据长度
-            DateTime dt = DateTime.Now;
-            richtbDisplay.AppendText(dt.ToString() + ":" + strData + "\r\n");
+            richtbDisplay.AppendText(DateTime.Now.ToString() + ":" + strData + "\r\n");
             // Colours only the line just appended, starting at the text length recorded before the
             // append.
             richtbDisplay.Select(start, richtbDisplay.TextLength);//设置要更改颜色的字符串的位置
