@@ -1047,12 +1047,12 @@ namespace ProgramDown.Dialog
             // "X8" formats each key as 8 hex digits, so each key gives exactly 4 bytes, most
             // significant first. The sum in slot 11 can wrap into a negative int, and "X8" still
             // gives 8 digits for it.
-            byte[] buf1 = BasicMethod.BasicMethods.StringToBytearr(RandArray[10].ToString("X8"));
-            byte[] buf2 = BasicMethod.BasicMethods.StringToBytearr(RandArray[11].ToString("X8"));
+            byte[] xorKey = BasicMethod.BasicMethods.StringToBytearr(RandArray[10].ToString("X8"));
+            byte[] sumKey = BasicMethod.BasicMethods.StringToBytearr(RandArray[11].ToString("X8"));
             for (int i = 0; i < buf.Length; i++)
             {
-                buf[i] -= (byte)buf1[i & 0x03]; ;
-                buf[i] = (byte)(buf[i] ^ buf2[i & 0x03]);
+                buf[i] -= xorKey[i & 0x03];
+                buf[i] = (byte)(buf[i] ^ sumKey[i & 0x03]);
             }
             return BasicMethod.BasicMethods.BytearrToString(buf);
         }
