@@ -280,12 +280,12 @@ namespace ProgramDown.Dialog
                         retposition = FrameAnalysis.GetFrameHeadPosition(ref byteReceiveBuf);
                         if (retposition != -1)//获取帧头位置。
                         {
-                            byte[] temp = new byte[byteReceiveBuf.Length - retposition];
+                            byte[] frame = new byte[byteReceiveBuf.Length - retposition];
                             for (int i = 0; i < (byteReceiveBuf.Length - retposition); i++)
                             {
-                                temp[i] = byteReceiveBuf[i + retposition];//出去帧头外所有字符。
+                                frame[i] = byteReceiveBuf[i + retposition];//出去帧头外所有字符。
                             }
-                            TcpClientOfConnect.Send(BasicMethod.BasicMethods.BytearrToString(temp));
+                            TcpClientOfConnect.Send(BasicMethod.BasicMethods.BytearrToString(frame));
                         }
                     }
 
