@@ -43,8 +43,7 @@ namespace ProgramDown.Dialog
                 openFileDialog1.Filter = "Hex file(*.hex)|*.hex;*.hxf";
                 openFileDialog1.FileName = "hex file";
             }
-            DialogResult DR = openFileDialog1.ShowDialog();
-            if (DR == DialogResult.OK)
+            if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 if (openFileDialog1.FileName == null)
                 {
