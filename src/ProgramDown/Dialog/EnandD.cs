@@ -224,16 +224,14 @@ namespace ProgramDown.Dialog
 
         private string EncryptData(string oldData)
         {
-            string newData = "";
-            byte[] d = BasicMethod.BasicMethods.StringToBytearr(oldData);
-            byte[] pd = new byte[d.Length];
-            byte[] p = BasicMethod.BasicMethods.StringToBytearr(textBox1.Text);
-            for (int i = 0; i < d.Length; i++)
+            byte[] data = BasicMethod.BasicMethods.StringToBytearr(oldData);
+            byte[] cipher = new byte[data.Length];
+            byte[] key = BasicMethod.BasicMethods.StringToBytearr(textBox1.Text);
+            for (int i = 0; i < data.Length; i++)
             {
-                pd[i] = (byte)(d[i] ^ p[i % 4]);
+                cipher[i] = (byte)(data[i] ^ key[i % 4]);
             }
-            newData = BasicMethod.BasicMethods.BytearrToString(pd).Replace(" ", "");
-            return newData;
+            return BasicMethod.BasicMethods.BytearrToString(cipher).Replace(" ", "");
         }
         private void button2_Click(object sender, EventArgs e)
         {
