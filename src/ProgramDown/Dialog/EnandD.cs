@@ -95,36 +95,36 @@ namespace ProgramDown.Dialog
                 int hexLength = pfa.FileCodeLink.GetListLength();
                 this.Refresh();
                 string fileName = Path.GetFileNameWithoutExtension(openFileDialog1.FileName);
-                string filename = fileName + ".rec";
-                File.Delete(Path.GetDirectoryName(openFileDialog1.FileName) + "\\" + filename);
-                sw = File.AppendText(Path.GetDirectoryName(openFileDialog1.FileName) + "\\" + filename);
+                string recFileName = fileName + ".rec";
+                File.Delete(Path.GetDirectoryName(openFileDialog1.FileName) + "\\" + recFileName);
+                sw = File.AppendText(Path.GetDirectoryName(openFileDialog1.FileName) + "\\" + recFileName);
                 switch (pfa.Returnresult)
                 {
 
                     case ComReturnResult.OK:
                         LinkList ll = pfa.FileCodeLink;
-                        Node head = ll.Head;
-                        byte[] d1 = new byte[16 * 16 + 3];
+                        Node node = ll.Head;
+                        byte[] block = new byte[16 * 16 + 3];
                         int addr;
                         int devSeries = 0;
 
                         int nLen = 0;
-                        Node head1 = ll.Head;
+                        Node scanNode = ll.Head;
 
-                        bool ENDFLAG = false;
+                        bool headerWritten = false;
                         //判断芯片系列和EP头地址-------------------------------
-                        while (head1 != null)
+                        while (scanNode != null)
                         {
-                            addr = head1.Address;
+                            addr = scanNode.Address;
                             if (addr == 0x3df)
                             {
-                                devSeries = head1.Data[236];
+                                devSeries = scanNode.Data[236];
                                 devSeries <<= 8;
-                                devSeries += head1.Data[237];
+                                devSeries += scanNode.Data[237];
                                 devSeries <<= 8;
-                                devSeries += head1.Data[238];
+                                devSeries += scanNode.Data[238];
                                 devSeries <<= 8;
-                                devSeries += head1.Data[239];
+                                devSeries += scanNode.Data[239];
                                 if (devSeries != WinMain.DevSeries)
                                 {
                                     if (WinMain.Language == 1)
@@ -142,50 +142,50 @@ namespace ProgramDown.Dialog
                             }
                             else
                             {
-                                head1 = head1.Next;
+                                scanNode = scanNode.Next;
                             }
                         }
                         //---------------------------------------------------
 
-                        while (head != null)
+                        while (node != null)
                         {
-                            addr = head.Address;
-                            if (addr >= 32 && ENDFLAG == false)
+                            addr = node.Address;
+                            if (addr >= 32 && headerWritten == false)
                             {
-                                ENDFLAG = true;
-                                string enry = EAndD.EnscryptAndDecrypt.Encrypt(textBox3.Text);
+                                headerWritten = true;
+                                string hardwareCipher = EAndD.EnscryptAndDecrypt.Encrypt(textBox3.Text);
                                 hexLength -= nLen;
                                 sw.WriteLine(":5b8044b046a285d6f43ac3046608634af8fe7c77d" +
                                     Convert.ToString(devSeries, 16).PadLeft(8, '0') +
                                     Convert.ToString(hexLength, 16).PadLeft(4, '0') +
-                                    Convert.ToString(enry.Length, 16).PadLeft(2, '0') +
-                                    enry +
+                                    Convert.ToString(hardwareCipher.Length, 16).PadLeft(2, '0') +
+                                    hardwareCipher +
                                     "3386b6335d10321926325186873200574665331e86a733004e4617331402d31446a5337046b5336c02ce149646153346465733183f2f2f29b8001e46b53315a690b6aabbf22d053302811496866533865633195d1032d746a7332e26322286872d46573333b6793264331c5d362dda8d10968691001b5d7133deb611d22fc2293f2d48b69f44b6e348b69d2d6732734846734a46734a860ec52c300548006344467344467344860ec52c3005444a46b533795a301a485448326f331f4a7a447844b629c6001c8f33917a48746768b629c6020f1702e31402f71444184419b6634");
                             }
                             if (addr >= 32)
                             {
 
-                                byte[] d = head.Data;
+                                byte[] data = node.Data;
                                 int i;
                                 for (i = 0; i < 256; i++)
                                 {
-                                    d1[i] = d[i];
+                                    block[i] = data[i];
                                 }
-                                d1[256] = (byte)addr;
-                                d1[257] = (byte)(addr >> 8);
-                                d1[258] = (byte)(addr >> 16);
-                                string str1 = EncryptData(BasicMethod.BasicMethods.BytearrToString(d1).Replace(" ", ""));
-                                str1 = ":" + str1;
-                                string cs1 = Convert.ToString(BasicMethods.GetDetectCode(str1.Substring(1)), 16).PadLeft(2, '0');
-                                str1 += cs1;
-                                sw.WriteLine(str1);
+                                block[256] = (byte)addr;
+                                block[257] = (byte)(addr >> 8);
+                                block[258] = (byte)(addr >> 16);
+                                string line = EncryptData(BasicMethod.BasicMethods.BytearrToString(block).Replace(" ", ""));
+                                line = ":" + line;
+                                string checksum = Convert.ToString(BasicMethods.GetDetectCode(line.Substring(1)), 16).PadLeft(2, '0');
+                                line += checksum;
+                                sw.WriteLine(line);
                             }
                             else
                             {
                                 nLen++;
                             }
 
-                            head = head.Next;
+                            node = node.Next;
                         }
                         break;
                     case ComReturnResult.FILE_EXTEN_UN_SUPORT:
