@@ -15,8 +15,7 @@ namespace EAndD
 
         public static string Encrypt(string pToEncrypt)
         {
-            string result = Encrypt(pToEncrypt, m_sKey);
-            return result;
+            return Encrypt(pToEncrypt, m_sKey);
         }
 
         public static string Encrypt(string pToEncrypt, string sKey)
@@ -39,8 +38,7 @@ namespace EAndD
 
         public static string Decrypt(string pToDecrypt)
         {
-            string result = Decrypt(pToDecrypt, m_sKey);
-            return result;
+            return Decrypt(pToDecrypt, m_sKey);
         }
 
         public static string Decrypt(string pToDecrypt, string sKey)
