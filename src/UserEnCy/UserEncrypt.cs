@@ -26,8 +26,7 @@ namespace UserEnCy
 
             byte[] md5_byte = md5.ComputeHash(System.Text.Encoding.UTF7.GetBytes(ps));
 
-            string softwareFlag = BitConverter.ToString(md5_byte).ToString();
-            return softwareFlag;
+            return BitConverter.ToString(md5_byte);
 
         }
         /// <summary>
@@ -37,16 +36,13 @@ namespace UserEnCy
         /// <returns></returns>
         public string CountFlag(string strData)
         {
-            string strSoftFlag;
             byte cs = 0;
             byte[] data = System.Text.Encoding.ASCII.GetBytes(strData);
             for (int j = 0; j < data.Length; j++)
             {
                 cs += data[j];
             }
-            strSoftFlag = md5Encrypt(cs.ToString());
-
-            return strSoftFlag;
+            return md5Encrypt(cs.ToString());
         }
     }
 }
