@@ -70,8 +70,7 @@ namespace BaseAccessDB
         {
             cmd.Connection = GetCon();
             cmd.CommandText = strSql;
-            OleDbDataReader odr=cmd.ExecuteReader();
-            return odr;
+            return cmd.ExecuteReader();
         }
         /// <summary>
         /// 事务执行多重sql语句
