@@ -396,8 +396,8 @@ namespace ProtocolBrinevia
             byte control;
             byte[] data;
 
-            int startpositon = 0;
-            int FrameLen = 0;
+            int startPosition = 0;
+            int endIndex = 0;
             try
             {
                 // Bytes before the first START are dropped. If no START is found, parsing begins
@@ -406,48 +406,48 @@ namespace ProtocolBrinevia
                 {
                     if (packet[i] == (byte)FrameStatic.START)
                     {
-                        startpositon = i;
+                        startPosition = i;
                         break;
                     }
                 }
-                lengthOrigin -= startpositon;
+                lengthOrigin -= startPosition;
 
-                byte[] packet1 = new byte[lengthOrigin];
+                byte[] frame = new byte[lengthOrigin];
                 for (int i = 0; i < lengthOrigin; i++)
                 {
-                    packet1[i] = packet[i + startpositon];
+                    frame[i] = packet[i + startPosition];
                 }
-                // FrameLen is the index of END: 11 header bytes, then the data, then CS and XOR.
+                // endIndex is the index of END: 11 header bytes, then the data, then CS and XOR.
                 // With 4 data bytes, CS is at 15, XOR at 16 and END at 17. A buffer too short to
                 // read bytes 9 and 10 goes to the catch and returns 1000; one that ends before END
                 // is incomplete.
-                FrameLen = Convert.ToInt32(packet1[9] + packet1[10] * 256 + 13);
+                endIndex = frame[9] + frame[10] * 256 + 13;
 
-                if (lengthOrigin <= FrameLen)
+                if (lengthOrigin <= endIndex)
                 {
                     return (int)Error.FRAMENOCOMPLETE;
                 }
-                else if (packet1[0] != (byte)FrameStatic.START || packet1[7] != (byte)FrameStatic.START || packet1[FrameLen] != (byte)FrameStatic.END)
+                else if (frame[0] != (byte)FrameStatic.START || frame[7] != (byte)FrameStatic.START || frame[endIndex] != (byte)FrameStatic.END)
                 {
                     return (int)Error.STARTENDWRONG;
                 }
-                else if (CalculateCS(ref packet1, FrameLen - 2) != packet1[FrameLen - 2])
+                else if (CalculateCS(ref frame, endIndex - 2) != frame[endIndex - 2])
                 {
 
                     return (int)Error.CSWRONG;
                 }
-                else if (CalculateXor(ref packet1, FrameLen - 1) != packet1[FrameLen - 1])
+                else if (CalculateXor(ref frame, endIndex - 1) != frame[endIndex - 1])
                 {
                     return (int)Error.XORWRONG;
                 }
 
                 #region 站址域
-                address = Getsub(ref packet1, 1, 6);
+                address = Getsub(ref frame, 1, 6);
                 address = HexBetweenAscii.HexToAsc(address, address.Length);
                 #endregion
 
                 #region 控制码
-                control = Getsub(ref packet1, 8);
+                control = Getsub(ref frame, 8);
                 #endregion
 
                 #region 数据域
@@ -455,12 +455,12 @@ namespace ProtocolBrinevia
 
                 int datalength;
                 // The high length byte is at index 10 and the low byte at index 9.
-                datalength = Convert.ToInt32(Getsub(ref packet1, 10));
+                datalength = Convert.ToInt32(Getsub(ref frame, 10));
                 datalength <<= 8;
-                datalength += Convert.ToInt32(Getsub(ref packet1, 9));
+                datalength += Convert.ToInt32(Getsub(ref frame, 9));
 
                 //从第12字节开始为数据段
-                data = Getsub(ref packet1, 11, datalength);
+                data = Getsub(ref frame, 11, datalength);
                 #endregion
 
                 return UnPacket(ref frameDynamic, ref address, ref control, ref data);
