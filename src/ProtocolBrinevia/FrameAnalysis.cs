@@ -203,11 +203,11 @@ namespace ProtocolBrinevia
         /// </summary>
         /// <param name="address">通讯地址</param>
         /// <param name="length">通讯地址位数</param>
-        /// <param name="c">填充字符</param>
+        /// <param name="fillChar">填充字符</param>
         /// <returns>通讯地址</returns>
-        private static byte[] FixAddress(string address, int length, byte c)
+        private static byte[] FixAddress(string address, int length, byte fillChar)
         {
-            // The address is aligned to the right and the left side is filled with c. If the
+            // The address is aligned to the right and the left side is filled with fillChar. If the
             // address is longer than length, the result is null.
             int len = address.Length;
 
@@ -216,20 +216,20 @@ namespace ProtocolBrinevia
                 return null;
             }
 
-            byte[] temp = new byte[length];
-            byte[] tempArray = System.Text.Encoding.ASCII.GetBytes(address);
+            byte[] fixedAddress = new byte[length];
+            byte[] addressBytes = System.Text.Encoding.ASCII.GetBytes(address);
 
             for (int i = 0; i < len; i++)
             {
-                temp[length - i - 1] = tempArray[len - i - 1];
+                fixedAddress[length - i - 1] = addressBytes[len - i - 1];
             }
 
             for (int i = 0; i < (length - len); i++)
             {
-                temp[i] = c;
+                fixedAddress[i] = fillChar;
             }
 
-            return temp;
+            return fixedAddress;
         }
         /// <summary>
         /// 颠倒顺序
@@ -765,7 +765,7 @@ namespace ProtocolBrinevia
         /// <returns>	{十六进制}	</returns>
         public static string DecChangHex(string strDecimal)
         {
-            string a = "";
+            string strHex = "";
             // The hex form never has more digits than the decimal form, so this buffer is long
             // enough.
             char[] hex = new char[strDecimal.Length];
@@ -815,14 +815,14 @@ namespace ProtocolBrinevia
                 }
 			    				
                 for (int j = 0; j < counter; j++)
-                    a = hex[j] + a;
+                    strHex = hex[j] + strHex;
             }
             else
             {
-                a = "0";
+                strHex = "0";
             }
 			
-            return a;
+            return strHex;
         }
         #endregion
     }
