@@ -488,7 +488,7 @@ namespace ProtocolBrinevia
             // For address 999999999999 the reply address is not compared. Otherwise the sent
             // address, padded with '0' to 12 characters, must match the reply.
             if (frameDynamic.Address != "999999999999")
-                if (frameDynamic.Address.PadLeft(12, '0') != System.Text.Encoding.ASCII.GetString(address))
+                if (frameDynamic.Address.PadLeft((int)FrameStatic.MAXADDRESSLENGTH, '0') != System.Text.Encoding.ASCII.GetString(address))
                 {
                     return (int)Error.ADDRESS_BACK_WRONG;
                 }//扩展项
@@ -665,8 +665,7 @@ namespace ProtocolBrinevia
         {
             // Each single flag bit maps to its own Error value. Any other byte, including a mix of
             // bits, maps to UNKNOWNWRONG.
-            byte errbyte = (byte)err;
-            switch (errbyte)
+            switch (err)
             {
                 case 0x01:
                     return (int)Error.ILLEGALDATA;
@@ -708,7 +707,7 @@ namespace ProtocolBrinevia
                 //转换异常
                 if (data.Length < 2)
                 {
-                    byte err = (byte)data[0];
+                    byte err = data[0];
                     if (err == 0xFF)
                     {
                         return WriteErrInf(err);
