@@ -59,31 +59,31 @@ namespace TcpCSFramework
 			ArrayList list = new ArrayList();
 			
 
-			int f = -1;
+			int tagIndex = -1;
 			
 			
 			while(true)
 			{
-				f = rawDatagram.IndexOf(endTag, f+1);
+				tagIndex = rawDatagram.IndexOf(endTag, tagIndex+1);
 
 				//end not found
-				if(f == -1)
+				if(tagIndex == -1)
 					break;
 				//end found
-				string datagram = rawDatagram.Substring(0, f + endTag.Length);
+				string datagram = rawDatagram.Substring(0, tagIndex + endTag.Length);
 				
 				list.Add(datagram);
 				
 				//if endTag is the end of rawDatagram, set rawDatagram empty else remove datagram
-				if(f + endTag.Length >= rawDatagram.Length)
+				if(tagIndex + endTag.Length >= rawDatagram.Length)
 				{
 					rawDatagram = "";
 					break;
 				}
 				else
 				{
-					rawDatagram = rawDatagram.Substring(f + endTag.Length, rawDatagram.Length-datagram.Length);
-					f = -1;
+					rawDatagram = rawDatagram.Substring(tagIndex + endTag.Length, rawDatagram.Length-datagram.Length);
+					tagIndex = -1;
 				}
 			}
 
