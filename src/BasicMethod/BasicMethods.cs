@@ -13,14 +13,12 @@ namespace BasicMethod
         /// <returns></returns>
         public static string BytearrToString(byte[] ByteArr)
         {
-            string sTmp;
             string sRet = "";
             for (int i = 0, len = ByteArr.Length; i < len; i++)
             {
                 // Each byte becomes two lowercase hex digits, padded with zeros, so {0x0A, 0xFF}
                 // gives "0aff".
-                sTmp = (System.Convert.ToString(ByteArr[i], 16)).PadLeft(2, '0');
-                sRet += sTmp;
+                sRet += (System.Convert.ToString(ByteArr[i], 16)).PadLeft(2, '0');
             }
             return sRet;
         }
