@@ -48,15 +48,15 @@ namespace BasicMethod
         {
             string strDev = "";
 
-            int szero = 0; string chnum;
+            int remainder = 0; string chnum;
             // Digits come out least significant first and are put in front of the text built so
             // far. The last quotient is put in front after the loop. For 26, the remainder 10
             // gives "A", then the quotient 1 gives "1A".
             while (Data / 16 > 0)
             {
-                szero = Data % 16;
+                remainder = Data % 16;
                 chnum = "";
-                switch (szero)
+                switch (remainder)
                 {
                     case 0:
                     case 1:
@@ -68,7 +68,7 @@ namespace BasicMethod
                     case 7:
                     case 8:
                     case 9:
-                        chnum = szero.ToString();
+                        chnum = remainder.ToString();
                         break;
                     case 10:
                         chnum="A";
@@ -101,13 +101,13 @@ namespace BasicMethod
         /// <summary>
         /// 十六转二进制
         /// </summary>
-        /// <param name="strDec"></param>
+        /// <param name="strHex"></param>
         /// <returns></returns>
-        public static string HexChangeBinary(string strDec)
+        public static string HexChangeBinary(string strHex)
         {
             int[] Bin = new int[4];
             string strBin = "";int i = 0; int n;
-            switch (strDec)
+            switch (strHex)
             {
                 case "A": case "a": n = 10; break;
                 case "B": case "b": n = 11; break;
@@ -115,7 +115,7 @@ namespace BasicMethod
                 case "D": case "d": n = 13; break;
                 case "E": case "e": n = 14; break;
                 case "F": case "f": n = 15; break;
-                default: n = int.Parse(strDec); break;
+                default: n = int.Parse(strHex); break;
             }
             // Bits are stored least significant first, then read back from index 3 down to 0. "A"
             // is 10, which gives "1010".
