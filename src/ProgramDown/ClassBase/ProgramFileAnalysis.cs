@@ -40,8 +40,8 @@ namespace ProgramDown.ClassBase
             int DataRecordLength = 0; //数据长度
             string Reco_Type = "";  //数据记录类型
             int addr = 0;  //地址
-            int addr15_0 = 0;  //地址低16位
-            int addr31_16 = 0;  //地址高16位
+            int pageAddr = 0;  //页地址（地址去掉低8位）
+            int pagePos = 0;  //页内位置（地址低8位）
             string srcData = ""; //数据
             returnresult = ComReturnResult.OK;
             CodeLinkList = new LinkList();
@@ -159,28 +159,28 @@ namespace ProgramDown.ClassBase
                                 {
                                     case 0:
                                         //normal数据记录
-                                        addr15_0 = Convert.ToInt32(strReadData.Substring(3, 2), 16);
-                                        addr31_16 = Convert.ToInt32(strReadData.Substring(5, 2), 16);
+                                        pageAddr = Convert.ToInt32(strReadData.Substring(3, 2), 16);
+                                        pagePos = Convert.ToInt32(strReadData.Substring(5, 2), 16);
                                         break;
                                     case 2:
                                         //hex数据记录类型 02
                                         string data = strReadData.Substring(3, 4);
                                         int tmp = Convert.ToInt32(data, 16) + Convert.ToInt32(extenaddr4 + "0", 16);
                                         string tmp_res = Convert.ToString(tmp, 16).PadLeft(4, '0');
-                                        addr15_0 = Convert.ToInt32(tmp_res.Substring(0, tmp_res.Length - 2), 16);
-                                        addr31_16 = Convert.ToInt32(tmp_res.Substring(tmp_res.Length - 2), 16);
+                                        pageAddr = Convert.ToInt32(tmp_res.Substring(0, tmp_res.Length - 2), 16);
+                                        pagePos = Convert.ToInt32(tmp_res.Substring(tmp_res.Length - 2), 16);
                                         break;
                                     case 4:
                                         //hex数据记录类型 04
                                         string data1 = strReadData.Substring(3, 4);
                                         string data2 = extenaddr4 + data1;
-                                        addr15_0 = Convert.ToInt32(data2.Substring(0, data2.Length - 2), 16);
-                                        addr31_16 = Convert.ToInt32(data2.Substring(data2.Length - 2), 16);
+                                        pageAddr = Convert.ToInt32(data2.Substring(0, data2.Length - 2), 16);
+                                        pagePos = Convert.ToInt32(data2.Substring(data2.Length - 2), 16);
                                         break;
                                     default:
                                         //normal数据记录
-                                        addr15_0 = Convert.ToInt32(strReadData.Substring(3, 2), 16);
-                                        addr31_16 = Convert.ToInt32(strReadData.Substring(5, 2), 16);
+                                        pageAddr = Convert.ToInt32(strReadData.Substring(3, 2), 16);
+                                        pagePos = Convert.ToInt32(strReadData.Substring(5, 2), 16);
                                         break;
                                 }
                             }
@@ -194,7 +194,7 @@ namespace ProgramDown.ClassBase
                             DataRecordLength = Convert.ToInt32(strReadData.Substring(1, 2), 16);
                             srcData = strReadData.Substring(9, DataRecordLength * 2);
                             byte[] data3 = BasicMethods.StringToBytearr(srcData); //将数据字符串转换成数组
-                            CodeLinkList.AddDataToList(data3, addr15_0, addr31_16, DataRecordLength);
+                            CodeLinkList.AddDataToList(data3, pageAddr, pagePos, DataRecordLength);
                             strReadData = sr.ReadLine();
                             continue;
 
@@ -237,22 +237,22 @@ namespace ProgramDown.ClassBase
                             if (Reco_Type == "1")
                             {
                                 rdata_flag = true;
-                                addr15_0 = Convert.ToInt32(strReadData.Substring(4, 2), 16);
-                                addr31_16 = Convert.ToInt32(strReadData.Substring(6, 2), 16);
+                                pageAddr = Convert.ToInt32(strReadData.Substring(4, 2), 16);
+                                pagePos = Convert.ToInt32(strReadData.Substring(6, 2), 16);
                                 DataRecordLength = Convert.ToInt32(strReadData.Substring(2, 2), 16) - 3;
                             }
                             else if (Reco_Type == "2")
                             {
                                 rdata_flag = true;
-                                addr15_0 = Convert.ToInt32(strReadData.Substring(4, 4), 16);
-                                addr31_16 = Convert.ToInt32(strReadData.Substring(8, 2), 16);
+                                pageAddr = Convert.ToInt32(strReadData.Substring(4, 4), 16);
+                                pagePos = Convert.ToInt32(strReadData.Substring(8, 2), 16);
                                 DataRecordLength = Convert.ToInt32(strReadData.Substring(2, 2), 16) - 4;
                             }
                             else if (Reco_Type == "3")
                             {
                                 rdata_flag = true;
-                                addr15_0 = Convert.ToInt32(strReadData.Substring(4, 6), 16);
-                                addr31_16 = Convert.ToInt32(strReadData.Substring(10, 2), 16);
+                                pageAddr = Convert.ToInt32(strReadData.Substring(4, 6), 16);
+                                pagePos = Convert.ToInt32(strReadData.Substring(10, 2), 16);
                                 DataRecordLength = Convert.ToInt32(strReadData.Substring(2, 2), 16) - 5;
                             }
 
@@ -260,7 +260,7 @@ namespace ProgramDown.ClassBase
                             {
                                 srcData = strReadData.Substring(strReadData.Length - DataRecordLength * 2 - 2, DataRecordLength * 2);
                                 byte[] data = BasicMethods.StringToBytearr(srcData); //将数据字符串转换成数组
-                                CodeLinkList.AddDataToList(data, addr15_0, addr31_16, DataRecordLength);
+                                CodeLinkList.AddDataToList(data, pageAddr, pagePos, DataRecordLength);
                             }
 
                             strReadData = sr.ReadLine();
