@@ -46,8 +46,7 @@ namespace ProgramDown.ClassBase
             returnresult = ComReturnResult.OK;
             CodeLinkList = new LinkList();
 
-            string tmppath = path.ToString();
-            files = tmppath.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);//将文件按||分开可能这个文件或有2个文件
+            files = path.Split(new string[] { "||" }, StringSplitOptions.RemoveEmptyEntries);//将文件按||分开可能这个文件或有2个文件
 
             if (files.Length > 1)
             {
@@ -60,8 +59,8 @@ namespace ProgramDown.ClassBase
                 #region HEX文件
                 if (fileExte == ".HEX" || fileExte == ".HXF")
                 {
-                    int extenaddr = 0;
-                    string extenaddr4 = "";
+                    int extenType = 0;
+                    string strExtenAddr = "";
                     sr = File.OpenText(files[i]);
                     strReadData = sr.ReadLine();
                     #region 首地址
@@ -80,23 +79,23 @@ namespace ProgramDown.ClassBase
                             switch (Reco_Type)
                             {
                                 case "00":
-                                    extenaddr = 0;  //hex数据记录类型 00
+                                    extenType = 0;  //hex数据记录类型 00
                                     break;
                                 case "02":			//hex数据记录类型 02
-                                    extenaddr = 2;
-                                    extenaddr4 = strReadData.Substring(9, 4);
+                                    extenType = 2;
+                                    strExtenAddr = strReadData.Substring(9, 4);
                                     break;
                                 case "04":			//hex数据记录类型 04
-                                    extenaddr = 4;
-                                    extenaddr4 = strReadData.Substring(9, 4);
+                                    extenType = 4;
+                                    strExtenAddr = strReadData.Substring(9, 4);
                                     break;
                                 case "03":			//hex可能存在的数据记录类型 03
                                 case "05":			//hex可能存在的数据记录类型 05
                                     strReadData = sr.ReadLine();
                                     if (strReadData.Substring(0, 1) == ":")
                                     {
-                                        extenaddr = Convert.ToInt32(strReadData.Substring(7, 2));
-                                        extenaddr4 = strReadData.Substring(9, 4);
+                                        extenType = Convert.ToInt32(strReadData.Substring(7, 2));
+                                        strExtenAddr = strReadData.Substring(9, 4);
                                     }
                                     else
                                     {
@@ -106,7 +105,7 @@ namespace ProgramDown.ClassBase
                                     }
                                     break;
                                 default:
-                                    extenaddr = 0;
+                                    extenType = 0;
                                     break;
                             }
                         }
@@ -141,8 +140,8 @@ namespace ProgramDown.ClassBase
                             }
                             else if (Reco_Type == "02" || Reco_Type == "04") //hex数据记录类型 02 04
                             {
-                                extenaddr = Convert.ToInt32(strReadData.Substring(7, 2));
-                                extenaddr4 = strReadData.Substring(9, 4);
+                                extenType = Convert.ToInt32(strReadData.Substring(7, 2));
+                                strExtenAddr = strReadData.Substring(9, 4);
                                 strReadData = sr.ReadLine();
                                 continue;
                             }
@@ -155,7 +154,7 @@ namespace ProgramDown.ClassBase
 
                             try
                             {
-                                switch (extenaddr)
+                                switch (extenType)
                                 {
                                     case 0:
                                         //normal数据记录
@@ -164,18 +163,18 @@ namespace ProgramDown.ClassBase
                                         break;
                                     case 2:
                                         //hex数据记录类型 02
-                                        string data = strReadData.Substring(3, 4);
-                                        int tmp = Convert.ToInt32(data, 16) + Convert.ToInt32(extenaddr4 + "0", 16);
-                                        string tmp_res = Convert.ToString(tmp, 16).PadLeft(4, '0');
-                                        pageAddr = Convert.ToInt32(tmp_res.Substring(0, tmp_res.Length - 2), 16);
-                                        pagePos = Convert.ToInt32(tmp_res.Substring(tmp_res.Length - 2), 16);
+                                        string strOffset = strReadData.Substring(3, 4);
+                                        int linearAddr = Convert.ToInt32(strOffset, 16) + Convert.ToInt32(strExtenAddr + "0", 16);
+                                        string strLinearAddr = Convert.ToString(linearAddr, 16).PadLeft(4, '0');
+                                        pageAddr = Convert.ToInt32(strLinearAddr.Substring(0, strLinearAddr.Length - 2), 16);
+                                        pagePos = Convert.ToInt32(strLinearAddr.Substring(strLinearAddr.Length - 2), 16);
                                         break;
                                     case 4:
                                         //hex数据记录类型 04
-                                        string data1 = strReadData.Substring(3, 4);
-                                        string data2 = extenaddr4 + data1;
-                                        pageAddr = Convert.ToInt32(data2.Substring(0, data2.Length - 2), 16);
-                                        pagePos = Convert.ToInt32(data2.Substring(data2.Length - 2), 16);
+                                        string strLowAddr = strReadData.Substring(3, 4);
+                                        string strFullAddr = strExtenAddr + strLowAddr;
+                                        pageAddr = Convert.ToInt32(strFullAddr.Substring(0, strFullAddr.Length - 2), 16);
+                                        pagePos = Convert.ToInt32(strFullAddr.Substring(strFullAddr.Length - 2), 16);
                                         break;
                                     default:
                                         //normal数据记录
@@ -193,8 +192,8 @@ namespace ProgramDown.ClassBase
 
                             DataRecordLength = Convert.ToInt32(strReadData.Substring(1, 2), 16);
                             srcData = strReadData.Substring(9, DataRecordLength * 2);
-                            byte[] data3 = BasicMethods.StringToBytearr(srcData); //将数据字符串转换成数组
-                            CodeLinkList.AddDataToList(data3, pageAddr, pagePos, DataRecordLength);
+                            byte[] data = BasicMethods.StringToBytearr(srcData); //将数据字符串转换成数组
+                            CodeLinkList.AddDataToList(data, pageAddr, pagePos, DataRecordLength);
                             strReadData = sr.ReadLine();
                             continue;
 
