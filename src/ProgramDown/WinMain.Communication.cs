@@ -98,7 +98,7 @@ namespace ProgramDown
                     try
                     {
                         serialPort1.PortName = StrComName;
-                        serialPort1.BaudRate = Convert.ToInt32(StrRandRate);
+                        serialPort1.BaudRate = Convert.ToInt32(StrBaudRate);
                         serialPort1.DataBits = Convert.ToInt32(StrDataBit);
                         serialPort1.Parity = GetParity(StrParityBit);
                         serialPort1.StopBits = GetStopBits(StrStopBit);

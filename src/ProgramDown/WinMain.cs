@@ -19,7 +19,7 @@ namespace ProgramDown
         public static ExSerialPort serialPort1;
         //************通讯端口属性变量字符串***********************
         public static string StrComName;                                      //端口名
-        public static string StrRandRate;                                     //波特率
+        public static string StrBaudRate;                                     //波特率
         public static string StrDataBit;                                      //数据位
         public static string StrStopBit;                                      //停止位
         public static string StrParityBit;                                    //校验位
@@ -101,7 +101,7 @@ namespace ProgramDown
             {
                 StrComName = "COM3";
                 StrDataBit = "8";
-                StrRandRate = "500000";
+                StrBaudRate = "500000";
                 StrStopBit = "1";
                 StrParityBit = "Even";
             }

@@ -62,7 +62,7 @@ namespace ProgramDown.Dialog
         public static ExSerialPort serialPort1;
         //************通讯端口属性变量字符串***********************
         public static string StrComName;                                      //端口名
-        public static string StrRandRate;                                     //波特率
+        public static string StrBaudRate;                                     //波特率
         public static string StrDataBit;                                      //数据位
         public static string StrStopBit;                                      //停止位
         public static string StrParityBit;                                    //校验位
@@ -160,7 +160,7 @@ namespace ProgramDown.Dialog
 
             StrComName = "COM3";
             StrDataBit = "8";
-            StrRandRate = "500000";
+            StrBaudRate = "500000";
             StrStopBit = "1";
             StrParityBit = "Even";
 
@@ -446,7 +446,7 @@ namespace ProgramDown.Dialog
                 try
                 {
                     serialPort1.PortName = StrComName;                                   //设置串口名
-                    serialPort1.BaudRate = Convert.ToInt32(StrRandRate);               //设置波特率
+                    serialPort1.BaudRate = Convert.ToInt32(StrBaudRate);               //设置波特率
                     serialPort1.DataBits = Convert.ToInt32(StrDataBit);                //数据位
                     serialPort1.Parity = GetParity(StrParityBit);                        //校验位
                     serialPort1.StopBits = GetStopBits(StrStopBit);                      //停止位

@@ -434,7 +434,7 @@ namespace ProgramDown.Dialog
             try
             {
                 WinMain.serialPort1.PortName = WinMain.StrComName;
-                WinMain.serialPort1.BaudRate = Convert.ToInt32(WinMain.StrRandRate);
+                WinMain.serialPort1.BaudRate = Convert.ToInt32(WinMain.StrBaudRate);
                 WinMain.serialPort1.DataBits = Convert.ToInt32(WinMain.StrDataBit);
                 WinMain.serialPort1.Parity = GetParity(WinMain.StrParityBit);
                 WinMain.serialPort1.StopBits = GetStopBits(WinMain.StrStopBit);
