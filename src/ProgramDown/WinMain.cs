@@ -163,7 +163,7 @@ namespace ProgramDown
                 tm_usb.Stop();
                 int iRst = ProtocolBrinevia.FrameAnalysis.UnPacket(ref byteReceiveBuf, ref framedynamic);
                 byteReceiveBuf = null;
-                if (iRst == 0)
+                if (iRst == ProtocolBrinevia.FrameAnalysis.RIGHT)
                 {
                     if (!ProgramerConnected)         // 未建立握手信号
                     {
